@@ -1,0 +1,4 @@
+using Godot;
+using Game.Net;
+
+namespace RO2.Net;

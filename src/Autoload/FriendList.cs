@@ -1,0 +1,4 @@
+using Game.Net;
+using Godot;
+
+namespace RO2.Net;

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using Godot;
+using RO2.UI;
+
+namespace RO2
+{
+    public partial class PlayMode : Node
+    {
+        private sealed partial class ChatOptions
+        {
+            public Dictionary<string, bool> Show { get; set; } = new Dictionary<string, bool>();
+            public Dictionary<string, string> Colors { get; set; } = new Dictionary<string, string>();
+            public int ChatLines { get; set; } = 100;
+            public int SystemLines { get; set; } = 100;
+            public bool HighlightOn { get; set; } = true;
+            public List<Highlight> Highlights { get; set; } = new List<Highlight>();
+            public int HoldTime { get; set; } = 3;
+            public string[] Hold { get; set; } = new string[] { "", "", "", "", "", "" };
+            public bool SystemWindow { get; set; } = true;
+            public bool Fade { get; set; } = true;
+            public bool AlwaysInput { get; set; } = true;
+
+            public sealed class Highlight
+            {
+                public int Box { get; set; }
+                public string Word { get; set; } = "";
+                public string Color { get; set; } = "FFD43E";
+            }
+        }
+
+        private sealed class HoldBox
+        {
+            public Control Box;
+            public UiMessageList List;
+            public float Left;
+        }
+
+        private readonly record struct ClassicState(Vector4 Anchors, Vector4 Offsets);
+
+        private sealed class MpRowView
+        {
+            public PanelContainer Box;
+            public Panel FaceClip;
+            public HudDot Online;
+            public Label Name;
+            public Label Level;
+            public HudGlyph Crown;
+            public HudBar Hp;
+            public HudBar Sp;
+        }
+    }
+}

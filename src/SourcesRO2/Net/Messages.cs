@@ -1,0 +1,7 @@
+using RO2.Common;
+
+
+namespace RO2.Net
+{
+	public sealed record PetInfo(string Name, int Level, long Cxp, long CxpNext, bool SplitXp) : ServerEvent;
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace RO2.Net;
+
+public interface IServerConnection
+{
+    /// <summary>Server-to-client events.</summary>
+    event Action<ServerEvent> EventReceived;
+
+    void Send(Intent intent);
+}

@@ -1,0 +1,395 @@
+using System.Collections.Generic;
+using Godot;
+using RO2.Fx;
+using RO2.UI;
+
+namespace RO2;
+
+public partial class PlayMode : Node
+{
+    [Export] public Node3D Character;
+    [Export] public Node3D MapRoot;
+    [Export] public Camera3D Camera;
+    [Export] public Node Server;
+    [Export] public WorldView World;
+    [Export] public Vector2 AutoInput;   // tests/bots drive the baby with this
+    [Export] public bool AutoLoot;       // tests/bots keep O down to sweep drops
+    private float _orbitYaw;                 // free camera: right-drag circles us
+    private float _orbitPitch;               // ...and up/down too
+    private float _distance = 6f;            // scroll wheel: close up ↔ far away
+    private float _distanceGoal = 6f;        // pulled in by obstacles, eased back
+    private float _yaw;                      // radians: keyboard turn rate
+
+    private StaticBody3D _body;
+    private Node3D _target;
+    private bool _attacking;
+    private string LastShotPath = "";
+    private float _combat;
+    private float _sendTimer;
+    private bool _lootingAll = true;      // default: auto-loot on
+    private bool _moveInput;
+    private bool _moving;
+    private bool _autoBattle = true;      // default: auto-attack on
+    private bool _targetLocked;
+    private int _attackCombo;
+    private string _weaponAlias = "NONE";
+    private bool _dead;
+    private bool _dirty;
+    private double _combatUntil;
+    private int _combatFoe;
+    private Label _deathText;
+    private UiFrame _npcBox;
+    private RichTextLabel _npcText;
+    private Node3D _talkNpc;
+    private Tween _typing;
+    private UiFrame _infoMe, _infoTarget, _invenTile, _invenList;
+    private bool _invAsList;
+    private UiGage _ownHp, _targetHp;
+    private Control _targetLockIcon;
+    private UiFrame _status;
+    private UiFrame _equip;
+    private UiFrame _skillTile, _skillList;
+    private bool _skillAsList;
+    private int _skillPage;
+    private int _pendingCapture;
+    private UiFrame _quick;                 // the hotbar
+    private int _quickPage;
+    private string _hotbarFor = "";         // which job's skills last filled it
+    private int _invPage;
+    private ColorRect _vignette;
+    private Control _deathScreen;
+    private float _respawnIn = -1f;       // <0 = not respawning
+    private float _flash;                 // seconds of white overlay
+    private VBoxContainer _toasts;        // item pickups
+    private bool _selfTarget;
+    private Vector3 _walkDir = Vector3.Forward;
+    private int _pickedDrop;              // how many pickup requests are in flight
+    private double _pickedUntil;
+    private string _lastToast = "";
+    private bool _actionCaptured;
+    private Control _crosshair;
+    private double _lastSwingAt = -9, _swingReadyAt = -9, _swingQueuedAt = -1;
+    private int _actionSwingCount;
+    private bool _lastSwingWhiff;
+    private int _tFails;
+    private int _pendingAuge;
+    private UiFrame _books;
+    private string _bookJob;
+    private int _bookPage;
+    private int _bookSel;
+    private UiFrame _buffBar;
+    private Control[] _buffSlots;
+    private double _buffNextRefresh;
+    private MeshInstance3D _caustics;
+    private ShaderMaterial _causticsMat;
+    private ShaderMaterial _seaMat;
+    private float _seaLevel;
+    private UiFrame _chatWin, _sysWin, _logWin;
+    private LineEdit _chatInput;
+    private UiMessageList _chatList, _sysList;
+    private Control _chatKeepFocus;
+    private bool _chatStay;
+    private int _chatMode;
+    private int _chatHistoryAt;
+    private string _chatDraft;
+    private string _lastWhisper;
+    private bool _logWhispers;
+    private ulong _pingSent;
+    private UiFrame _chatOptWin;
+    private LineEdit _hlEdit;
+    private UiColor _hlColor;
+    private UiScrollbar _hlScroll;
+    public float ClockHourOverride;
+    private float _hourApplied;
+    private int _weatherApplied;
+    private FxEffect _rain;
+    private float _rainShown;
+    private float _roofTimer;
+    private float _indoorShown;
+    private float _indoorSent;
+    private bool _underRoof;
+    private Node3D _walkInto;
+    private bool _walkCheat;
+    private float _minDist;
+    private float _walkTime;
+    private int _corrections;
+    private float _hitStop;
+    private float _shake;
+    private int _hitStops;
+    private float _waterZ, _oxygenLeft, _oxygenMax;    // the zone's water level; the bar = dive time left
+    private bool _swimming;
+    private bool _swimForward;
+    public int AutoDive;
+    private bool _handsHidden;
+    private float _waterFxCheck;
+    private Vector3 _waterFxFrom = new(1e9f, 0, 0);
+    private float _airBreath;
+    private FxEffect _waterDust;
+    private Control _mnHost;
+    private MnPanel _mn;
+    private MnEmblem _mnEmblem;
+    private Label _mnTitle, _mnSub;
+    private RichTextLabel _mnText;
+    private VBoxContainer _mnOptions;
+    private MarginContainer _mnBody;
+    private string _mnSig, _mnSrc;
+    private PanelContainer _mp;
+    private Label _mpTitle;
+    private HudButton _mpFold;
+    private VBoxContainer _mpRows;
+    private bool _mpOpen = true;
+    private PopupMenu _mpMenu;
+    private PanelContainer _mq;
+    private Control _mwKeyRow;
+    private float _mwKeyRowX;
+
+    private float _sinceSend;
+    private float _cameraZ = -3230f;
+    private UiFrame _npcSelect;
+    private int _npcDialogFrom;
+    private int _npcPage;
+    private int[] _npcMenu;                          // the pick comes back 1-based
+    private int _npcOptionsFrom;
+    private bool _npcQuestsAsked;
+    private bool _npcQuestList;
+    private int _npcDialogs;
+    private int _npcDialogsAtAsk;
+    private UiFrame _systemMenu;
+    private UiFrame _optVideo, _optAudio, _optGame;
+    private string _appliedGraphics;
+    private bool _hdApplied;
+    private bool _headBlocked;
+    private BuffSlotsNone _unusedGuard;
+
+    private double _castStart, _castEnd;
+    private Control _hiddenBadge;
+    private Tween _hiddenPulse;
+    private int _castKind;
+    private bool _useEnded;
+    private bool _hudPending;
+    private HudEditOverlay _hudEdit;
+    private bool _hudPosLoaded;
+    private bool _menuPinned;
+    private int _sitting;                           // 0 standing, 1 going down, 2 down
+    private float _gestureIn;                       // while this runs a gesture owns her body
+    private bool _standingUp;
+    private float _nextBlend;
+    private bool _chairsLoaded;
+    private Label _hoverTip;
+    private MeshInstance3D _destRing;
+    private string _cursorKind;
+    private Label3D _selfName;
+    private UiFrame _worldMap;
+    private SubViewport _worldMapView;
+    private Camera3D _worldMapCam;
+    private Control _worldMapDots;
+    private TextureRect _worldMapMe;
+    private TextureRect _worldMapTop;
+    private Aabb _mapBounds;
+    private int _worldMapPortals;
+    private int _worldMapShown;
+    private Godot.Collections.Dictionary _worldMapTable;
+    private TextureRect _worldMapBack;
+    private Control _worldMapLabels;
+    private bool _worldMapOriginal;
+    private Node3D _hoverLit;                         // the highlight under your cursor
+    private bool _airborne;
+    private float _vz, _jumpReady;
+    private Vector3 _airVel;
+    private Vector3 _moveVel;                         // along the heading: forward or backward
+    private float _jumpBuffer;                        // press a little early
+
+    private UiFrame _bank;
+    private Node3D _kafraNpc;
+    private int _bankPage;
+    private UiFrame _keyWin;
+    private UiFrame _community;
+    private Control _partyPage, _friendPage, _ignorePage;
+    private long _partySelected = -1, _friendSelected = -1, _blockSelected = -1;
+    private bool _showBlocked;
+    private Label _partyTitle, _friendTitle;
+    private Button _blockedToggle;
+    private bool _leftDown, _rightDown, _dragged;
+    private Vector2 _pressAt;
+    private bool _autoForward;
+    private bool _combatMode;
+    private bool _othersHidden;         // the hide/show players toggle
+    private int _savedPage;
+    private UiFrame _deathBox, _countBox, _zenyBox;
+    private double _deathUntil;
+    private LineEdit _countEdit, _zenyEdit;
+    private Control _countField;
+    private int _countMax;
+    private long _zenyMax;
+    private OptionButton _nameChoices;
+    private int _countMaxLength;
+    private Vector2 _countBoxSize;
+    private UiFrame _durAlarm;
+    private UiFrame _emoteWin;
+    private int _emotePage;
+    private float _portraitSpin;
+    private float _faceHurt;
+    private HudGauge _breathGauge, _staminaGauge;
+    private LookAtModifier3D _headLook;
+    private Node3D _headGoal;
+    private Node3D _nearNpc;
+    private int _helpPage;
+    private UiFrame _homePoint;
+    private UiFrame _promiseBox;
+    private UiFrame _castBar;
+    private Control _promiseTip;
+
+    private bool _photoMode;
+    private double _shotAt;
+    private MnPanel _pvpRank;
+    private VBoxContainer _pvpRows, _pvpHall;
+    private Label _pvpMine;
+    private Label _pvpZoneName;
+    private float _pvpNamesIn;
+    private UiFrame _reqList;
+    private UiFrame _reqDetail;
+    private int _boardNpc;
+    private int _boardSelected;
+    private int _boardPage;
+    private UiFrame _questWin;
+    private VBoxContainer _questList;
+    private TextureRect _questIcon;
+    private Label _questName, _questKind, _questCount;
+    private RichTextLabel _questBody;
+    private CheckBox _questTrack;
+    private int _questSelected;
+    private PanelContainer _tracker;
+    private Button _trackerTitle;
+    private RichTextLabel _trackerBody;
+    private bool _trackerOpen;
+    private UiFrame _repairMine, _repairOrder;
+    private int _repairNpc;
+    private int _repairMinePage, _repairOrderPage;
+    private ScenePlayer _scene;
+    private AudioStreamPlayer _mapMusic;
+
+    private string TestNpcName = "Baby";
+
+    private UiFrame _shop;
+    private Node3D _shopNpc;
+    private int _shopBuyPage, _shopBackPage, _shopSelBuy, _shopSelBack;
+    private long _shopZeny;
+    private UiFrame _wpnLvUp, _wpnType, _wpnName;
+    private Control _wpnAlarm;
+    private Tween _wpnPulse;
+    private bool _smithAsked;
+    private int _smithSlot;
+    private bool _smithDone;
+    private int _smithTypeIndex;
+    private float _stamina, _staminaMax, _staminaIdle;
+    private bool _sprinting, _exhausted, _testSprint;
+    private float _sprintRamp;
+    private Label _expHover;
+    private UiFrame _supply;
+    private Node3D _supplyNpc;
+    private int _supplyGroup;
+
+    private UiFrame _partyInfo;
+    private UiFrame _partyMenu;
+    private long _partyMenuChar;
+    private bool _autoParty;
+    private UiFrame _partyRules;
+    private Control _petWindow;
+    private UiPortrait _petPortrait;
+    private LineEdit _petNameEdit;
+    private Label _petLevelLabel;
+    private TextureProgressBar _petHpBar, _petXpBar;
+    private Label _petHpText, _petXpText;
+    private Label _petSplitXpDesc;
+    private BaseButton _petSplitXpCheck;
+    private Label _petCombatHint;
+    private UiFrame _post, _postRead, _postSent;
+    private UiTab _postTabs;
+    private Control _postInTab, _postOutTab, _postWriteTab;
+    private Node3D _mailNpc;
+    private int _mailPageIn, _mailPageOut;
+    private int _mailSentBefore;
+    private long _mailOpen;                  // one at a time
+    private LineEdit _mailTo, _mailSubject, _mailZeny;
+    private TextEdit _mailText;
+    private UiSlot _mailAttach;
+    private int _mailItem, _mailCount;
+    private string _mailAutoSubject;
+    private Control _mailAlarm;
+    private Tween _mailPulse;
+    private int _unreadShown;
+
+    private UiFrame _menuBar;
+    private float _menuTimer;
+    private PanelContainer _menuTip;
+    private UiFrame _minimap;
+    private TextureRect _minimapMap;
+    private ShaderMaterial _minimapShader;
+    private TextureRect _minimapMe;
+    private Rect2 _minimapWorld;
+    private float _minimapMin, _minimapMax, _minimapSize;
+    private bool _minimapImage;
+    private int _mapInfoId;
+    private SubViewport _minimapView;
+    private Camera3D _minimapCam;
+    private float _minimapTimer;
+    private PanelContainer _mc;
+    private PanelContainer _mcSys;
+    private RichTextLabel _mcSysLog;
+    private HudGrip _mcSysGrip;
+    private RichTextLabel _mcLog;
+    private int _mcLineCount;
+    private HudButton _mcMode;
+    private PanelContainer _mcInputBox;
+    private float _mcFade;
+    private UiFrame _startMenu;
+    private UiFrame _basicDisplay;
+    private Control _mh;
+    private HudBar _mhHp, _mhSp;
+    private HBoxContainer _mhLp;
+    private HudCircle _mhFaceRing, _mhLevel, _mhNorth, _mhZoom, _mhClock, _mhPage;
+    private HudCircle _mhMapRing, _mhHomeRing, _mhZoomOut, _mhOpenMap;
+    private Panel _mhFaceClip;
+    private TextureRect _mhFrame;
+    private UiPortrait _myFace, _mhFace;
+    private Control _mhIcons;
+    private HudLine _mhLine;
+    private HudTab _mhIconsTab, _mhQuestTab;
+    private Label _mhTime, _mhDay, _mhName, _mhMapName;
+    private TextureRect _mhNameBg;
+    private HudSlotPanel _mhSlots, _mhHands;
+    private HudXpBar _mhXp;
+    private bool _mhIconsOpen, _mhQuestsOpen, _mhApplied;
+    private int _mhHpNow, _mhHpMax;
+    private float _mhTimer;
+    private UiLayer _uiLayer;
+    private float _talkBlend;
+    private bool _talkHud;
+    private bool _talkTo;
+    private PopupMenu _targetMenu;
+    private Label _targetHpText;
+    private UiFrame _trade, _tradeAlarm, _playerMenu;
+    private float _tradeInviteLeft;
+    private int _menuPlayer;
+    private bool _autoTrade, _autoTradeConfirm;
+    private ColorRect _underwater;
+    private bool _cameraUnderwater;
+    private CanvasLayer _viewer;
+    private ItemList _viewerAnims, _viewerFx;
+    private LineEdit _viewerAnimFind, _viewerFxFind;
+    private CheckBox _viewerLoop;
+    private OptionButton _viewerFxOn;
+    private Label _viewerPicked;
+    private string _previewAnim;
+    private FxEffect _previewFx;
+    private RichTextLabel _zoneAlert;
+    private Tween _zoneTween;
+    private int _zone;
+    private float _zoneCheck;
+    public int ZoneShown;
+    private Node _beaconsFor;
+    public int WayBeacons;
+    public string MapFxOnly;
+    private RichTextLabel _announce;
+    private Tween _announceTween;
+}
