@@ -1,4 +1,3 @@
 using Godot;
-using Game.Net;
 
 namespace RO2.Net;

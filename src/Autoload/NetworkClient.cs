@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using Godot;
-using Game.Net;
 using Google.Protobuf;
 using Sentry;
 

@@ -1,4 +1,3 @@
-using Game.Net;
 using Godot;
 
 namespace RO2.Net;

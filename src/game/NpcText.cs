@@ -3,7 +3,6 @@ using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using Godot;
-using FileAccess = Godot.FileAccess;
 
 namespace RO2;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Godot;
-using RO2.Data;
 using RO2.Net;
 
 namespace RO2;

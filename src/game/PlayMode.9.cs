@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RO2;
-using RO2.Data;
 using RO2.Net;
 using RO2.UI;
 

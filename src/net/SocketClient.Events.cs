@@ -1,6 +1,5 @@
 using System;
 using Godot;
-using RO2Remake.Enums;
 
 namespace RO2.Net;
 

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using Godot;
-using static RO2.Net.ServerPacket.Types;
 
 namespace RO2.Net;
 

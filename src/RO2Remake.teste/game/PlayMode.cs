@@ -1,10 +1,6 @@
 using Godot;
-using RO2.Audio;
-using RO2.Data;
-using RO2.Load;
 using RO2.Net;
 using RO2.UI;
-using RO2.UI.Inventory;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using System.Linq;
 using Godot;
-using RO2.Protocol;
 using RO2.UI;
 
 namespace RO2;

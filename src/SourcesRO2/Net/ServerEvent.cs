@@ -1,4 +1,3 @@
-using RO2.Common;
 
 namespace RO2.Net
 {

@@ -1,5 +1,4 @@
 using Godot;
-using RO2.Core.Items;
 
 namespace RO2.Net;
 

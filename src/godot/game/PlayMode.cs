@@ -1,7 +1,6 @@
 using Godot;
 using RO2.UI;
 using RO2.Net;
-using RO2.Game;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Godot;
-using RO2.Game;
 using RO2.Net;
 using RO2.UI;
 using System;

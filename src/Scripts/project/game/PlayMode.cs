@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using Godot;
-using RO2.Client.Bgm;
 using RO2.Fx;
 using RO2.Net;
 using RO2.UI;

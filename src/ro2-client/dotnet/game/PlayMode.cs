@@ -159,7 +159,6 @@ public partial class PlayMode : Node
     private string _appliedGraphics;
     private bool _hdApplied;
     private bool _headBlocked;
-    private BuffSlotsNone _unusedGuard;
 
     private double _castStart, _castEnd;
     private Control _hiddenBadge;
