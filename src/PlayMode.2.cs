@@ -161,7 +161,7 @@ public partial class PlayMode : Node
 		World.OwnStamina -= onStamina;
 	}
 	async Task<float> Player_StrideTest(double seconds, bool wantSprint) {
-		long t0 = Time.GetTicksUsec();
+		ulong t0 = Time.GetTicksUsec();
 		AutoInput = new Vector2(0f, -1f); _testSprint = wantSprint;
 		await ToSignal(GetTree().CreateTimer(seconds, true), SceneTreeTimer.SignalName.Timeout);
 		return (float)((Time.GetTicksUsec() - t0) / 1e6);

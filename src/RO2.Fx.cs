@@ -141,6 +141,24 @@ public static partial class FxLibrary
 
     public static Texture2D Texture(string name) => Tex(name);
 
+    /// <summary>Textura pelo nome do pacote (Pacote.Grupo.Nome → fx/Pacote/Grupo/Nome no diretório de dados),
+    /// .png primeiro e depois .dds; em cache, null se o nome é vazio ou o arquivo não existe.</summary>
+    static Texture2D Tex(string name)
+    {
+        if (string.IsNullOrEmpty(name)) return null;
+        if (_textures.TryGetValue(name, out var t)) return t;
+        foreach (string ext in new[] { ".png", ".dds" })
+        {
+            string path = _dataDir.PathJoin("fx/" + name.Replace('.', '/') + ext);
+            if (FileAccess.FileExists(path))
+            {
+                t = ImageTexture.CreateFromImage(Image.LoadFromFile(path));
+                break;
+            }
+        }
+        return _textures[name] = t;
+    }
+
     static QuadMesh _quad;
     internal static Mesh Quad => _quad ??= new QuadMesh { Size = new Vector2(2, 2) };
 

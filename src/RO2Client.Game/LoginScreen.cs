@@ -13,6 +13,60 @@ namespace RO2;
 /// </summary>
 public partial class LoginScreen : Node
 {
+    // The auto-test runs, set by the program's start before the screen enters the tree.
+    /// <summary>Logs in at once with this account and password (registering it first when asked).</summary>
+    [Export] public string AutoAccount = "";
+    [Export] public string AutoPassword = "";
+    [Export] public bool AutoRegister;
+    /// <summary>A relog token: straight to the world ticket, no account box.</summary>
+    [Export] public byte[] AutoRelog = Array.Empty<byte>();
+    /// <summary>Enters this character, creating it first (with <see cref="AutoRace"/> and <see cref="AutoSex"/>) when missing.</summary>
+    [Export] public string AutoChar = "";
+    [Export] public int AutoRace;
+    [Export] public int AutoSex;
+    /// <summary>Opens the create page once the list arrives, and runs the create tests below on it.</summary>
+    [Export] public bool AutoCreate;
+    /// <summary>"hair,eyes" palette indices for <see cref="TestPalette"/>.</summary>
+    [Export] public string AutoPalette = "";
+    /// <summary>Degrees the lobby camera turns for <see cref="TestLobby"/> (NaN: no test), and its zoom.</summary>
+    [Export] public float AutoLobbyTurn = float.NaN;
+    [Export] public float AutoLobbyZoom = 1f;
+    [Export] public int AutoHair;
+    [Export] public int AutoBrow;
+    [Export] public int AutoEye;
+    /// <summary>"name[,title]" for <see cref="TestWeaponName"/>, confirmed when <see cref="AutoWeaponConfirm"/>.</summary>
+    [Export] public string AutoWeaponName = "";
+    [Export] public bool AutoWeaponConfirm;
+
+    /// <summary>The look and weapon type of the character last shown on the avatar (the entered one, once the ticket arrives).</summary>
+    public Net.Pb.Look? ShownLook { get; private set; }
+    public int ShownWeapon { get; private set; }
+
+    /// <summary>The create window's width.</summary>
+    private const float CreateWidth = 320f;
+
+    /// <summary>The client's tooltip beside the weapon name window.</summary>
+    private const string WeaponHelp = "Choose a weapon.\nName it with 2 to 12 letters and pick a title for it.";
+
+    /// <summary>Each weapon type's class noun: the weapon's name until the player types one.</summary>
+    private static readonly string[] WeaponNouns = { "Shortsword", "Longsword", "Swordstick", "Dampflinte", "Bow", "Rod" };
+
+    private Label _message;
+    private PanelContainer? _create;
+    private UiCombo _raceBox, _sexBox, _hairBox, _browBox, _eyeBox;
+    private UiColor _hairPick, _eyePick;
+    private int _race, _sex, _hair = 1, _brow = 1, _eye = 1, _hairColor, _eyeColor;
+    private bool _waitingCreate;
+
+    private string[] _weaponTitles = Array.Empty<string>();
+    private string _weaponName = "";
+    private int _weaponTitle = -1, _weaponPick;
+    private Control? _weaponWin;
+    private LineEdit _weaponEdit;
+    private Label _weaponPreview, _wpnLabel;
+    private HudButton _wpnIcon;
+    private HudButton[] _weaponRows = Array.Empty<HudButton>();
+
     /// <summary>From the client's name validation: 2 to 12 LETTERS, no digits, spaces, or symbols.</summary>
     private static bool ValidWeaponName(string s) =>
         s.Length >= 2 && s.Length <= 12 && s.All(c => c is >= 'a' and <= 'z' or >= 'A' and <= 'Z');
@@ -478,4 +532,46 @@ public partial class LoginScreen : Node
 
 
     private string WeaponLabel() => WeaponNamed ? Titled(_weaponTitles, _weaponTitle, _weaponName) : Loc.T("Unnamed");
+
+    /// <summary>Keeps what the avatar is about to wear: a missing look or weapon leaves the last one on.</summary>
+    private void RememberLook(Net.Pb.Look? look, int weapon)
+    {
+        if (look is not null) { ShownLook = look; }
+        if (weapon >= 1 && weapon <= Weapons.Length) { ShownWeapon = weapon; }
+    }
+
+    /// <summary>Takes the lodge down: its characters, rings and plates, and the middle button.</summary>
+    private void ClearLodge()
+    {
+        foreach (LodgeSlot slot in _lodge)
+        {
+            slot.Node?.QueueFree();
+            slot.Ring.QueueFree();
+            slot.Plate.QueueFree();
+        }
+        _lodge.Clear();
+        _startCenter?.QueueFree();
+        _startCenter = null;
+        _waving = _hover = -1;
+        GameCursor.Show("standard");
+    }
+
+    /// <summary>
+    /// Auto-test hook: turns the lobby camera <paramref name="turn"/> degrees around what it looks
+    /// at and takes it <paramref name="zoom"/> times as far, then tells where the avatar lands.
+    /// </summary>
+    private void TestLobby(float turn, float zoom)
+    {
+        _turn = turn;
+        _zoom = zoom;
+        UpdateCameraGoal();
+        MoveCamera(1f);
+        if (_camera is null || Preview.GetParent() is not Node3D anchor) { GD.Print("[teste] lobby: sem camera"); return; }
+        CharacterRef self = new(Preview);
+        Vector3 mid = anchor.GlobalTransform * (Preview.Position + new Vector3(0, 0, (self.FootHeight + self.HeadHeight) / 2));
+        Vector2 at = _camera.UnprojectPosition(mid);
+        bool shown = !_camera.IsPositionBehind(mid) && GetViewport().GetVisibleRect().HasPoint(at);
+        bool clear = _create is null || !_create.GetGlobalRect().HasPoint(at);
+        GD.Print($"[teste] lobby: giro {turn}, zoom {zoom}, boneco na tela em {at}, visivel {shown}, fora da janela {clear}");
+    }
 }

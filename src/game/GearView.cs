@@ -55,7 +55,7 @@ public static class GearView
     }
 
     /// <summary>Shows or hides the weapon and the sheath.</summary>
-    public static void ShowWeapon(CharacterRef c, bool show)
+    public static void ShowWeapon(CharacterRef c, bool show = true)
     {
         using var skel = c.Node.Get("skeleton");
         if (skel.As<Node>() is not Node node)

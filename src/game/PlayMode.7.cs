@@ -208,15 +208,15 @@ public partial class PlayMode
         PickNpcButton(button);
         await Wait(ToastFade);
         var jobs = JobChoices();
-        var pick = int.TryParse(choice, out var i) ? i : System.Array.FindIndex(jobs, j => j.Title == choice);
+        var pick = int.TryParse(choice, out var i) ? i : System.Array.FindIndex(jobs, j => j.name == choice);
         // "Return" é a linha depois da última classe.
         if (pick < 0) pick = jobs.Length;
-        GD.Print($"[teste] classes: lista {string.Join(", ", jobs.Select(j => Loc.T(j.Title)))}");
+        GD.Print($"[teste] classes: lista {string.Join(", ", jobs.Select(j => Loc.T(j.name)))}");
         if (OS.GetCmdlineUserArgs().FirstOrDefault(a => a.StartsWith("--snap=")) is { } snap)
             GetViewport().GetTexture().GetImage().SavePng(snap["--snap=".Length..]);
         _npcList?.Invoke(pick);
         await Wait(ToastFade * 2.5);
-        GD.Print($"[teste] classes: escolheu {(pick < jobs.Length ? Loc.T(jobs[pick].Title) : Loc.T("Return"))}, agora {World.OwnStats?.Job} JLV {World.OwnStats?.Jlv}, arma {World.ActiveWeapon?.Type}, armas {string.Join(", ", World.Weapons.Select(w => $"{w.Type} nv {w.Level}"))}");
+        GD.Print($"[teste] classes: escolheu {(pick < jobs.Length ? Loc.T(jobs[pick].name) : Loc.T("Return"))}, agora {World.OwnStats?.Job} JLV {World.OwnStats?.Jlv}, arma {World.ActiveWeapon?.Type}, armas {string.Join(", ", World.Weapons.Select(w => $"{w.Type} nv {w.Level}"))}");
     }
 
     // Teste dos livros: chega na livraria de verdade, folheia as estantes e

@@ -29,7 +29,7 @@ public partial class PlayMode : Node
     private static readonly Regex FreeTag = new("</?FREE[^>]*>");
 
     private static readonly Color ChatNormal = new(1f, 1f, 1f);
-    private static readonly (Color, int)[] ChatModes =
+    private static readonly (Color color, int tab)[] ChatModes =
     {
         (ChatNormal, 0), (Color.FromHtml("#FF4C4A"), 5), (Color.FromHtml("#E979F9"), 4), (Color.FromHtml("#40DFF9"), 2),
     };
@@ -63,7 +63,7 @@ public partial class PlayMode : Node
         Loc.N("Sunday"), Loc.N("Monday"), Loc.N("Tuesday"), Loc.N("Wednesday"), Loc.N("Thursday"), Loc.N("Friday"), Loc.N("Saturday"),
     };
 
-    private static readonly (string, float, string, int, int)[] Weathers =
+    private static readonly (string Kind, float Gen, string Spl, int Icon, int Lighting)[] Weathers =
     {
         ("", 1f, "", 1, 1),
         ("White", 1f, "", 2, 1),
@@ -154,11 +154,11 @@ public partial class PlayMode : Node
         Loc.N("Bow"), Loc.N("Rod"), Loc.N("Dual Swords"), Loc.N("Katana"),
     };
 
-    private static readonly (string, int) NoviceJob = ("Novice", 1);
-    private static readonly (string, int)[] NormanJobs = { ("Swordsman", 2), ("Recruit", 3), ("Thief", 4), ("Enchanter", 5), ("Clown", 6) };
-    private static readonly (string, int)[] EllrJobs = { ("Archer", 7), ("Druid", 8) };
+    private static readonly (string name, int job) NoviceJob = ("Novice", 1);
+    private static readonly (string name, int job)[] NormanJobs = { ("Swordsman", 2), ("Recruit", 3), ("Thief", 4), ("Enchanter", 5), ("Clown", 6) };
+    private static readonly (string name, int job)[] EllrJobs = { ("Archer", 7), ("Druid", 8) };
 
-    private static readonly string[] LandSounds =
+    internal static readonly string[] LandSounds =
     {
         "Character_Normal.Footstep.PC_Move_Normal_4", "Character_Normal.Footstep.PC_Move_Normal_5", "Character_Normal.Footstep.PC_Move_Normal_6",
     };
@@ -226,7 +226,7 @@ public partial class PlayMode : Node
 
     private static readonly string[] AudioBuses = { "Master", "Effects", "Music", "Ambient" };
     private static readonly float[] ViewFar = { 400f, ZPickRadius, 3000f, GroundProbe };
-    private static readonly float[] CharacterFar = { 45f, 90f, 150f, 0f };
+    internal static readonly float[] CharacterFar = { 45f, 90f, 150f, 0f };
     private static readonly string[] LootRadios = { "loot_item_free", "loot_item_order", "loot_item_person" };
     private static readonly string[] ExpRadios = { "divide_exp_clv", "divide_exp_dmg" };
 
@@ -234,7 +234,7 @@ public partial class PlayMode : Node
     private static readonly Color PvpFeedColor = new(1f, 0.6f, 0.45f);
     private static readonly float[] RankCols = { 40f, 190f, MnMarginRight, MnMarginRight, ChairReach };
 
-    private static readonly (string, string)[] QuestKinds =
+    private static readonly (string Kind, string Label)[] QuestKinds =
     {
         ("official", Loc.N("Official Quest")), ("scenario", Loc.N("Scenario Quest")), ("personal", Loc.N("Personal Quest")),
     };
@@ -308,7 +308,7 @@ public partial class PlayMode : Node
 
     private static readonly Color PortalColor = new(0.5f, 0.75f, 1f);
 
-    private static readonly (int, Color, Color)[] WorldMapFonts =
+    private static readonly (int size, Color fill, Color outline)[] WorldMapFonts =
     {
         (12, Color.Color8(255, 220, 183, 255), Color.Color8(75, (byte)MpNameMax, 4, 255)),
         (14, Color.Color8(70, 71, 3, 255), Color.Color8(178, 178, 56, 150)),

@@ -236,7 +236,7 @@ namespace RO2
 					if (d.From != 0 && _views.TryGetValue(d.From, out EntityView killed) && OwnCharacterNode != null)
 					{
 						var box = BoxOpen.Open(killed.Character.Node, OwnCharacterNode.GlobalPosition);
-						if (box != null) { _openBoxes[d.DropId] = box; view.FlyFrom(box.Mouth()); }
+						if (box != null) { _openBoxes[d.DropId] = box; view.FlyFrom(box.Mouth(), BoxOpen.OpenSeconds); }
 					}
 					break;
 				}

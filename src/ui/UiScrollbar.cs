@@ -18,6 +18,10 @@ namespace RO2.UI
         public float Page { get; private set; }
         public float Value { get; private set; }
         public float Step = 16;
+        /// <summary>The Scrollbar element's attributes, the bar's own over its style's (as Def.Get reads them).</summary>
+        public readonly XNode Attrs = new() { Tag = "Scrollbar" };
+        /// <summary>How far the bar hangs past the right edge of what it scrolls, in widths of the bar ("offsetx").</summary>
+        public readonly float OffsetX;
 
         internal UiScrollbar(Def d)
         {
@@ -26,6 +30,9 @@ namespace RO2.UI
             _thumbTop = RoUi.Tex(d.Get("Scrollbar", "thumbtopimage"));
             _thumbMid = RoUi.Tex(d.Get("Scrollbar", "thumbmiddleimage"));
             _thumbBottom = RoUi.Tex(d.Get("Scrollbar", "thumbbottomimage"));
+            foreach (var n in d.All("Scrollbar"))
+                foreach (var (k, v) in n.A) if (v != "") Attrs.A.TryAdd(k, v);
+            OffsetX = RoUi.F(Attrs["offsetx"]);
             MouseFilter = MouseFilterEnum.Stop;
         }
 

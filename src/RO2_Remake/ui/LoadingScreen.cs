@@ -13,7 +13,7 @@ public partial class LoadingScreen : UiLayer
 
     [Signal] public delegate void FadedEventHandler();
 
-    private readonly ColorRect _black = new() { Color = Colors.Black, MouseFilter = MouseFilterEnum.Stop };
+    private readonly ColorRect _black = new() { Color = Colors.Black, MouseFilter = Control.MouseFilterEnum.Stop };
     private readonly List<(Control Part, float At)> _steps = new();
 
     private UiFrame _frame;

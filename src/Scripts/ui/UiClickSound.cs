@@ -37,7 +37,7 @@ public partial class UiClickSound : Node
                 return FieldSound;
             if (c is BaseButton b) return b.Disabled ? 0 : ButtonSound;
             if (c is IClickable k && k.Clickable) return ButtonSound;
-            if (c.MouseFilter == MouseFilterEnum.Stop) return 0;  // o controle retem o clique
+            if (c.MouseFilter == Control.MouseFilterEnum.Stop) return 0;  // o controle retem o clique
         }
         return 0;   // espaco vazio da janela: som silencioso
     }

@@ -376,7 +376,7 @@ public partial class PlayMode : Node
         side = side.Normalized();
         var forward = -side;
         var shoulder = forward.Cross(Vector3.Up).Normalized(); // camera to the avatar's right
-        var look = head + side * dist + Vector3.Up * 0.05f, eye = head + shoulder * TalkCamSide - Vector3.Up * 0.25f;
+        Vector3 look = head + side * dist + Vector3.Up * 0.05f, eye = head + shoulder * TalkCamSide - Vector3.Up * 0.25f;
         var lookPose = new Transform3D(Basis.LookingAt(eye - look, Vector3.Up), look);
         float w = Mathf.SmoothStep(0f, 1f, _talkBlend); // the eased blend
         Camera.GlobalTransform = Camera.GlobalTransform.InterpolateWith(lookPose, w);

@@ -16,6 +16,47 @@ namespace RO2;
 /// </summary>
 public partial class LoginScreen : Node
 {
+    // Uma vaga do salão: o personagem (nenhum na vaga vazia), os pontos dela no
+    // espaço do pai do boneco (Z para cima), o anel no chão e a placa de texto.
+    sealed class LodgeSlot
+    {
+        public CharacterRef Ref;
+        public Node3D Node => Ref?.Node;
+        public Vector3 Feet;            // a origem do personagem
+        public Vector3 Ground;          // o chão sob ele, onde fica o anel
+        public float Sole, Top;         // a sola e o alto da cabeça acima de `Feet`
+        public float Glow;              // o brilho do anel, de 0 a 1
+        public Sprite3D Ring;
+        public Control Plate;
+        public Label Title, Detail;
+    }
+
+    // Os testes do salão: a vaga a escolher e a vaga em que o mouse é posto (-1, nenhuma).
+    [Export] public int AutoLodgePick = -1;
+    [Export] public int AutoLodgeHover = -1;
+
+    // Os painéis a essa distância da borda; o campo dos combos; o topo do logotipo.
+    const float SideMargin = 24f, FieldWidth = 170f, LogoTop = 60f;
+    const string LogoPath = "res://assets/ui/modern/logo.png";
+    // O ouro do anel e do nome do escolhido; a cor dos nomes parados.
+    static readonly Color LodgeGold = HudGold.Light, LodgeIdle = HudGold.Mid;
+    // A distância entre as vagas, e a altura da caixa de clique da vaga vazia, em que
+    // ainda não há personagem (o mesmo espaço de `Feet`).
+    const float LodgeStep = 110f, TrampleAhead = 120f;
+
+    readonly System.Collections.Generic.List<LodgeSlot> _lodge = new();
+    HudButton[] _slots = Array.Empty<HudButton>();
+    int _current = -1, _waving = -1, _hover = -1, _testHover = -1, _lastClickSlot = -1;
+    ulong _lastClickMs;
+    long _deleteArmed;
+    Camera3D _camera;
+    Control _startCenter, _info;
+    Label _infoName, _infoJob, _infoLevel, _infoPlace;
+    static ImageTexture _ring;
+
+    // O salão está na tela enquanto tem vagas.
+    bool LodgeShown => _lodge.Count > 0;
+
     void BuildPlate(LodgeSlot slot, int i)
     {
         // O nome, a classe e o nível em texto sobre cada personagem: outline preto
@@ -527,5 +568,113 @@ public partial class LoginScreen : Node
         _infoLevel.Text = $"CLv {c.Clv}   JLv {c.Jlv}";
         _infoPlace.Text = c.Map == "" ? "" : Loc.T(PlayMode.MapTitle(c.Map));
         ShowLook(c.Look, c.Weapon);
+    }
+
+    // A cada quadro: o salão e a câmera indo para o seu alvo.
+    public override void _Process(double delta)
+    {
+        LodgeProcess(delta);
+        MoveCamera(1f - Mathf.Exp(-CameraSpeed * (float)delta));
+    }
+
+    // Os cliques e as teclas que a interface não pegou vão para o salão.
+    public override void _UnhandledInput(InputEvent e)
+    {
+        if (LodgeInput(e))
+            GetViewport().SetInputAsHandled();
+    }
+
+    // Monta o salão atrás da lista: uma vaga por personagem da conta, vestido com o
+    // visual e a arma dele e parado, e as vazias até `_max`, lado a lado no chão do
+    // boneco e virados como ele. Cada vaga tem o anel e a placa; o botão do meio
+    // entra no escolhido. Sem o carregador ou sem o boneco num Node3D não há salão:
+    // fica a lista, com o boneco.
+    void TryBuildLodge()
+    {
+        ClearLodge();
+        if (Loader == null || Preview.GetParent() is not Node3D anchor)
+            return;
+        var self = new CharacterRef(Preview);
+        var front = Preview.Basis.X;
+        var side = new Vector3(-front.Y, front.X, 0).Normalized();
+        var floor = Preview.Position + new Vector3(0, 0, self.FootHeight);
+        int count = _slots.Length;
+        for (int i = 0; i < count; i++)
+        {
+            var slot = new LodgeSlot { Ground = floor + side * (i - (count - 1) / 2f) * LodgeStep };
+            if (i < _chars.Length)
+            {
+                var c = CharacterRef.CreatePlayer(Loader);
+                anchor.AddChild(c.Node);
+                if (_chars[i].Look != null)
+                    c.ApplyLook(Loader, NetConnection.LookOf(_chars[i].Look));
+                c.Place(slot.Ground, self.Yaw);
+                AttachTo(c.Node, _chars[i].Weapon);
+                PlayStand(c, 0);
+                slot.Ref = c;
+                slot.Sole = c.FootHeight;
+                slot.Top = c.HeadHeight;
+            }
+            slot.Feet = slot.Ground - new Vector3(0, 0, slot.Sole);
+            slot.Ring = new Sprite3D
+            {
+                Texture = LodgeRing(),
+                Axis = Vector3.Axis.Z,
+                PixelSize = LodgeStep * 0.8f / LodgeRing().GetWidth(),
+                Position = slot.Ground + new Vector3(0, 0, 1),
+                Visible = false,
+            };
+            anchor.AddChild(slot.Ring);
+            BuildPlate(slot, i);
+            _lodge.Add(slot);
+        }
+
+        var start = LoginButton(Loc.T("Start"), true);
+        start.AnchorLeft = start.AnchorRight = 0.5f;
+        start.AnchorTop = start.AnchorBottom = 1;
+        start.OffsetLeft = -90;
+        start.OffsetRight = 90;
+        start.OffsetTop = -124;
+        start.OffsetBottom = -86;
+        start.Visible = false;
+        start.Pressed += EnterCurrent;
+        _ui.Root.AddChild(start);
+        _startCenter = start;
+        Pick(_current);     // de novo, agora no salão
+    }
+
+    // O anel das vagas: uma faixa branca de borda macia, que `Modulate` pinta.
+    static ImageTexture LodgeRing()
+    {
+        if (_ring != null)
+            return _ring;
+        const int s = 128;
+        var img = Image.CreateEmpty(s, s, false, Image.Format.Rgba8);
+        for (int y = 0; y < s; y++)
+            for (int x = 0; x < s; x++)
+            {
+                float dx = x + 0.5f - s / 2f, dy = y + 0.5f - s / 2f;
+                float r = Mathf.Sqrt(dx * dx + dy * dy) / (s / 2f);
+                float a = 1f - Mathf.Clamp(Mathf.Abs(r - 0.85f) / 0.1f, 0f, 1f);
+                img.SetPixel(x, y, new Color(1, 1, 1, a));
+            }
+        img.GenerateMipmaps();
+        return _ring = ImageTexture.CreateFromImage(img);
+    }
+
+    // Volta o personagem para o parado (`CMN_Stand01`), misturando por `blend` segundos.
+    static void PlayStand(CharacterRef c, double blend)
+    {
+        string stand = c.AnimNamed("NM_G_CMN_Stand01") is { Length: > 0 } named ? named : c.FindAnim("CMN_Stand0");
+        if (stand != "")
+            c.Player.Play(stand, blend);
+    }
+
+    // O teste do salão roda depois deste quadro, com a lista e o salão montados; ele
+    // mesmo escolhe uma vaga, por isso não roda dentro de `Pick`.
+    void AutoTestLobby()
+    {
+        if (AutoLodgePick >= 0 || AutoLodgeHover >= 0)
+            Callable.From(AutoTestLodge).CallDeferred();
     }
 }

@@ -141,7 +141,7 @@ public sealed class FxProps
     public float F(string key, float def = 0) => _v.TryGetValue(key, out object? o) ? Num(o, def) : def;
     public bool B(string key, bool def = false) => _v.TryGetValue(key, out object? o)
         ? string.Equals(o as string, "True", StringComparison.OrdinalIgnoreCase) : def;
-    public string E(string key, string def) => _v.TryGetValue(key, out object? o) && o is string s ? s : def;
+    public string E(string key, string def = "") => _v.TryGetValue(key, out object? o) && o is string s ? s : def;
 
     public string Ref(string key)
     {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
+using Google.Protobuf;
 using Godot;
 using RO2.Net.Pb;
 

@@ -13,7 +13,7 @@ public static class HudGold
     public static readonly Color Disc = new(0.05f, 0.07f, 0.13f, 0.94f);
 
     /// <summary>Triple-stroke ring: dark outline, gold body, highlight arc.</summary>
-    public static void Ring(CanvasItem c, Vector2 center, float radius, float width)
+    public static void Ring(CanvasItem c, Vector2 center, float radius, float width = 2.5f)
     {
         c.DrawArc(center, radius, 0, Mathf.Tau, 96, Dark, width + 2.5f, true);
         c.DrawArc(center, radius, 0, Mathf.Tau, 96, Mid, width, true);

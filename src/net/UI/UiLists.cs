@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Godot;
-using Godot.Bridge;
 
 namespace RO2.UI;
 
@@ -99,15 +98,13 @@ public partial class UiComboList : Control, IClickable
     {
         if (_bar != null)
         {
-            _bar.MaxValue = Mathf.Max(_items.Length - _rows, 0);
-            _bar.StepValue = 1;
+            _bar.Step = 1;
             // wider than the box it slides along (its file says so), hanging off to the right
             var w = RoUi.F(_bar.Attrs["sizex"]);
             _bar.Position = new Vector2(_box.Position.X + _box.Size.X - w + w * _bar.OffsetX, _box.Position.Y);
 
-            _bar.ShowStep = _rows;
-            _bar.Value = _first;
-            _bar.Motion += OnBarMotion;
+            _bar.Set(_items.Length, _rows, _first);
+            _bar.Changed += OnBarMotion;
             _owner.GetViewport().AddChild(_bar);
         }
     }

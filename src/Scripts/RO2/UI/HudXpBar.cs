@@ -25,6 +25,8 @@ public partial class HudXpBar : Control {
 		: LeftEnd * Scale + (tex - LeftEnd) / (RightEnd - LeftEnd) * (Size.X - (LeftEnd + TexW - RightEnd) * Scale);
 	private Rect2 Hole(Rect2 h) => new(X(h.Position.X), (h.Position.Y - SrcTop) * Scale,
 		X(h.End.X) - X(h.Position.X), h.Size.Y * Scale);
+	// The whole XP area: both source holes together.
+	private Rect2 Whole => Hole(CxpHole.Merge(JxpHole));
 
 	// gap=0: the single source holes. gap>0: two halves of the whole area with
 	// exactly `gap` px between them.
@@ -75,5 +77,12 @@ public partial class HudXpBar : Control {
 		DrawPolygon(new[] { f.Position, f.Position + new Vector2(f.Size.X, 0),
 				f.Position + new Vector2(f.Size.X, f.Size.Y * 0.5f), f.Position + new Vector2(0, f.Size.Y * 0.5f) },
 			new[] { gloss, gloss, new Color(1, 1, 1, 0), new Color(1, 1, 1, 0) });
+	}
+
+	// The frame in three slices of the source rows: both ends at their scaled
+	// texture widths, the middle stretched between them.
+	void DrawFrame() {
+		foreach (var (a, b) in new[] { (0f, LeftEnd), (LeftEnd, RightEnd), (RightEnd, TexW) })
+			DrawTextureRectRegion(Frame, new Rect2(X(a), 0, X(b) - X(a), Size.Y), new Rect2(a, SrcTop, b - a, SrcBottom - SrcTop));
 	}
 }

@@ -317,7 +317,7 @@ public partial class PlayMode : Node
 	/// A agua da janela: las ondulacoes e a tinta, antes de subir para a tela.
 	/// Usa a imagem da cena de baixo (SCREEN_TEXTURE), e nao uma textura nossa.
 	/// </summary>
-	private const string Underwater = """
+	private const string UnderwaterShader = """
 		shader_type canvas_item;
 		uniform sampler2D screen : hint_screen_texture, filter_linear_mipmap;
 		uniform vec3 tint;
@@ -347,7 +347,7 @@ public partial class PlayMode : Node
 
 		_underwater = new ColorRect { MouseFilter = Control.MouseFilterEnum.Ignore, Visible = false };
 		_underwater.SetAnchorsAndOffsetsPreset(Control.LayoutPreset.FullRect);
-		_underwater.Material = new ShaderMaterial { Shader = new Shader { Code = Underwater } };
+		_underwater.Material = new ShaderMaterial { Shader = new Shader { Code = UnderwaterShader } };
 		((ShaderMaterial)_underwater.Material).SetShaderParameter("tint", WaterTint);
 		layer.AddChild(_underwater);
 	}

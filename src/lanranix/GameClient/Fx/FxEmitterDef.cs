@@ -161,7 +161,7 @@ public sealed class FxEmitterDef
     public readonly List<(float, float)> SizeScale = [];
     public bool UseColorScale;
     public float ColorRepeats;
-    public readonly List<(float, Color)> ColorScale = [];
+    public readonly List<(float Time, Color)> ColorScale = [];
     public FxRange3 ColorMult;
     public bool FadeIn;
     public float FadeInEnd;
@@ -191,7 +191,7 @@ public sealed class FxEmitterDef
     public float BeamUScale, BeamVScale;
     public bool NoiseEndPoint;
     public string EndBy = "";
-    public readonly List<(FxRange3, float)> EndPoints = [];
+    public readonly List<(FxRange3 Range, float Weight)> EndPoints = [];
     public bool UseBranching;
     public int BranchEmitter;
     public (float, float) BranchProbability, BranchPoints, BranchAmount;

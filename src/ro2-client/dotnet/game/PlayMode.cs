@@ -23,7 +23,7 @@ public partial class PlayMode : Node
     private StaticBody3D _body;
     private Node3D _target;
     private bool _attacking;
-    private string LastShotPath = "";
+    private string _lastShotPath = "";
     private float _combat;
     private float _sendTimer;
     private bool _lootingAll = true;      // default: auto-loot on
@@ -99,7 +99,6 @@ public partial class PlayMode : Node
     private LineEdit _hlEdit;
     private UiColor _hlColor;
     private UiScrollbar _hlScroll;
-    public float ClockHourOverride;
     private float _hourApplied;
     private int _weatherApplied;
     private FxEffect _rain;
