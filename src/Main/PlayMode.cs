@@ -382,7 +382,7 @@ public partial class PlayMode : Node
         if (_shopOpen == null || (kind == ShopAsk.Sell && _shopOpen.Books)) return;
         int max;
         if (kind == ShopAsk.Sell)
-            max = World.Inventory.TryGetValue(item, out var q) ? q.q : 0;
+            max = World.Inventory.TryGetValue(item, out var q) ? q.Count : 0;
         else
         {
             var list = kind == ShopAsk.Buy ? _shopOpen.Items : _shopBack;

@@ -245,7 +245,7 @@ public partial class PlayMode
 		if (mode == "look") return;                                  // so a janela aberta, para o varredor
 		if (mode == "tp")
 		{
-			int i = System.Array.FindIndex(_kafra.Destinations, d => d.Map != World.CurrentMap && d.Price > 0);
+			int i = System.Array.FindIndex(_kafra.Destinations, d => d.Map != ((Net.NetConnection)Server).CurrentMap && d.Price > 0);
 			if (i < 0) return;
 			var d = _kafra.Destinations[i];
 			GD.Print($"[teste] kafra: viajando para {d.Name} ({d.Map}) por {d.Price}, Zeny {World.OwnStats?.Zeny ?? 0}");
@@ -328,15 +328,15 @@ public partial class PlayMode
 		var tally = new int[2, 5];
 		Action<Net.ServerEvent> tape = ev =>
 		{
-			if (ev is Net.AttackHit h && (fight || h.Damage < 200))
-				GD.Print($"[luta n] {(h.Source == World.OwnEntityId ? "EU ->" : "MOB ->")} {h.Damage}/{h.HalfDamage} swing(c.aspd,cd)={h.AnimMs} pre(c.delay)={h.DelayMs} pos(c.motion)={h.InterMs} MS={h.AmplitudeMs}");
-			if (ev is not Net.AttackResolved r) return;
-			int i = r.Source == World.OwnEntityId ? 0 : 1;
+			if (ev is Net.Damaged h && (fight || h.Amount < 200))
+				GD.Print($"[luta n] {(h.Attacker == World.OwnId ? "EU ->" : "MOB ->")} {h.Amount} hp={h.Hp}/{h.MaxHp}{(h.Miss ? " miss" : "")}{(h.Crit ? " critico" : "")}{(h.Block ? " block" : "")}");
+			if (ev is not Net.Damaged r) return;
+			int i = r.Attacker == World.OwnId ? 0 : 1;
 			tally[i, 0]++;
-			if (r.Result is Net.AtkMiss or Net.AtkLucky) tally[i, 1]++;
-			else if (r.Result == Net.AtkCritical) tally[i, 2]++;
-			else if (r.BlockOut > 0) tally[i, 3]++;
-			else tally[i, 4] += r.Damage;
+			if (r.Miss) tally[i, 1]++;
+			else if (r.Crit) tally[i, 2]++;
+			else if (r.Block) tally[i, 3]++;
+			else tally[i, 4] += r.Amount;
 		};
 		World.AnyEvent += tape;
 		bool wasCombat = false;
@@ -345,14 +345,18 @@ public partial class PlayMode
 		{
 			while (combatWatch.TimeLeft > 0)
 			{
-				bool empty = World.Entities.Values.Any(e => e.Alive && e.Kind == Net.EntityKind.Mob && e.Id != World.OwnEntityId &&
-					(World.OwnPos() - new Vector3(e.State.X * 2.21f, 0, -e.State.Y * 2.21f)).Length() < CampSpot.RangeWu);
+				bool empty = World.Views.Any(e => e.Alive && e.Kind == Net.EntityKind.Mob && e.Id != World.OwnId &&
+					(_me.FeetPos - e.Character.FeetPos).Length() < CampSpot.RangeWu);
 				if (!empty) { await ToSignal(GetTree().CreateTimer(0.3), SceneTreeTimer.SignalName.Timeout); continue; }
 				if (Npc("Zarko Ruzzoli") is Node3D z) TalkTo(z);
 				await ToSignal(GetTree().CreateTimer(0.5), SceneTreeTimer.SignalName.Timeout);
 				CampPath.Shared.Reset();
 				if (RoamPick(CampSpot.SpawnUe) is Vector3 to)
-					_server.Send(new Net.MovePath(World.CurrentMap, CampPath.Shared.RemainingSteps(World.OwnPos(), to)));
+					foreach (Vector3 step in CampPath.Shared.RemainingSteps(_me.FeetPos, to))
+					{
+						WalkTo(step);                                      // o personagem anda cada passo, mandando a posicao
+						while (AutoWalkTo != null && combatWatch.TimeLeft > 0) await ToSignal(GetTree().CreateTimer(0.1), SceneTreeTimer.SignalName.Timeout);
+					}
 			}
 		}
 		fresh();

@@ -541,7 +541,7 @@ public partial class PlayMode : Node
     {
         var weapon = World.ActiveWeapon;
         float reach = (weapon?.Range ?? 150f) + 30f + 40f; // weapon-aware reach, still generous
-        bool slash = weapon is { Type: WeaponType.TwoHandSword or WeaponType.DampFlinte }
+        bool slash = weapon is { Type: WeaponType.LongSword or WeaponType.DampFlinte }
             && (weapon.Type != WeaponType.DampFlinte || World.OwnStance != BayonetStance);
         float facing = Mathf.Atan2(fwd.Y, fwd.X);
         float halfArc = finisher ? SwingFinisherArc : SwingArc;

@@ -23,7 +23,7 @@ namespace RO2
 		public readonly SortedDictionary<int, Net.QuestInfo> Quests = new SortedDictionary<int, Net.QuestInfo>();
 		readonly List<Net.Notice> _earlyNotices = new List<Net.Notice>();
 		public int UnreadMail { get; private set; }
-		public readonly Dictionary<Net.EquipSlot, (int Id, string Name, int Icon)> Equipment = new Dictionary<Net.EquipSlot, (int Id, string Name, int Icon)>();
+		public readonly Dictionary<Net.EquipSlot, (int id, string name, int ViewId)> Equipment = new Dictionary<Net.EquipSlot, (int id, string name, int ViewId)>();
 		public Net.SkillInfo[] Skills { get; private set; } = System.Array.Empty<Net.SkillInfo>();
 		public HashSet<int> MapPieces { get; } = new HashSet<int>();
 		public Net.PortalMark[] Portals { get; private set; } = System.Array.Empty<Net.PortalMark>();

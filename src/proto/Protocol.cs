@@ -6,7 +6,7 @@ public enum EntityKind { Npc, Mob, Player, Pet }
 public enum EquipSlot
 {
     HeadTop, HeadMiddle, HeadBottom, Ear, Neck, Back, Chest, Arm, Waist, Leg,
-    Ammo, FingerL, Feet, FingerR, Shield, Shield2,
+    Ammo, FingerL, Feet, FingerR, Shield, Shield2, Ticket, ApSlot,
 }
 
 /// <summary>

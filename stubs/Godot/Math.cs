@@ -210,11 +210,11 @@ public static partial class Mathf
     public static float Lerp(float from, float to, float weight) => from + (to - from) * weight;
     public static float LerpAngle(float from, float to, float weight) => from + AngleDifference(from, to) * weight;
     public static float LinearToDb(float linear) => MathF.Log(linear) * 8.685889638065037f;
-    public static float Max(float a, float b) => a > b ? a : b;
-    public static int Max(int a, int b) => a > b ? a : b;
-    public static double Max(double a, double b) => a > b ? a : b;
-    public static float Min(float a, float b) => a < b ? a : b;
-    public static int Min(int a, int b) => a < b ? a : b;
+    public static float Max(float a, float b) => Math.Max(a, b);
+    public static int Max(int a, int b) => Math.Max(a, b);
+    public static double Max(double a, double b) => Math.Max(a, b);
+    public static float Min(float a, float b) => Math.Min(a, b);
+    public static int Min(int a, int b) => Math.Min(a, b);
     public static float MoveToward(float from, float to, float delta) => Math.Abs(to - from) <= delta ? to : from + Math.Sign(to - from) * delta;
     public static float PosMod(float a, float b)
     {
@@ -351,13 +351,13 @@ public partial struct Transform3D : IEquatable<Transform3D>
     public Transform3D Translated(Vector3 offset) => new(Basis, Origin + offset);
     public static Aabb operator *(Transform3D transform, Aabb aabb)
     {
-        // each axis of the result spans the smallest and the largest sum over the box's corners
+        // each axis of the result spans the least and the most that the box's corners give on it
         Vector3 min = aabb.Position, max = aabb.End;
-        Vector3 Pick(Func<float, float, float> f) => new(
-            f(transform.Basis.Row0.X * min.X, transform.Basis.Row0.X * max.X) + f(transform.Basis.Row0.Y * min.Y, transform.Basis.Row0.Y * max.Y) + f(transform.Basis.Row0.Z * min.Z, transform.Basis.Row0.Z * max.Z),
-            f(transform.Basis.Row1.X * min.X, transform.Basis.Row1.X * max.X) + f(transform.Basis.Row1.Y * min.Y, transform.Basis.Row1.Y * max.Y) + f(transform.Basis.Row1.Z * min.Z, transform.Basis.Row1.Z * max.Z),
-            f(transform.Basis.Row2.X * min.X, transform.Basis.Row2.X * max.X) + f(transform.Basis.Row2.Y * min.Y, transform.Basis.Row2.Y * max.Y) + f(transform.Basis.Row2.Z * min.Z, transform.Basis.Row2.Z * max.Z));
-        Vector3 tmin = transform.Origin + Pick(MathF.Min), tmax = transform.Origin + Pick(MathF.Max);
+        float Extent(Vector3 row, Func<float, float, float> pick) =>
+            pick(row.X * min.X, row.X * max.X) + pick(row.Y * min.Y, row.Y * max.Y) + pick(row.Z * min.Z, row.Z * max.Z);
+        Vector3 Corner(Func<float, float, float> pick) => transform.Origin
+            + new Vector3(Extent(transform.Basis.Row0, pick), Extent(transform.Basis.Row1, pick), Extent(transform.Basis.Row2, pick));
+        Vector3 tmin = Corner(MathF.Min), tmax = Corner(MathF.Max);
         return new Aabb(tmin, tmax - tmin);
     }
     public static Transform3D operator *(Transform3D left, Transform3D right) => new(left.Basis * right.Basis, left * right.Origin);

@@ -1,4 +1,5 @@
 using Godot;
+using RO2.UI;
 
 namespace RO2;
 

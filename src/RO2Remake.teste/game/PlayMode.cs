@@ -95,7 +95,7 @@ public partial class PlayMode : Node
             await Wait(2.5);
         }
 
-        var target = Nearby(new[] { mob ? EntityKind.Monster : EntityKind.Npc }).FirstOrDefault();
+        var target = Nearby(new[] { mob ? EntityKind.Mob : EntityKind.Npc }).FirstOrDefault();
         if (target == null)
         {
             GD.Print("[teste] cabeca: nenhum NPC perto");

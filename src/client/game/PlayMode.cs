@@ -23,7 +23,7 @@ public partial class PlayMode : Node
             var item = i <= items.Length ? items[i - 1] : null;
             slot.Id = item?.ItemId ?? 0;
             slot.Set(item is not null ? ItemIcons.Load(item.Icon) : null, item?.Count ?? 0);
-            int have = item is not null && World.Inventory.TryGetValue(item.ItemId, out var h) ? h.Qty : 0;
+            int have = item is not null && World.Inventory.TryGetValue(item.ItemId, out var h) ? h.Count : 0;
             slot.TooltipText = item is null ? ""
                 : give ? Loc.F("{0} x{1} (you have {2})", item.Name, item.Count, have)
                 : $"{item.Name} x{item.Count}";

@@ -149,7 +149,7 @@ public partial class PlayMode
         _deathText.Text = "";
         _deathScreen.Visible = false;
         _deathUntil = Time.GetTicksMsec() / 1000.0 + c.WaitSeconds;
-        string home = MapTitle(c.HomeMap != "" ? c.HomeMap : Server.CurrentMap);
+        string home = MapTitle(c.HomeMap != "" ? c.HomeMap : ((NetConnection)Server).CurrentMap);
         if (_deathBox.Get<BaseButton>("button_home") is { } h)
         {
             h.TooltipText = RoUi.Text("812") + "\n" + home;

@@ -207,7 +207,7 @@ public partial class PlayMode : Node
         string kind = d["kind"].AsString();
         int id = d["id"].AsInt32(), from = d["from"].AsInt32();
         (string? kind, int id, int icon, string name) src;
-        if (kind == "item" && World.Inventory.TryGetValue(id, out var it)) src = ("item", id, it.Aegis, it.Name);
+        if (kind == "item" && World.Inventory.TryGetValue(id, out var it)) src = ("item", id, it.Icon, it.Name);
         else if (kind == "skill" && Array.Find(World.Skills, s => s.Skill == id) is { } sk) src = ("skill", id, sk.Icon, sk.Name);
         else if (from >= 0) src = _hotbar[from]; // moving an existing entry
         else return;

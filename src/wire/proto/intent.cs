@@ -33,3 +33,10 @@ public sealed record UseSkillIntent(int Skill, int Target) : Intent;
 
 /// <summary>Say something, or whisper it to the named character.</summary>
 public sealed record ChatIntent(string Text, int Mode = 0, string To = "") : Intent;
+
+/// <summary>The chat modes a ChatIntent carries besides the normal say (0): the order of the chat mode button.</summary>
+public static class ChatKind
+{
+    public const int Shout = 1;
+    public const int Channel = 2;
+}

@@ -201,7 +201,7 @@ public partial class PlayMode : Node
         foreach (Node n in GetTree().GetNodesInGroup("pickable"))
         {
             var v = World.ViewOf(n);
-            if (v != null && v.Kind == World.Npc && v.Model.Contains(pick) &&
+            if (v != null && v.Kind == Net.EntityKind.Npc && v.Model.Contains(pick) &&
                 (best == null || v.Character.Node.Position.DistanceTo(Character.Position) < best.Position.DistanceTo(Character.Position)))
                 best = v.Character.Node;
         }
@@ -357,7 +357,7 @@ public partial class PlayMode : Node
         foreach (Node n in GetTree().GetNodesInGroup("pickable"))
         {
             var v = World.ViewOf(n as Node3D);
-            if (v != null && v.Kind == World.Npc && v.Character.Node.GetMeta("display_name", "").AsString() == TestNpcName)
+            if (v != null && v.Kind == Net.EntityKind.Npc && v.Character.Node.GetMeta("display_name", "").AsString() == TestNpcName)
             { TalkTo(v.Character.Node); break; }
         }
         await WaitNpcOptions();
@@ -382,7 +382,7 @@ public partial class PlayMode : Node
         foreach (Node n in GetTree().GetNodesInGroup("pickable"))
         {
             var v = World.ViewOf(n as Node3D);
-            if (v != null && v.Kind == World.Npc && v.Character.Node.GetMeta("display_name", "").AsString() == TestNpcName)
+            if (v != null && v.Kind == Net.EntityKind.Npc && v.Character.Node.GetMeta("display_name", "").AsString() == TestNpcName)
                 TalkTo(v.Character.Node);
         }
         await WaitNpcOptions();

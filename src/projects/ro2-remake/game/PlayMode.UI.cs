@@ -48,7 +48,7 @@ public partial class PlayMode : Node
             q1.Tip = w is not null ? () => WeaponTip(w) : null;
         }
         bool hasSh = World.Equipment.TryGetValue(World.ShieldSlot, out var sh);
-        _quick.Get<UiSlot>("qslot_2")?.Set(hasSh ? ItemIcons.Load(sh.icon) : null);
+        _quick.Get<UiSlot>("qslot_2")?.Set(hasSh ? ItemIcons.Load(sh.ViewId) : null);
         var q2 = _quick.Get<UiSlot>("qslot_2");
         if (q2 is not null)
         {
