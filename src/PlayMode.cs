@@ -74,12 +74,12 @@ public partial class PlayMode : Node
         await TWait(3);
         for (int i = 0; i < 5; i++) Toast(Loc.T("You have no stance skill."));
         await TFrame();
-        GD.Print($"[teste] avisos: 5 iguais -> {_toasts.GetChildCount()} linha(s): {Texts()}");
+        GD.Print($"[teste] avisos: 5 iguais -> {_toasts.GetChildCount()} linha(s): {ToastText()}");
         if (shot != "") await SaveShot(shot.Replace(".png", "_repetido.png"));
 
         Toast("B"); Toast("C"); Toast("D");
         await TFrame();
-        GD.Print($"[teste] avisos: mais 3 diferentes -> {_toasts.GetChildCount()} linha(s): {Texts()}");
+        GD.Print($"[teste] avisos: mais 3 diferentes -> {_toasts.GetChildCount()} linha(s): {ToastText()}");
 
         await TWait(4.3);
         GD.Print($"[teste] avisos: depois do tempo -> {_toasts.GetChildCount()} linha(s)");
@@ -238,7 +238,7 @@ public partial class PlayMode : Node
         ActionAttack();
         bool airSwing = _actionSwingCount > before;
         await Until(() => !_airborne, 2);
-        double t3 = await Until(() => !_act.Busy, 0.5);
+        double t3 = await Until(() => _act.Free, 0.5);
         Report("8 pular>atacar", !airSwing && t3 >= 0 && t3 < 0.1,
             $"golpe no ar={airSwing}, saiu {t3:0.00}s depois do pouso");
         await TTidy();

@@ -12,7 +12,7 @@ public static class GearView
     private static readonly string[] WeaponBone = { "", "WR_01", "WR_01", "WL_03", "WR_01", "WL_01", "WR_01" };
     private static readonly string[] BattleBone = { "", "WR_01", "WR_01", "WR_01", "WR_03", "WL_01", "WR_01" };
 
-    public static string WeaponAlias(WeaponType type, bool stance) =>
+    public static string WeaponAlias(WeaponType type, bool stance = false) =>
         (stance ? BattleBone : WeaponBone)[(int)type];
 
     /// <summary>The animation code each weapon uses: NKL is the unarmed one.</summary>

@@ -22,7 +22,7 @@ public partial class PlayMode : Node
         World.NoticeReceived += n => notices.Add(n);
         World.OwnBuffs += b => buffs = b;
         var statuses = new List<string>();
-        World.StatusShown += s => statuses.Add(s.Text);
+        World.StatusShown += s => statuses.Add(s.Kind);
 
         var log = new System.Text.StringBuilder("# Teste automatico de habilidades\n\n");
 

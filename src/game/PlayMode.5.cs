@@ -255,12 +255,12 @@ public partial class PlayMode
 		OpenBank();                                                  // abre o armazem
 		int id = World.Inventory.Keys.First();
 		int inv0 = Possui(id), bank0 = Banco(id);
-		AskStore(id, store: true);
+		AskStore(id, deposit: true);
 		if (_countEdit != null) _countEdit.Text = "2";
 		ConfirmCount();
 		await ToSignal(GetTree().CreateTimer(ActionClickBuffer), SceneTreeTimer.SignalName.Timeout);
 		int inv1 = Possui(id), bank1 = Banco(id);
-		AskStore(id, store: false);
+		AskStore(id, deposit: false);
 		if (_countEdit != null) _countEdit.Text = "1";
 		ConfirmCount();
 		await ToSignal(GetTree().CreateTimer(ActionClickBuffer), SceneTreeTimer.SignalName.Timeout);

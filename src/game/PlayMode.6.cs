@@ -81,7 +81,7 @@ public partial class PlayMode : Node
         if (!sameMap) return;
         long e0 = OwnCxp(); int l0 = OwnLevel();
         long gained = 0;
-        if (mode.StartsWith("ask:")) AutoTarget(attackOnly: true);
+        if (mode.StartsWith("ask:")) AutoTarget(mob: true);
         for (float t = 0f; t < 14f; t += 0.25f)
         {
             await ToSignal(GetTree().CreateTimer(0.25), SceneTreeTimer.SignalName.Timeout);

@@ -90,6 +90,7 @@ public partial class PlayMode
             await Wait(3);
         }
         WarpOpened got = null;
+        void CatchWarp(ServerEvent e) { if (e is WarpOpened w) got = w; }
         World.AnyEvent += CatchWarp;
         foreach (var node in GetTree().GetNodesInGroup("pickable"))
         {

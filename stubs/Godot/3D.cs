@@ -47,7 +47,7 @@ public partial class AnimationMixer : Node
     }
     private IEnumerable<(string Name, Animation Animation)> All() =>
         _libraries.SelectMany(l => l.Value.Animations.Select(a => (l.Key == "" ? a.Key : l.Key + "/" + a.Key, a.Value)));
-    public Animation GetAnimation(StringName name) => All().FirstOrDefault(a => a.Name == name).Animation;
+    public Animation GetAnimation(StringName name) => All().FirstOrDefault(a => a.Name == (string)name).Animation;
     public string[] GetAnimationList() => All().Select(a => a.Name).OrderBy(n => n, StringComparer.Ordinal).ToArray();
     public bool HasAnimation(StringName name) => GetAnimation(name) != null;
 }
@@ -180,7 +180,7 @@ public static partial class AudioServer
         if (atPosition < 0 || atPosition >= _buses.Count) _buses.Add(bus);
         else _buses.Insert(Math.Max(atPosition, 1), bus);
     }
-    public static int GetBusIndex(StringName busName) => _buses.FindIndex(b => b.Name == busName);
+    public static int GetBusIndex(StringName busName) => _buses.FindIndex(b => b.Name == (string)busName);
     public static string GetBusName(int busIdx) => busIdx >= 0 && busIdx < _buses.Count ? _buses[busIdx].Name : "";
     public static float GetBusVolumeDb(int busIdx) => busIdx >= 0 && busIdx < _buses.Count ? _buses[busIdx].VolumeDb : 0;
     public static bool IsBusMute(int busIdx) => busIdx >= 0 && busIdx < _buses.Count && _buses[busIdx].Mute;
@@ -339,7 +339,7 @@ public partial class Camera3D : Node3D
             var c = _made[i];
             if (IsInstanceValid(c) && c._current && c.IsInsideTree() && c.GetViewport() == viewport) return c;
         }
-        return viewport.PreOrder().OfType<Camera3D>().FirstOrDefault(c => c != viewport && c.GetViewport() == viewport);
+        return viewport.PreOrder().OfType<Camera3D>().FirstOrDefault(c => c.GetViewport() == viewport);
     }
     public void MakeCurrent()
     {
@@ -702,9 +702,9 @@ public partial class MultiMesh : Resource
     private Color[] _colors = System.Array.Empty<Color>();
     private Color[] _custom = System.Array.Empty<Color>();
     public MultiMesh() { }
-    public Transform3D GetInstanceTransform(int instance) => instance >= 0 && instance < _transforms.Length ? _transforms[instance] : default;
-    public Color GetInstanceColor(int instance) => instance >= 0 && instance < _colors.Length ? _colors[instance] : default;
-    public Color GetInstanceCustomData(int instance) => instance >= 0 && instance < _custom.Length ? _custom[instance] : default;
+    public Transform3D GetInstanceTransform(int instance) => instance >= 0 && instance < _transforms.Length ? _transforms[instance] : Transform3D.Identity;
+    public Color GetInstanceColor(int instance) => instance >= 0 && instance < _colors.Length ? _colors[instance] : new Color(0, 0, 0);
+    public Color GetInstanceCustomData(int instance) => instance >= 0 && instance < _custom.Length ? _custom[instance] : new Color(0, 0, 0);
     public void SetInstanceColor(int instance, Color color)
     {
         if (instance >= 0 && instance < _colors.Length) _colors[instance] = color;
@@ -761,7 +761,7 @@ public partial class Node3D : Node
     public new partial class SignalName : Node.SignalName
     {
     }
-    public partial class MethodName
+    public new partial class MethodName : Node.MethodName
     {
         public static readonly StringName SetVisible = "set_visible";
     }
@@ -1045,7 +1045,7 @@ public partial class Skeleton3D : Node3D
     {
         if (boneIdx < 0 || boneIdx >= _bones.Count) return Transform3D.Identity;
         var pose = _bones[boneIdx].Pose;
-        for (int p = _bones[boneIdx].Parent, guard = 0; p >= 0 && guard < _bones.Count; p = _bones[p].Parent, guard++)
+        for (int p = _bones[boneIdx].Parent, guard = 0; p >= 0 && p < _bones.Count && guard < _bones.Count; p = _bones[p].Parent, guard++)
             pose = _bones[p].Pose * pose;
         return pose;
     }
@@ -1054,7 +1054,7 @@ public partial class Skeleton3D : Node3D
     public Transform3D GetBonePose(int boneIdx) => boneIdx >= 0 && boneIdx < _bones.Count ? _bones[boneIdx].Pose : Transform3D.Identity;
     public void SetBoneParent(int boneIdx, int parentIdx)
     {
-        if (boneIdx < 0 || boneIdx >= _bones.Count || parentIdx >= boneIdx) return;   // a parent comes before its bone
+        if (boneIdx < 0 || boneIdx >= _bones.Count || parentIdx < -1 || parentIdx == boneIdx) return;
         _bones[boneIdx].Parent = parentIdx;
         _dirty = true;
     }
@@ -1096,8 +1096,8 @@ public partial class Sprite3D : SpriteBase3D
         var max = (Offset + size / 2) * PixelSize;
         Vector3 At(float x, float y) => Axis switch
         {
-            Vector3.Axis.X => new Vector3(0, y, -x),
-            Vector3.Axis.Y => new Vector3(x, 0, -y),
+            Vector3.Axis.X => new Vector3(0, y, x),
+            Vector3.Axis.Y => new Vector3(x, 0, y),
             _ => new Vector3(x, y, 0),
         };
         return new Aabb(At(min.X, min.Y), Vector3.Zero).Expand(At(max.X, max.Y));

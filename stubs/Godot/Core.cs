@@ -167,9 +167,11 @@ public partial struct Variant : IEquatable<Variant>, IDisposable
     public Color AsColor() => _value is Color c ? c : _value is string s ? new Color(s) : default;
     public Rect2 AsRect2() => _value is Rect2 r ? r : default;
     public GodotObject AsGodotObject() => _value as GodotObject;
+    /// <summary>The array held (a packed array as its elements), or an empty one for any other value.</summary>
     public Collections.Array AsGodotArray() => _value as Collections.Array ?? (_value is System.Collections.IEnumerable e && _value is not string && _value is not Collections.Dictionary
-        ? new Collections.Array(e.Cast<object>().Select(CreateFrom)) : null);
-    public Collections.Dictionary AsGodotDictionary() => _value as Collections.Dictionary;
+        ? new Collections.Array(e.Cast<object>().Select(CreateFrom)) : new Collections.Array());
+    /// <summary>The dictionary held, or an empty one for any other value, as the engine converts.</summary>
+    public Collections.Dictionary AsGodotDictionary() => _value as Collections.Dictionary ?? new Collections.Dictionary();
     public float[] AsFloat32Array() => _value as float[] ?? Numbers().Select(v => (float)v.AsDouble()).ToArray();
     public int[] AsInt32Array() => _value as int[] ?? Numbers().Select(v => v.AsInt32()).ToArray();
     public string[] AsStringArray() => _value as string[] ?? Numbers().Select(v => v.AsString()).ToArray();
@@ -208,8 +210,8 @@ public partial struct Variant : IEquatable<Variant>, IDisposable
         if (t == typeof(Vector3)) return AsVector3();
         if (t == typeof(Color)) return AsColor();
         if (t == typeof(Rect2)) return AsRect2();
-        if (t == typeof(Collections.Array)) return AsGodotArray();
-        if (t == typeof(Collections.Dictionary)) return AsGodotDictionary();
+        if (t == typeof(Collections.Array)) return _value == null ? null : AsGodotArray();
+        if (t == typeof(Collections.Dictionary)) return _value == null ? null : AsGodotDictionary();
         if (t == typeof(float[])) return AsFloat32Array();
         if (t == typeof(int[])) return AsInt32Array();
         if (t == typeof(string[])) return AsStringArray();
@@ -356,6 +358,10 @@ public partial class GodotObject : IDisposable
     public Variant Call(StringName method, params Variant[] args)
     {
         var m = FindMethod(GetType(), method, args.Length);
+        string name = method;
+        if (m == null && name.StartsWith("set_") && args.Length == 1) { Set(name[4..], args[0]); return default; }
+        if (m == null && name.StartsWith("Set") && args.Length == 1 && FindMember(GetType(), name[3..]) != null) { Set(name[3..], args[0]); return default; }
+        if (m == null && name.StartsWith("get_") && args.Length == 0) return Get(name[4..]);
         if (m == null) { GD.PrintErr($"{GetType().Name}.call: no method '{method}'"); return default; }
         var ps = m.GetParameters();
         var call = new object[ps.Length];
@@ -445,7 +451,14 @@ public partial class GodotObject : IDisposable
 
     public bool IsQueuedForDeletion() => this is Node n && n.QueuedForDeletion;
 
-    public void Dispose() => GC.SuppressFinalize(this);   // nothing native to free
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+
+    /// <summary>Lets go of what the object holds (a file, for FileAccess); nothing native to free.</summary>
+    protected virtual void Dispose(bool disposing) { }
 }
 
 /// <summary>What `await ToSignal(...)` waits on: done when the source emits the signal; the result is the
@@ -591,6 +604,7 @@ public partial class Node : GodotObject
         for (int n = 2; _children.Any(c => c.Name == node.Name); n++) node.Name = name + n;
         node._parent = this;
         _children.Add(node);
+        LayoutVersion.Changed();
         if (_tree != null) node.Enter(_tree);
     }
 
@@ -600,6 +614,7 @@ public partial class Node : GodotObject
         if (node._tree != null) node.Exit();
         _children.Remove(node);
         node._parent = null;
+        LayoutVersion.Changed();
     }
 
     internal void EnterTree(SceneTree tree) => Enter(tree);
@@ -668,14 +683,17 @@ public partial class Node : GodotObject
         _children.Remove(childNode);
         if (toIndex < 0) toIndex += _children.Count + 1;
         _children.Insert(Math.Clamp(toIndex, 0, _children.Count), childNode);
+        LayoutVersion.Changed();
     }
 
     public void Reparent(Node newParent, bool keepGlobalTransform = true)
     {
         var global3 = keepGlobalTransform && this is Node3D n3 && n3.IsInsideTree() ? n3.GlobalTransform : (Transform3D?)null;
+        var global2 = keepGlobalTransform && this is Control c && c.IsInsideTree() ? c.GlobalPosition : (Vector2?)null;
         _parent?.RemoveChild(this);
         newParent.AddChild(this);
         if (global3 is { } g) ((Node3D)this).GlobalTransform = g;
+        if (global2 is { } p) ((Control)this).GlobalPosition = p;
     }
 
     public bool IsAncestorOf(Node node)
@@ -691,6 +709,19 @@ public partial class Node : GodotObject
         for (var n = this; n != null; n = n._parent) names.Add(n.Name);
         names.Reverse();
         return "/" + string.Join("/", names);
+    }
+
+    /// <summary>The relative path from this node to the other, through their common ancestor.</summary>
+    public NodePath GetPathTo(Node node, bool useUniquePath = false)
+    {
+        var up = new List<Node>();
+        for (var n = this; n != null; n = n._parent) up.Add(n);
+        var down = new List<string>();
+        var common = node;
+        while (common != null && !up.Contains(common)) { down.Add(common.Name); common = common._parent; }
+        if (common == null) return "";
+        var parts = Enumerable.Repeat("..", up.IndexOf(common)).Concat(Enumerable.Reverse(down)).ToList();
+        return parts.Count == 0 ? "." : string.Join("/", parts);
     }
 
     public Node GetNodeOrNull(NodePath path)
@@ -800,6 +831,7 @@ public partial class Node : GodotObject
         {
             if (!p.CanRead || !p.CanWrite || p.GetIndexParameters().Length > 0 || p.SetMethod?.IsPublic != true) continue;
             if (p.DeclaringType == typeof(Node) && p.Name == nameof(Name)) continue;
+            if (p.Name.StartsWith("Global")) continue;   // the local values place the copy
             try { p.SetValue(copy, p.GetValue(this)); } catch (TargetInvocationException) { }
         }
         copy.Name = Name;
@@ -932,17 +964,17 @@ public partial class SceneTree : MainLoop
         }
         if (Root.InputHandled) return;
         Root.PushGuiInput(ev);
-        foreach (var n in nodes)
-        {
-            if (Root.InputHandled) return;
-            if (n.IsInsideTree()) Node.Guard(() => n._UnhandledInput(ev));
-        }
         if (ev is InputEventKey)
             foreach (var n in nodes)
             {
                 if (Root.InputHandled) return;
                 if (n.IsInsideTree()) Node.Guard(() => n._UnhandledKeyInput(ev));
             }
+        foreach (var n in nodes)
+        {
+            if (Root.InputHandled) return;
+            if (n.IsInsideTree()) Node.Guard(() => n._UnhandledInput(ev));
+        }
     }
 }
 
@@ -957,28 +989,13 @@ public partial class SceneTreeTimer : RefCounted
 }
 
 /// <summary>The input routing of a viewport: whether the event at hand was handled, where the mouse is, and the
-/// GUI's part (the control under the mouse, or the focused one for keys).</summary>
+/// GUI's part (Ui.cs: the control under the mouse, or the focused one for keys).</summary>
 public partial class Viewport
 {
     internal bool InputHandled;
     internal Vector2 MousePosition;
 
-    internal void PushGuiInput(InputEvent ev)
-    {
-        Control target = null;
-        if (ev is InputEventMouse m)
-            target = PreOrder().Reverse().OfType<Control>().FirstOrDefault(c => c.IsVisibleInTree()
-                && c.MouseFilter != Control.MouseFilterEnum.Ignore && c.GetGlobalRect().HasPoint(m.Position));
-        else
-            target = GuiGetFocusOwner();
-        for (var c = target; c != null && !InputHandled; c = c.GetParent() as Control)
-        {
-            if (c.MouseFilter == Control.MouseFilterEnum.Ignore && ev is InputEventMouse) continue;
-            var at = c;
-            Node.Guard(() => { at._GuiInput(ev); at.EmitSignal(Control.SignalName.GuiInput, ev); });
-            if (c.MouseFilter == Control.MouseFilterEnum.Stop) InputHandled = true;
-        }
-    }
+    internal void PushGuiInput(InputEvent ev) => GuiInputEvent(ev);
 }
 
 // ---------------------------------------------------------------- tweens
@@ -1374,7 +1391,7 @@ public static partial class DisplayServer
     public static void WindowSetMode(WindowMode mode) => _mode = mode;
     public static Vector2I WindowGetPosition() => _position;
     public static void WindowSetPosition(Vector2I position) => _position = position;
-    public static Vector2I WindowGetSize() => SceneTree.Current?.Root is { } r ? r.Size : new Vector2I(1280, 720);
+    public static Vector2I WindowGetSize() => SceneTree.Current?.Root is { } r ? r.Size : new Vector2I(1600, 900);
     public static void WindowSetSize(Vector2I size) { if (SceneTree.Current?.Root is { } r) r.Size = size; }
 }
 
@@ -1460,7 +1477,7 @@ public partial class FileAccess : RefCounted
     public bool StoreBuffer(byte[] buffer) { _stream.Write(buffer); return true; }
     public void Flush() => _stream.Flush();
     public void Close() => _stream.Dispose();
-    public new void Dispose() { _stream.Dispose(); base.Dispose(); }
+    protected override void Dispose(bool disposing) => _stream.Dispose();
 }
 
 public partial class DirAccess : RefCounted
@@ -1850,6 +1867,8 @@ public static partial class StringExtensions
     }
     public static string PathJoin(this string instance, string file) =>
         instance.Length == 0 ? file : instance.EndsWith('/') ? instance + file : instance + "/" + file;
+    /// <summary>Percent-encodes the text for a URL: letters, digits and -_.~ stay, every other UTF-8 byte is %XX.</summary>
+    public static string URIEncode(this string instance) => Uri.EscapeDataString(instance);
     public static string SimplifyPath(this string instance)
     {
         string prefix = "";
@@ -2001,8 +2020,7 @@ public static partial class Input
                 if (mb.Pressed) _buttons.Add(mb.ButtonIndex); else _buttons.Remove(mb.ButtonIndex);
                 break;
         }
-        if (@event is InputEventMouse m && SceneTree.Current?.Root is { } root) root.MousePosition = m.Position;
-        SceneTree.Current?.PushInput(@event);
+        SceneTree.Current?.Root.PushInput(@event);
     }
 }
 

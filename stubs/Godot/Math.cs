@@ -196,6 +196,7 @@ public static partial class Mathf
     public static int CeilToInt(float s) => (int)MathF.Ceiling(s);
     public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
     public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
+    public static double Clamp(double value, double min, double max) => Math.Clamp(value, min, max);
     public static float Cos(float s) => MathF.Cos(s);
     public static float DegToRad(float deg) => deg * (Pi / 180f);
     public static float Exp(float s) => MathF.Exp(s);
@@ -240,6 +241,11 @@ public static partial class Mathf
     {
         int range = max - min;
         return range == 0 ? min : min + ((value - min) % range + range) % range;
+    }
+    public static float Wrap(float value, float min, float max)
+    {
+        float range = max - min;
+        return range == 0f ? min : min + ((value - min) % range + range) % range;
     }
 }
 public partial class RandomNumberGenerator : RefCounted

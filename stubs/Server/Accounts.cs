@@ -12,7 +12,7 @@ internal sealed class Account
     public readonly List<Character> Characters = new();
 }
 
-internal sealed class Character
+internal sealed partial class Character
 {
     public long Id;
     public Account Owner;
@@ -20,6 +20,8 @@ internal sealed class Character
     public Look Look;
     public int Weapon;
     public string WeaponName;   // the name with its title, as the client shows it
+    public string WeaponBase;   // the name as typed, and the title it took (an index of StandIn.WeaponTitles)
+    public int WeaponTitle;
     public int Clv = 1, Jlv = 1;
     public string Job = "Novice";
     public string Map;
@@ -98,7 +100,7 @@ internal sealed class Accounts
             var ch = new Character
             {
                 Id = ++_lastId, Owner = account, Name = name, Look = c.Look?.Clone() ?? new Look(),
-                Weapon = c.Weapon,
+                Weapon = c.Weapon, WeaponBase = c.WeaponName, WeaponTitle = Math.Max(0, c.WeaponTitle),
                 WeaponName = c.WeaponTitle >= 0 && c.WeaponTitle < titles.Count
                     ? titles[c.WeaponTitle].Replace("###", c.WeaponName) : c.WeaponName,
                 Map = StartMap, Pos = StartPos.Clone(), Hp = StartHp, MaxHp = StartHp,
@@ -111,6 +113,25 @@ internal sealed class Accounts
     public Character Find(Account account, long id)
     {
         lock (_gate) return account.Characters.FirstOrDefault(c => c.Id == id);
+    }
+
+    /// <summary>Any account's character by its name (any case), or null.</summary>
+    public Character Named(string name)
+    {
+        lock (_gate) return _accounts.Values.SelectMany(a => a.Characters)
+            .FirstOrDefault(c => c.Name.Equals(name.Trim(), StringComparison.OrdinalIgnoreCase));
+    }
+
+    /// <summary>Every character of every account.</summary>
+    public List<Character> Everyone()
+    {
+        lock (_gate) return _accounts.Values.SelectMany(a => a.Characters).ToList();
+    }
+
+    /// <summary>Any account's character by its number, or null.</summary>
+    public Character ById(long id)
+    {
+        lock (_gate) return _accounts.Values.SelectMany(a => a.Characters).FirstOrDefault(c => c.Id == id);
     }
 
     /// <summary>Removes the character, and the tickets and relog token it had.</summary>

@@ -114,7 +114,7 @@ public partial class UiSlot : Control, IClickable
     }
     public void Set(Texture2D? icon, int count) => Set(icon, count > 1 ? count.ToString() : "");
 
-    public void Set(Texture2D? icon, string text)
+    public void Set(Texture2D? icon, string text = "")
     {
         Icon.Texture = icon;
         _stack.Text = text;

@@ -52,7 +52,7 @@ namespace RO2
         {
             public PanelContainer Box;
             public Panel FaceClip;
-            public HudDot Online;
+            public MpOnlineDot Online;
             public Label Name;
             public Label Level;
             public HudGlyph Crown;

@@ -208,7 +208,7 @@ public partial class PlayMode : Node
     private void UpdateBreathGauge()
     {
         float frac = _oxygenLeft / Mathf.Max(_oxygenMax, 0.001f);
-        ShowGauge(_breathGauge, frac, warn: frac < 0.2f, shown: frac < 0.999f && !_dead);
+        ShowGauge(_breathGauge, frac, warn: frac < 0.2f, show: frac < 0.999f && !_dead);
     }
 
     private void FeedObtained(string name, int count, int icon)
@@ -408,7 +408,7 @@ public partial class PlayMode : Node
     }
 
     /// <summary>The nearest mob or NPC, by whose button was pressed — the 2D's RMS_NEAR_MOB/RMS_TALKING_NPC.</summary>
-    public void AutoTarget(bool mob)
+    public void AutoTarget(bool mob = true)
     {
         Node3D best = null;
         foreach (Node n in GetTree().GetNodesInGroup("pickable"))

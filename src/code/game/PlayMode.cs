@@ -463,7 +463,7 @@ public partial class PlayMode : Node
         SetTargetHp((float)World.OwnHp / Mathf.Max(World.OwnMaxHp, 1));
     }
 
-    private static UiPortrait.Subject PortraitOf(CharacterRef c, float radius, bool npc)
+    private static UiPortrait.Subject PortraitOf(CharacterRef c, float radius, bool npc = true)
     {
         var chest = Mathf.Max(c.HeadHeight - c.FootHeight, 1f) / 2f;
         return new UiPortrait.Subject(c.Node, chest, c.FootHeight, radius, npc);

@@ -125,23 +125,23 @@ public partial class PlayMode
     private void LayoutDeathBox()
     {
         _deathBox.Size = new Vector2(240, 252);
-        Set("titlebar", 0, 0, 240, MwKeyRowShift);
-        Set("windowbg", 0, MwKeyRowShift, 240, 228);
-        Set("bottombar", 0, 240, 240, MwKeyRowShift);
-        Set("pictogram_alret", 104, HudGrid, 0, 0);
-        Set("diallog_text_01", 10, 50, TalkRange, 40);
+        PlaceDeathPart("titlebar", 0, 0, 240, MwKeyRowShift);
+        PlaceDeathPart("windowbg", 0, MwKeyRowShift, 240, 228);
+        PlaceDeathPart("bottombar", 0, 240, 240, MwKeyRowShift);
+        PlaceDeathPart("pictogram_alret", 104, HudGrid, 0, 0);
+        PlaceDeathPart("diallog_text_01", 10, 50, TalkRange, 40);
         if (_deathBox.Get<Control>("diallog_text_01")?.FindChild("text", false, false) is Label title)
         {
             title.HorizontalAlignment = HorizontalAlignment.Center;
         }
-        Set("diallog_text_02", 14, MhMapSize, 150, 66);
+        PlaceDeathPart("diallog_text_02", 14, MhMapSize, 150, 66);
         if (_deathBox.Get<Control>("diallog_text_02")?.FindChild("text", false, false) is Label text)
         {
             text.Text = string.Join(" ", text.Text.Split(new[] { '\n', ' ' }, StringSplitOptions.RemoveEmptyEntries));
         }
-        Set("wait_counter_group", 164, MhMapSize, 0, 0);
-        Set("button_home", 14, 168, 0, 0);
-        Set("button_camp", 14, 206, 0, 0);
+        PlaceDeathPart("wait_counter_group", 164, MhMapSize, 0, 0);
+        PlaceDeathPart("button_home", 14, 168, 0, 0);
+        PlaceDeathPart("button_camp", 14, 206, 0, 0);
     }
 
     private void OnDeathChoice(DeathChoice c)

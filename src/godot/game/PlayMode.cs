@@ -158,7 +158,7 @@ public partial class PlayMode : Node
     }
 
     /// <summary>Drag payload for the hotbar slots.</summary>
-    private static Variant DragInfo(string kind, int id, int from) => new Godot.Collections.Dictionary
+    private static Variant DragInfo(string kind, int id, int from = -1) => new Godot.Collections.Dictionary
         { { "kind", kind }, { "id", id }, { "from", from } };
 
     private void BuildQuickslot(UiLayer layer)

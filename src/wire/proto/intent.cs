@@ -29,7 +29,7 @@ public sealed record PickUpIntent(int DropId) : Intent;
 public sealed record AllocateStatsIntent(int Str, int Dex, int Con, int Int, int Luk) : Intent;
 
 /// <summary>Cast a skill at a target.</summary>
-public sealed record UseSkillIntent(int Skill, int Target) : Intent;
+public sealed record UseSkillIntent(int Skill, int Target = 0) : Intent;
 
 /// <summary>Say something, or whisper it to the named character.</summary>
 public sealed record ChatIntent(string Text, int Mode = 0, string To = "") : Intent;

@@ -107,7 +107,7 @@ public partial class PlayMode : Node
         await WaitSeconds(10);         // let the map settle
         void shot(string when)
         {
-            GD.Print($"[teste] hud {when}: {World.ClanInfo.CalledOut().Count} marcados");
+            GD.Print($"[teste] hud {when}: {World.NpcMarks.Count} marcados");
         }
         shot("ao entrar");
         var snap = System.Array.Find(OS.GetCmdlineUserArgs(), (string a) => a.StartsWith("--snap="))?.Substring("--snap=".Length) ?? "user://hud.png";

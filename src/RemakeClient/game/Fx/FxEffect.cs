@@ -59,8 +59,8 @@ public partial class FxEffect : Node3D
         return fx;
     }
 
-    // On a body - followers keep following, the rest stay where they started
-    public static FxEffect? Spawn(string id, Node3D mapRoot, FxBody owner, bool silent = false)
+    // On a body - followers keep following (unless attach is false), the rest stay where they started
+    public static FxEffect? Spawn(string id, Node3D mapRoot, FxBody owner, bool silent = false, bool attach = true)
     {
         var fx = FromTable(id, mapRoot, out var info, silent);
         if (fx == null || info == null) { return null; }
@@ -68,7 +68,7 @@ public partial class FxEffect : Node3D
         fx._follow = owner;
         fx.UseBone(owner, info);
         fx.Place();
-        if (!info.Attach) { fx._follow = null; }
+        if (!info.Attach || !attach) { fx._follow = null; }
         return fx;
     }
 

@@ -13,6 +13,7 @@ namespace RO2
             Decline,
             Icon,
             Close,
+            Plain,
         }
 
         public Glyph Kind = Glyph.Next;

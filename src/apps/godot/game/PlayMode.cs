@@ -92,7 +92,7 @@ public partial class PlayMode
         hasSky = sky != null && sky.Get("has_sky").AsBool();
         if (w.Spl != "" && hasSky) {
             FxBody self = World.Body(World.OwnId);
-            if (self != null) _rain = FxEffect.Spawn(w.Spl, MapRoot, self, follow: false);
+            if (self != null) _rain = FxEffect.Spawn(w.Spl, MapRoot, self, attach: false);
         }
         UpdateRainOpacity();
     }
@@ -138,7 +138,7 @@ public partial class PlayMode
     private void BuildHighlightTab() {
         Control tab = _chatOptWin.Get<Control>("cbox_tab_Highlight");
         if (tab == null) return;
-        _hlEdit = FindEdit(tab.FindChild("Msg_Highlight_Edit_Control", true, false) ?? tab);
+        _hlEdit = FindEdit(tab.FindChild("Msg_Highlight_Edit_Control", true, false) as Control ?? tab);
         _hlColor = tab.FindChild("Highlight_color", true, false) as UiColor;
         if (_hlColor != null) _hlColor.Palette = ChatPalette;
         foreach (var name in new[] { "sound_icon", "Highlight_sound_select" })
@@ -212,7 +212,7 @@ public partial class PlayMode
                     if (s >= _chatOptEdit.Highlights.Count) return;
                     var d = _chatOptEdit.Highlights[s];
                     if (_hlEdit != null) _hlEdit.Text = d.Word;
-                    _hlColor?.Select(PaletteIndex(Color.FromHtml("#" + d.Color)), silent: false);
+                    _hlColor?.Select(PaletteIndex(Color.FromHtml("#" + d.Color)), notify: true);
                     _chatOptEdit.Highlights.RemoveAt(s);
                     FillHighlights();
                 };
@@ -227,7 +227,7 @@ public partial class PlayMode
         for (int i = 0; i < 6; i++) {
             ChatKind[] kinds = ChatKinds.Where(k => k.System == i >= 3).ToArray();
             if (tab.FindChild($"hold_msg_select_{i + 1:00}", true, false) is UiCombo combo) {
-                combo.SetItems(new[] { "(None)" }.Concat(kinds.Select(k => k.Name)).ToArray());
+                combo.SetItems(new[] { "(None)" }.Concat(kinds.Select(k => k.Name)).ToArray(), 0);
                 int slot = i;
                 combo.Changed += sel => _holdKeys[slot] = sel == 0 ? "" : kinds[sel - 1].Key;
             }
@@ -243,14 +243,14 @@ public partial class PlayMode
             Control[] rows = Rows(tab?.FindChild("msg_list_set", true, false), "msg_color_set").ToArray();
             for (int i = 0; i < kinds.Length && i < rows.Length; i++) {
                 if (rows[i].FindChild("text_view", false, false) is BaseButton v) v.SetPressedNoSignal(opt.Shows(kinds[i].Key));
-                (rows[i].FindChild("text_color", false, false) as UiColor)?.Select(PaletteIndex(opt.ColorOf(kinds[i].Key)), silent: false);
+                (rows[i].FindChild("text_color", false, false) as UiColor)?.Select(PaletteIndex(opt.ColorOf(kinds[i].Key)), notify: true);
             }
             if (tab?.FindChild("text_line", true, false) is LineEdit line) line.Text = (system ? opt.SystemLines : opt.ChatLines).ToString();
         }
         var hlTab = _chatOptWin.Get<Control>("cbox_tab_Highlight");
         if (hlTab?.FindChild("msg_highlight_view", true, false) is BaseButton hv) hv.SetPressedNoSignal(opt.HighlightOn);
         if (hlTab?.FindChild("Msg_highlight_position_01", true, false) is BaseButton hp) hp.ButtonPressed = true;
-        _hlColor?.Select(10, silent: false);
+        _hlColor?.Select(10, notify: true);
         _hlSelected.Clear();
         FillHighlights();
         Control holdTab = _chatOptWin.Get<Control>("cbox_tab_Hold");
@@ -260,7 +260,7 @@ public partial class PlayMode
         for (int i = 0; i < 6; i++) {
             _holdKeys[i] = opt.Hold.ElementAtOrDefault(i) ?? "";
             var kinds = ChatKinds.Where(k => k.System == i >= 3).ToList();
-            (holdTab?.FindChild($"hold_msg_select_{i + 1:00}", true, false) as UiCombo)?.Select(kinds.FindIndex(k => k.Key == _holdKeys[i]) + 1, silent: false);
+            (holdTab?.FindChild($"hold_msg_select_{i + 1:00}", true, false) as UiCombo)?.Select(kinds.FindIndex(k => k.Key == _holdKeys[i]) + 1, notify: true);
         }
         foreach (var (name, value) in new[] { ("system_msg_view", opt.SystemWindow), ("check_blending", opt.Fade), ("check_chat_window", opt.AlwaysInput) })
             _chatOptWin.Get<BaseButton>(name)?.SetPressedNoSignal(value);

@@ -238,6 +238,9 @@ using RO2.UI;
             if (page?.FindChild(name, true, false) is BaseButton b) b.Pressed += a;
         }
 
+        /// <summary>Holds a key down or lets it go, as the keyboard would.</summary>
+        private static void Press(Key key, bool down) => Input.ParseInputEvent(new InputEventKey { Keycode = key, Pressed = down });
+
         /// <summary>Replaces the caption of a button's text label.</summary>
         private static void SetButtonText(Control b, string text)
         {
