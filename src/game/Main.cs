@@ -1,33 +1,73 @@
 using Godot;
 using RO2.Net;
+using RO2.UI;
 // The main scene's node: what Godot's main scene holds. It puts up the login screen and keeps the
-// world connection; a world ticket from the login screen goes to the connection.
+// world connection; a world ticket from the login screen goes to the connection, and the world's
+// welcome starts the game in the world (PlayMode) on the stage it keeps: the map root, the camera
+// and the player's own character.
 
 namespace RO2;
 
 /// <summary>The game's main node: the login screen, then the world connection with the ticket the
-/// login screen hands over. The user's arguments (after "--") feed the login screen:
-/// --server=host:port, --login=account:password, --register, --char=name, --race=n, --sex=n, --create.</summary>
+/// login screen hands over, then PlayMode once the world welcomes the character. The user's
+/// arguments (after "--") feed the login screen: --server=host:port, --login=account:password,
+/// --register, --char=name, --race=n, --sex=n, --create.</summary>
 public partial class Main : Node
 {
+    /// <summary>The UI frame the loading cover shows over a map change.</summary>
+    private const string LoadingFrame = "loading";
+
+    /// <summary>The loading cover; PlayMode reads it by this name to hold a scene while it shows.</summary>
+    public LoadingScreen loading;
+
     private NetConnection _net;
-    private Node3D _stage;
+    private WorldView _world;
+    private PlayMode _play;
+    private Node3D _stage, _mapRoot, _player;
+    private Camera3D _camera;
+    private string _loadingMap;
 
     public override void _Ready()
     {
-        _net = new NetConnection { Name = "Net" };
-        AddChild(_net);
-        _net.MapRequested += map => _net.Resume(map);
-        _net.EventReceived += OnEvent;
+        var ui = new CanvasLayer { Name = "UI" };
+        AddChild(ui);
+        ui.AddChild(new Label { Name = "Fps", Visible = false });
+        loading = new LoadingScreen { Name = "Loading" };
+        AddChild(loading);
+        loading.Faded += OnLoaded;
+        Connect();
+        ShowLogin();
+    }
+
+    public override void _Process(double delta)
+    {
+        if (GetNodeOrNull<Label>("UI/Fps") is { Visible: true } fps)
+            fps.Text = $"{Engine.GetFramesPerSecond():0} FPS";
+    }
+
+    // The world connection, the world's view of it and the stage the game plays on.
+    private void Connect()
+    {
         _stage = new Node3D { Name = "Stage" };
         AddChild(_stage);
-        ShowLogin();
+        _mapRoot = new Node3D { Name = "Map" };
+        _player = new Node3D { Name = "Player" };
+        _camera = new Camera3D { Name = "Camera" };
+        _stage.AddChild(_mapRoot);
+        _stage.AddChild(_player);
+        _stage.AddChild(_camera);
+        _net = new NetConnection { Name = "Net" };
+        AddChild(_net);
+        _world = new WorldView { Name = "World", MapRoot = _mapRoot, OwnCharacterNode = _player };
+        AddChild(_world);
+        _world.Attach(_net);
+        _net.MapRequested += OnMapRequested;
+        _net.EventReceived += OnEvent;
     }
 
     private void ShowLogin()
     {
-        var login = new LoginScreen { Name = "Login", Preview = new Node3D { Name = "Preview" } };
-        _stage.AddChild(login.Preview);
+        var login = new LoginScreen { Name = "Login", Preview = _player };
         foreach (var arg in OS.GetCmdlineUserArgs())
         {
             var (key, value) = arg.Contains('=') ? (arg[..arg.IndexOf('=')], arg[(arg.IndexOf('=') + 1)..]) : (arg, "");
@@ -55,9 +95,57 @@ public partial class Main : Node
         AddChild(login);
     }
 
+    // A map change: the cover comes up, the stage is cleared for the new map, and the held welcome
+    // goes through once it is.
+    private void OnMapRequested(string map)
+    {
+        _loadingMap = map;
+        if (RoUi.HasFrame(LoadingFrame)) loading.Begin(LoadingFrame);
+        else OnLoaded();
+    }
+
+    private void OnLoaded()
+    {
+        if (_loadingMap == null) return;   // the cover faded out
+        string map = _loadingMap;
+        _loadingMap = null;
+        foreach (var old in _mapRoot.GetChildren()) old.QueueFree();   // the map's art is the loader's
+        _net.Resume(map);
+        if (loading.Visible) loading.End();
+    }
+
     private void OnEvent(ServerEvent ev)
     {
-        if (ev is Welcome w)
-            GD.Print($"[main] welcome: {w.Name} on {w.Map}");
+        if (ev is not Welcome w) return;
+        GD.Print($"[main] welcome: {w.Name} on {w.Map}");
+        if (_play != null) return;
+        _camera.MakeCurrent();
+        _play = new PlayMode { Name = "Play", World = _world, Character = _player, MapRoot = _mapRoot, Camera = _camera, Server = _net };
+        AddChild(_play);
     }
+
+    /// <summary>Back to the character select (the system menu's button): the character leaves the
+    /// world and the login screen comes back with a new connection.</summary>
+    public void back_to_select()
+    {
+        _net.Logout();
+        foreach (var n in new Node[] { _play, _world, _net, _stage })
+            n?.QueueFree();
+        _play = null;
+        Connect();
+        ShowLogin();
+    }
+
+    /// <summary>The image quality PlayMode's settings ask for (0 to 2), with the render scale and the
+    /// ultra shadows it has put in the project settings.</summary>
+    public void set_quality(int quality)
+    {
+        var vp = GetViewport();
+        vp.Scaling3DScale = ProjectSettings.GetSetting("ro2/render_scale", 1f).AsSingle();
+        vp.Msaa3D = quality switch { 0 => Viewport.Msaa.Disabled, 1 => Viewport.Msaa.Msaa2X, _ => Viewport.Msaa.Msaa4X };
+        vp.PositionalShadowAtlasSize = ProjectSettings.GetSetting("ro2/ultra_shadows", false).AsBool() ? 8192 : 4096;
+    }
+
+    /// <summary>The original client's data folder, as the model loader knows it; empty without it.</summary>
+    public string _data_dir() => _world.Loader?.Get("data_dir").AsString() ?? "";
 }
