@@ -490,6 +490,11 @@ public partial class LoginScreen : Node
         _eye = GD.RandRange(1, Net.Look.EyesOf(_race));
         _hairColor = GD.RandRange(0, Net.Look.Palette.Length - 1);   // The client's color name
         _eyeColor = GD.RandRange(0, Net.Look.Palette.Length - 1);    // cells, not their pixels
+        // the style combos list the race's styles, showing the ones just picked
+        static string[] Styles(int n) => Enumerable.Range(1, n).Select(i => i.ToString()).ToArray();
+        _hairBox?.SetItems(Styles(Net.Look.HairsOf(_race)), _hair - 1);
+        _browBox?.SetItems(Styles(Net.Look.BrowsOf(_race)), _brow - 1);
+        _eyeBox?.SetItems(Styles(Net.Look.EyesOf(_race)), _eye - 1);
     }
 
     private Net.Pb.Look CurrentLook() => new()

@@ -65,10 +65,10 @@ public partial class Main : Node
         _net.EventReceived += OnEvent;
     }
 
-    private void ShowLogin()
+    private void ShowLogin(byte[] relog = null)
     {
-        var login = new LoginScreen { Name = "Login", Preview = _player };
-        foreach (var arg in OS.GetCmdlineUserArgs())
+        var login = new LoginScreen { Name = "Login", Preview = _player, AutoRelog = relog ?? System.Array.Empty<byte>() };
+        foreach (var arg in relog == null ? OS.GetCmdlineUserArgs() : System.Array.Empty<string>())   // the start's only
         {
             var (key, value) = arg.Contains('=') ? (arg[..arg.IndexOf('=')], arg[(arg.IndexOf('=') + 1)..]) : (arg, "");
             switch (key)
@@ -125,15 +125,17 @@ public partial class Main : Node
     }
 
     /// <summary>Back to the character select (the system menu's button): the character leaves the
-    /// world and the login screen comes back with a new connection.</summary>
+    /// world and the login screen comes back with a new connection, listing the account's characters
+    /// again through the relog token.</summary>
     public void back_to_select()
     {
+        byte[] relog = _net.Relog;
         _net.Logout();
         foreach (var n in new Node[] { _play, _world, _net, _stage })
             n?.QueueFree();
         _play = null;
         Connect();
-        ShowLogin();
+        ShowLogin(relog);
     }
 
     /// <summary>The image quality PlayMode's settings ask for (0 to 2), with the render scale and the

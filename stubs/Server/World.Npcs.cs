@@ -16,7 +16,7 @@ internal sealed class Npc
 internal sealed partial class World
 {
     private const float TalkReach = 1000f;
-    private const int MenuTalk = 1, MenuLeave = 2, MenuQuests = 3, MenuShop = 10, MenuKafra = 11, MenuSmith = 35,
+    private const int MenuTalk = 1, MenuLeave = 2, MenuQuests = 3, MenuShop = 10, MenuKafra = 11, MenuJobs = 13, MenuSmith = 35,
         MenuSupply = 42, MenuTravel = 46, MenuPvpRanking = 50;
 
     private readonly List<Npc> _npcs = new();
@@ -77,6 +77,7 @@ internal sealed partial class World
             case MenuSupply: OpenSupply(link, npc); break;
             case MenuTravel: OpenWarps(link, npc, menu); break;
             case MenuPvpRanking: SendPvpRanking(link); break;
+            case MenuTalk:
             default: Dialog(link, npc, npc.Def.Chat); break;   // talk, and anything the NPC has no window for
         }
     }
@@ -87,6 +88,16 @@ internal sealed partial class World
         var npc = NpcNear(link, id);
         if (npc != null) Dialog(link, npc, "", dialog);
     }
+
+    // The job changer's pages are the client's own; the change itself is asked of the NPC that has them.
+    private void OnJobChanger(Link link, uint id, int job)
+    {
+        if (NpcNear(link, id) is { } npc && npc.Def.Menu.Contains(MenuJobs)) OnChangeJob(link, job, true);
+    }
+
+    // A line an NPC says to the character (its speech bubble).
+    private static void SayTo(Link link, Npc npc, string text)
+        => link.Send(new ServerMsg { Said = new Said { Id = npc.Id, To = link.Id, Text = text } });
 
     // ---- quests ----
 
@@ -124,6 +135,7 @@ internal sealed partial class World
         c.Quests[id] = new QuestProgress();
         SendQuest(link, id);
         SendMarks(link);
+        SayTo(link, npc, $"Good luck with {q.Name}, {c.Name}!");
         if (q.Scene != "") link.Send(new ServerMsg { Scene = new Scene { Name = q.Scene } });
     }
 
@@ -157,6 +169,7 @@ internal sealed partial class World
         GainExp(link, q.Cxp, q.Jxp);
         SendStats(link);
         SendMarks(link);
+        SayTo(link, npc, $"Well done, {c.Name}!");
         Notice(link, $"Quest complete: {q.Name}");
     }
 

@@ -209,7 +209,7 @@ internal sealed partial class World
             case ClientMsg.MsgOneofCase.UseSkill: OnUseSkill(link, m.UseSkill.Skill, m.UseSkill.Target); break;
             case ClientMsg.MsgOneofCase.Revive: OnRevive(link, m.Revive.Choice); break;
             case ClientMsg.MsgOneofCase.AllocateStats: OnAllocateStats(link, m.AllocateStats); break;
-            case ClientMsg.MsgOneofCase.ChangeJob: OnChangeJob(link, m.ChangeJob.Job, true); break;
+            case ClientMsg.MsgOneofCase.ChangeJob: OnJobChanger(link, m.ChangeJob.Npc, m.ChangeJob.Job); break;
             case ClientMsg.MsgOneofCase.PvpRanking: SendPvpRanking(link); break;
             case ClientMsg.MsgOneofCase.PickUp: OnPickUp(link, m.PickUp.Drop); break;
             case ClientMsg.MsgOneofCase.UseItem: OnUseItem(link, m.UseItem.Item, m.UseItem.Target); break;
