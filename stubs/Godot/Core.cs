@@ -1902,7 +1902,7 @@ public static partial class GD
     public static uint Randi() { lock (_random) return (uint)_random.NextInt64(0, 1L << 32); }
     public static int RandRange(int from, int to) { lock (_random) return _random.Next(Math.Min(from, to), Math.Max(from, to) + 1); }
     public static double RandRange(double from, double to) { lock (_random) return from + _random.NextDouble() * (to - from); }
-    public static void Randomize() { }
+    public static void Randomize() { }   // the generator is seeded from the clock already
 
     public static T Load<T>(string path) where T : class => ResourceLoader.Load<T>(path);
     public static Resource Load(string path) => ResourceLoader.Load(path);

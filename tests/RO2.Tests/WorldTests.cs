@@ -14,19 +14,7 @@ public sealed class WorldTests : IDisposable
 
     public void Dispose() => _server.Dispose();
 
-    /// <summary>Registers, creates the character and takes a world ticket, as the login screen does.</summary>
-    private async Task<WorldTicket> Ticket(string name)
-    {
-        using var tcp = new System.Net.Sockets.TcpClient();
-        var stream = await Tls.Connect(tcp, "127.0.0.1", _server.LoginPort, CancellationToken.None);
-        void Send(LoginClientMsg m) => Google.Protobuf.MessageExtensions.WriteDelimitedTo(m, stream);
-        Send(new LoginClientMsg { Login = new Login { Version = 2, Account = name, Password = "pw", Register = true } });
-        LoginServerMsg.Parser.ParseDelimitedFrom(stream);
-        Send(new LoginClientMsg { CreateCharacter = new CreateCharacter { Name = name, Look = new RO2.Net.Pb.Look() } });
-        var id = LoginServerMsg.Parser.ParseDelimitedFrom(stream).Characters.Characters[0].Id;
-        Send(new LoginClientMsg { EnterWorld = new EnterWorld { Id = id } });
-        return LoginServerMsg.Parser.ParseDelimitedFrom(stream).Ticket;
-    }
+    private Task<WorldTicket> Ticket(string name) => WorldClient.Ticket(_server, name);
 
     private (NetConnection Net, List<ServerEvent> Events) Connect(WorldTicket t)
     {
