@@ -27,6 +27,9 @@ public partial class Main : Node
     private Camera3D _camera;
     private string _loadingMap;
 
+    /// <summary>The model loader (the GDScript side) that the world and the login screen build characters with.</summary>
+    private readonly GodotObject _loader = GD.Load<GDScript>("res://loader.gd").New().AsGodotObject();
+
     public override void _Ready()
     {
         var ui = new CanvasLayer { Name = "UI" };
@@ -51,23 +54,25 @@ public partial class Main : Node
         _stage = new Node3D { Name = "Stage" };
         AddChild(_stage);
         _mapRoot = new Node3D { Name = "Map" };
-        _player = new Node3D { Name = "Player" };
+        _player = CharacterRef.CreatePlayer(_loader).Node;
+        _player.Name = "Player";
         _camera = new Camera3D { Name = "Camera" };
         _stage.AddChild(_mapRoot);
         _stage.AddChild(_player);
         _stage.AddChild(_camera);
         _net = new NetConnection { Name = "Net" };
         AddChild(_net);
-        _world = new WorldView { Name = "World", MapRoot = _mapRoot, OwnCharacterNode = _player };
+        _world = new WorldView { Name = "World", MapRoot = _mapRoot, OwnCharacterNode = _player, Loader = _loader };
         AddChild(_world);
         _world.Attach(_net);
         _net.MapRequested += OnMapRequested;
         _net.EventReceived += OnEvent;
     }
 
-    private void ShowLogin(byte[] relog = null)
+    private void ShowLogin(byte[] relog = null, string addr = null)
     {
-        var login = new LoginScreen { Name = "Login", Preview = _player, AutoRelog = relog ?? System.Array.Empty<byte>() };
+        var login = new LoginScreen { Name = "Login", Preview = _player, Loader = _loader, AutoRelog = relog ?? System.Array.Empty<byte>() };
+        if (addr != null) login.LoginAddr = addr;
         foreach (var arg in relog == null ? OS.GetCmdlineUserArgs() : System.Array.Empty<string>())   // the start's only
         {
             var (key, value) = arg.Contains('=') ? (arg[..arg.IndexOf('=')], arg[(arg.IndexOf('=') + 1)..]) : (arg, "");
@@ -130,12 +135,13 @@ public partial class Main : Node
     public void back_to_select()
     {
         byte[] relog = _net.Relog;
+        string addr = _net.LoginAddr;
         _net.Logout();
         foreach (var n in new Node[] { _play, _world, _net, _stage })
             n?.QueueFree();
         _play = null;
         Connect();
-        ShowLogin(relog);
+        ShowLogin(relog, addr);
     }
 
     /// <summary>The image quality PlayMode's settings ask for (0 to 2), with the render scale and the

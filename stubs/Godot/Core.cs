@@ -1826,6 +1826,7 @@ public static partial class ResourceLoader
     /// <summary>The stand-in loads no art, scenes or scripts: a resource it cannot build answers null.</summary>
     public static Resource Load(string path, string typeHint = "")
     {
+        if (GDScripts.Find(path) is { } script) return script;   // the game's GDScript side (GDScripts.cs)
         if (!FileExists(path)) return null;
         var ext = Path.GetExtension(path).ToLowerInvariant();
         if (ext is ".png" or ".jpg" or ".jpeg" or ".webp" && Image.LoadFromFile(ProjectSettings.GlobalizePath(path)) is { } img)
@@ -1838,10 +1839,11 @@ public static partial class ResourceLoader
 
 public partial class Script : Resource { }
 
-/// <summary>A GDScript file. The stand-in runs no GDScript: New answers nil.</summary>
+/// <summary>A GDScript file. The stand-in runs no GDScript: New answers nil, but for the game's own scripts,
+/// whose stand-ins (GDScripts.cs) build their nodes.</summary>
 public partial class GDScript : Script
 {
-    public Variant New(params Variant[] args) => default;
+    public virtual Variant New(params Variant[] args) => default;
 }
 
 public static partial class StringExtensions

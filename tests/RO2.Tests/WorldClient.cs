@@ -31,7 +31,8 @@ public sealed class WorldClient
         stage.AddChild(map);
         stage.AddChild(player);
         var net = frames.Add(new NetConnection { Name = "Net_" + name, LoginAddr = server.LoginAddr, Relog = ticket.Relog.ToByteArray() });
-        var world = frames.Add(new WorldView { Name = "World_" + name, MapRoot = map, OwnCharacterNode = player });
+        var world = frames.Add(new WorldView { Name = "World_" + name, MapRoot = map, OwnCharacterNode = player,
+            Loader = GD.Load<GDScript>("res://loader.gd").New().AsGodotObject() });
         world.Attach(net);
         var client = new WorldClient(frames, net, world);
         net.EventReceived += client.Events.Add;
