@@ -11,7 +11,7 @@ namespace RO2;
 /// <summary>The game's main node: the login screen, then the world connection with the ticket the
 /// login screen hands over, then PlayMode once the world welcomes the character. The user's
 /// arguments (after "--") feed the login screen: --server=host:port, --login=account:password,
-/// --register, --char=name, --race=n, --sex=n, --create.</summary>
+/// --register, --char=name, --race=n, --sex=n, --create; --instance=mode starts the instance check.</summary>
 public partial class Main : Node
 {
     /// <summary>The UI frame the loading cover shows over a map change.</summary>
@@ -19,6 +19,12 @@ public partial class Main : Node
 
     /// <summary>The loading cover; PlayMode reads it by this name to hold a scene while it shows.</summary>
     public LoadingScreen loading;
+
+    // What the game's own nodes read off the main node by name: the world connection, the game in the
+    // world and the map on the stage.
+    public NetConnection server => _net;
+    public PlayMode play_mode => _play;
+    public string current_map => _net.CurrentMap;
 
     private NetConnection _net;
     private WorldView _world;
@@ -40,6 +46,9 @@ public partial class Main : Node
         loading.Faded += OnLoaded;
         Connect();
         ShowLogin();
+        // --instance=ask:Partner leads the instance check with that partner, --instance=join answers it
+        if (System.Array.Find(OS.GetCmdlineUserArgs(), a => a.StartsWith("--instance=")) is { } instance)
+            AddChild(new InstanceTest { Name = "InstanceTest", Main = this, Mode = instance["--instance=".Length..] });
     }
 
     public override void _Process(double delta)

@@ -284,7 +284,7 @@ public readonly partial struct Callable
     public void CallDeferred(params Variant[] args)
     {
         var self = this;
-        SceneTree.Defer(() => self.Call(args));
+        SceneTree.Defer(() => self.Call(args), Delegate?.Target as GodotObject);
     }
 }
 
@@ -373,7 +373,7 @@ public partial class GodotObject : IDisposable
 
     public Variant CallDeferred(StringName method, params Variant[] args)
     {
-        SceneTree.Defer(() => { if (IsInstanceValid(this)) Call(method, args); });
+        SceneTree.Defer(() => { if (IsInstanceValid(this)) Call(method, args); }, this);
         return default;
     }
 
@@ -803,7 +803,7 @@ public partial class Node : GodotObject
     public Tween CreateTween()
     {
         var t = new Tween(this);
-        SceneTree.AddTween(t);
+        SceneTree.AddTween(t, this);
         return t;
     }
 
@@ -868,9 +868,10 @@ public partial class SceneTree : MainLoop
     public event Action ProcessFrame { add => AddSignalHandler(SignalName.ProcessFrame, value); remove => RemoveSignalHandler(SignalName.ProcessFrame, value); }
 
     internal static SceneTree Current;
-    private static readonly List<Action> _deferred = new();
-    private static readonly List<Node> _toDelete = new();
-    private static readonly List<Tween> _tweens = new();
+    // each tree keeps its own deferred calls, queued frees and tweens
+    private readonly List<Action> _deferred = new();
+    private readonly List<Node> _toDelete = new();
+    private readonly List<Tween> _tweens = new();
     private readonly List<SceneTreeTimer> _timers = new();
 
     public SceneTree()
@@ -908,9 +909,29 @@ public partial class SceneTree : MainLoop
         foreach (var n in GetNodesInGroup(group)) n.Call(method, args);
     }
 
-    internal static void Defer(Action a) { lock (_deferred) _deferred.Add(a); }
-    internal static void QueueDelete(Node n) { lock (_toDelete) _toDelete.Add(n); }
-    internal static void AddTween(Tween t) => _tweens.Add(t);
+    /// <summary>The tree an object's deferred work belongs to: a node's own, else the main loop's.</summary>
+    internal static SceneTree Of(GodotObject o) => (o as Node)?.GetTree() ?? Current;
+
+    internal static void Defer(Action a, GodotObject owner = null)
+    {
+        var tree = Of(owner);
+        if (tree == null) return;
+        lock (tree._deferred) tree._deferred.Add(a);
+    }
+
+    internal static void QueueDelete(Node n)
+    {
+        var tree = Of(n);
+        if (tree == null) return;
+        lock (tree._toDelete) tree._toDelete.Add(n);
+    }
+
+    internal static void AddTween(Tween t, Node bound)
+    {
+        var tree = Of(bound);
+        if (tree == null) return;
+        lock (tree._tweens) tree._tweens.Add(t);
+    }
 
     /// <summary>One frame of delta seconds. Answers true when the game asked to quit.</summary>
     public bool Iteration(double delta)
@@ -930,8 +951,10 @@ public partial class SceneTree : MainLoop
         foreach (var n in Root.PreOrder().ToArray())
             if (n.IsInsideTree() && n.ProcessMode != Node.ProcessModeEnum.Disabled && !n.QueuedForDeletion)
                 Node.Guard(() => n._Process(delta));
-        foreach (var t in _tweens.ToArray())
-            if (!t.Step(delta)) _tweens.Remove(t);
+        Tween[] tweens;
+        lock (_tweens) tweens = _tweens.ToArray();
+        foreach (var t in tweens)
+            if (!t.Step(delta)) lock (_tweens) _tweens.Remove(t);
         FlushDeferred();
         return Quitting;
     }

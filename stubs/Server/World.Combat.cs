@@ -431,7 +431,7 @@ internal sealed partial class World
         {
             c.Jxp -= Character.JxpNext(c.Jlv);
             c.Jlv++;
-            ToMap(c.Map, new ServerMsg { LeveledUp = new LeveledUp { Id = link.Id, Kind = 1 } });
+            ToMap(c.Map, new ServerMsg { LeveledUp = new LeveledUp { Id = link.Id, Kind = 2 } });   // 2: a job level, as the client reads it
         }
         if (up)   // a new level: whole again
         {

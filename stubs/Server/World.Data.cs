@@ -165,7 +165,7 @@ internal static class Data
     public static readonly QuestDef[] QuestList =
     {
         new(1, "Poro Problem", "Guide Elin", "The Mama Poros are eating the crops. Drive them off.",
-            "Defeat Mama Poros", "Rag2Monsters.Mama_Poro", 5, 150, 80, 200, new[] { (1, 5) }, new (int, int)[0], Scene: "prologue", Kind: "scenario"),
+            "Defeat Mama Poros", "Rag2Monsters.Mama_Poro", 5, 150, 80, 200, new[] { (1, 5) }, new (int, int)[0], Scene: "00010101", Kind: "scenario"),
         new(2, "Unripe Harvest", "Guide Elin", "The Pukuis are not ripe yet, and they bite. Thin them out.",
             "Defeat Unripe Pukuis", "Rag2Monsters.Unripe_Pukui", 3, 200, 100, 100, new (int, int)[0],
             new[] { (20, 1), (21, 1), (24, 1) }, Level: 2),

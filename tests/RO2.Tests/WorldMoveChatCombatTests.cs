@@ -144,9 +144,9 @@ public sealed class WorldChatTests : IDisposable
         Assert.Empty(heard);
 
         ana.Send(new ChatIntent("psst", 4, "Nobody"));
-        Assert.Equal("Nobody is not online.", ana.Next<Notice>().Text);
+        ana.Next<Notice>(n => n.Text == "Nobody is not online.");
         ana.Send(new ChatIntent("team", 3));
-        Assert.Equal("You are not in a party.", ana.Next<Notice>().Text);
+        ana.Next<Notice>(n => n.Text == "You are not in a party.");
     }
 
     [Fact]
@@ -220,14 +220,6 @@ public sealed class WorldCombatTests : IDisposable
 
     private static readonly Vector3 Field = new(2000, -500, 300);   // beside the Mama Poros
 
-    /// <summary>A player in the world, its view with the model loader Main hands it (the effects ask it for the data folder).</summary>
-    private WorldClient Enter(string name)
-    {
-        var c = WorldClient.Enter(_frames, _server, name);
-        c.World.Loader = GD.Load<GDScript>("res://loader.gd").New().AsGodotObject();
-        return c;
-    }
-
     private Spawned Poro(WorldClient c, float x)
     {
         Spawned Find() => c.Events.OfType<Spawned>().FirstOrDefault(s => s.Model == "Rag2Monsters.Mama_Poro" && s.Pos.X == x);
@@ -238,7 +230,7 @@ public sealed class WorldCombatTests : IDisposable
     [Fact]
     public void AttackingAMonsterFightsItToItsDeath()
     {
-        var ana = Enter("Ana");
+        var ana = WorldClient.Enter(_frames, _server, "Ana");
         var poro = ana.World.ViewById(Poro(ana, 2100).Id);
         var struck = new List<int>();
         var hurt = new List<int>();
@@ -266,13 +258,13 @@ public sealed class WorldCombatTests : IDisposable
         ana.Next<ExpGained>();
         Assert.NotEmpty(ana.World.Drops);
         ana.Send(new AttackIntent(poro.Id));
-        Assert.Equal("You cannot attack that.", ana.Next<Notice>().Text);
+        ana.Next<Notice>(n => n.Text == "You cannot attack that.");
     }
 
     [Fact]
     public void SkillsWaitOutTheirCastAndCooldownAndNeedReach()
     {
-        var ana = Enter("Ana");
+        var ana = WorldClient.Enter(_frames, _server, "Ana");
         var used = new List<(int Skill, float Cooldown)>();
         ana.World.OwnSkillUsed += (skill, cooldown) => used.Add((skill, cooldown));
         int first = Poro(ana, 2100).Id, second = Poro(ana, 2250).Id;
@@ -280,17 +272,17 @@ public sealed class WorldCombatTests : IDisposable
         Assert.Contains(ana.World.Skills, s => s.Skill == 102);          // Bash, a Novice's
 
         ana.Send(new UseSkillIntent(102, first));
-        Assert.Equal("The target is out of range.", ana.Next<Notice>().Text);
+        ana.Next<Notice>(n => n.Text == "The target is out of range.");
         ana.Send(new MoveIntent(Field, 0));
         ana.Send(new UseSkillIntent(102, 0));
-        Assert.Equal("Select a target first.", ana.Next<Notice>().Text);
+        ana.Next<Notice>(n => n.Text == "Select a target first.");
         ana.Send(new UseSkillIntent(102, first));
         var bash = ana.Next<SkillUsed>();
         Assert.Equal((ana.World.OwnId, 102, first, 4f), (bash.Id, bash.Skill, bash.Target, bash.Cooldown));
         Assert.Equal([(102, 4f)], used);
         Assert.Equal(102, ana.Next<Damaged>(d => d.Target == first).Skill);
         ana.Send(new UseSkillIntent(102, first));
-        Assert.Equal("Bash is not ready yet.", ana.Next<Notice>(n => n.Text.Contains("ready")).Text);
+        ana.Next<Notice>(n => n.Text == "Bash is not ready yet.");
 
         ana.Send(new ChatIntent("!job Enchanter"));                     // Fire Bolt: a cast, with a sword stick
         ana.Next<SkillsChanged>(s => s.Skills.Any(k => k.Skill == 204));
@@ -309,8 +301,8 @@ public sealed class WorldCombatTests : IDisposable
     [Fact]
     public void DyingAndRevivingAtTheCampOrTheSavePoint()
     {
-        var ana = Enter("Ana");
-        var bo = Enter("Bo");
+        var ana = WorldClient.Enter(_frames, _server, "Ana");
+        var bo = WorldClient.Enter(_frames, _server, "Bo");
         int anaId = ana.World.OwnId;
         var seen = bo.World.ViewById(bo.Next<Spawned>(s => s.Id == anaId).Id);
         float diedIn = -1;

@@ -159,9 +159,9 @@ public sealed class WorldStateHudTests : IDisposable
         var quest = a.Next<NpcMarksChanged>().Marks.Keys.Order().ToArray();    // the NPCs with quests: the guide, the board
         Assert.Equal(2, quest.Length);
         foreach (int npc in quest) a.Send(new AcceptQuestIntent(npc, 1));
-        Assert.Equal("prologue", a.Next<SceneReached>().Name);
+        Assert.Equal(ScenePlayer.Prologue, a.Next<SceneReached>().Name);
         a.Next<Notice>(n => n.Text == "That quest is not offered here.");
-        Assert.Equal(["prologue"], a.World.PendingScenes);
+        Assert.Equal([ScenePlayer.Prologue], a.World.PendingScenes);
 
         foreach (int npc in quest) a.Send(new AcceptQuestIntent(npc, 1));     // taken already: no scene again
         a.Next<Notice>(n => n.Text == "You already have that quest.");
