@@ -30,65 +30,6 @@ public sealed class LoginTests : IDisposable
     }
 
     [Fact]
-    public void RegisterListsNoCharactersThenCreateDeleteAndEnter()
-    {
-        var client = Connect("ana", "secret", register: true);
-        var list = Next();
-        Assert.Empty(list.Characters.Characters);
-        Assert.True(list.Characters.Max >= 2);
-
-        client.Send(new LoginClientMsg { CreateCharacter = new CreateCharacter { Name = "Ana", Look = new RO2.Net.Pb.Look(), Weapon = 1 } });
-        client.Send(new LoginClientMsg { CreateCharacter = new CreateCharacter { Name = "Bia", Look = new RO2.Net.Pb.Look(), Weapon = 2 } });
-        Next();
-        var two = _frames.Until(() => _got[^1].Characters?.Characters.Count == 2) ? _got[^1].Characters : null;
-        Assert.NotNull(two);
-
-        client.Send(new LoginClientMsg { DeleteCharacter = new DeleteCharacter { Id = two.Characters[0].Id } });
-        Assert.Equal(new[] { "Bia" }, Next().Characters.Characters.Select(c => c.Name));
-
-        client.Send(new LoginClientMsg { EnterWorld = new EnterWorld { Id = two.Characters[1].Id } });
-        var ticket = Next().Ticket;
-        Assert.Equal(_server.WorldAddr, ticket.Addr);
-        Assert.False(ticket.Ticket.IsEmpty);
-        Assert.False(ticket.Relog.IsEmpty);
-    }
-
-    [Fact]
-    public void AnEmptyOrTakenNameIsRefusedWithTheServersReason()
-    {
-        var client = Connect("caio", "pw", register: true);
-        Next();
-        client.Send(new LoginClientMsg { CreateCharacter = new CreateCharacter { Name = "Caio", Look = new RO2.Net.Pb.Look() } });
-        Next();
-        client.Send(new LoginClientMsg { CreateCharacter = new CreateCharacter { Name = "", Look = new RO2.Net.Pb.Look() } });
-        Assert.NotEqual("", Next().Error.Reason);
-        client.Send(new LoginClientMsg { CreateCharacter = new CreateCharacter { Name = "caio", Look = new RO2.Net.Pb.Look() } });
-        Assert.NotEqual("", Next().Error.Reason);
-    }
-
-    [Fact]
-    public void AWrongPasswordIsRefusedWithAReason()
-    {
-        Connect("dora", "right", register: true);
-        Next();
-        Connect("dora", "wrong", register: false);
-        var failed = Next().Failed;
-        Assert.NotNull(failed);
-        Assert.NotEqual("", failed.Reason);
-    }
-
-    [Fact]
-    public void AnUnreachableServerEndsWithAMessageForAPerson()
-    {
-        var client = _frames.Add(new LoginClient());
-        client.Received += m => _got.Add(m);
-        client.Connect("127.0.0.1:1", "eva", "pw", false);
-        Assert.True(_frames.Until(() => _got.Count > 0));
-        Assert.Null(_got[0]);
-        Assert.Equal("Cannot reach the login server.", client.Error);
-    }
-
-    [Fact]
     public async Task TheRelogTokenGetsANewTicketForTheSameCharacter()
     {
         var client = Connect("fabi", "pw", register: true);

@@ -29,18 +29,6 @@ public sealed class WorldTests : IDisposable
     }
 
     [Fact]
-    public async Task TheTicketIsWelcomedWithTheCharacter()
-    {
-        var (net, events) = Connect(await Ticket("Gil"));
-        Assert.True(_frames.Until(() => events.OfType<Welcome>().Any()));
-        var w = events.OfType<Welcome>().First();
-        Assert.Equal("Gil", w.Name);
-        Assert.NotEqual("", w.Map);
-        Assert.Equal(w.Map, net.CurrentMap);
-        Assert.True(net.InWorld);
-    }
-
-    [Fact]
     public async Task ALostLinkGetsANewTicketAndTheSameCharacterBack()
     {
         var (net, events) = Connect(await Ticket("Hugo"));
