@@ -27,7 +27,7 @@ internal static class Screen
         return found;
     }
 
-    public static HudButton Button(Node root, string text) => All<HudButton>(root).First(b => b.Text == text);
+    public static HudButton Button(Node root, string text) => All<HudButton>(root).First(b => b.Text == text && b.IsVisibleInTree());
     public static bool Shows(Node root, string text) => All<Label>(root).Any(l => l.Text == text);
     public static bool Lists(Node root, string name) => All<HudButton>(root).Any(b => b.Text == name);
 
@@ -38,9 +38,8 @@ internal static class Screen
     /// <summary>Types account and password into the login box and presses "Log In".</summary>
     public static void LogIn(LoginScreen login, string account, string password)
     {
-        var fields = All<LineEdit>(login);
-        fields[0].Text = account;
-        fields[1].Text = password;
+        All<LineEdit>(login).First(e => e.PlaceholderText == "Account").Text = account;
+        All<LineEdit>(login).First(e => e.PlaceholderText == "Password").Text = password;
         Click(Button(login, "Log In"));
     }
 
@@ -120,8 +119,9 @@ public sealed class LoginScreenTests : IDisposable
         Screen.Seed(_server, "tom", "Taken");
         var login = Open(l => { l.AutoAccount = "vera"; l.AutoPassword = "pw"; l.AutoRegister = true; });
         Assert.True(_frames.Until(() => Screen.Lists(login, "(Empty)")));
-        Screen.Click(Screen.All<HudButton>(login)[^3]);          // the list ends with create, delete, back
+        Screen.Click(Screen.Button(login, "Create"));
         _frames.Until(() => false, 0.05);
+        Assert.True(Screen.Shows(login, "Create Character") && Screen.Shows(login, "Hair Color") && Screen.Shows(login, "Weapon"));
 
         var combos = Screen.All<UiCombo>(login);                 // race, sex, hair, eyebrows, eyes
         combos[0].Select(1, true);
@@ -143,8 +143,7 @@ public sealed class LoginScreenTests : IDisposable
         _frames.Until(() => false, 0.05);
         Assert.True(Screen.Shows(login, "Zephyr of Valor"));
 
-        var page = Screen.All<HudButton>(login);
-        var ok = page[^2];                                       // the page ends with create, cancel
+        var ok = Screen.Button(login, "Create");
         var name = Screen.All<LineEdit>(login)[0];
         Screen.Click(ok);
         Assert.True(Screen.Shows(login, "Enter a name."));
@@ -168,7 +167,7 @@ public sealed class LoginScreenTests : IDisposable
         var login = Open(l => { l.AutoAccount = "mia"; l.AutoPassword = "pw"; });
         Assert.True(_frames.Until(() => Screen.Lists(login, "Max")));
         Screen.Click(Screen.Button(login, "Max"));
-        var delete = Screen.All<HudButton>(login)[^2];          // the list ends with create, delete, back
+        var delete = Screen.Button(login, "Delete");
         Screen.Click(delete);
         Assert.True(Screen.Shows(login, "Click Delete again to delete Max forever."));
         Assert.False(_frames.Until(() => !Screen.Lists(login, "Max"), 0.3));
@@ -239,7 +238,7 @@ public sealed class RegisterTests : IDisposable
         stage.AddChild(login.Preview);
         _frames.Add(login);
         Assert.True(_frames.Until(() => Screen.Lists(login, "(Empty)")));   // an account the server did not have
-        Screen.Click(Screen.All<HudButton>(login)[^1]);                      // back to the login box
+        Screen.Click(Screen.Button(login, "Back"));                         // back to the login box
         _frames.Until(() => false, 0.05);
 
         var was = Console.Out;
