@@ -26,6 +26,22 @@ public partial class Main : Node
     public PlayMode play_mode => _play;
     public string current_map => _net.CurrentMap;
 
+    // The renderer's side of the main scene that PlayMode reads and calls by name: the HUD styles
+    // (0 classic, 1 modern), the stage's environment, the FPS label, and the sky, clock, roof and
+    // weather it is given each frame (kept here for the renderer).
+    public OptionButton style_list;
+    public Godot.Environment env;
+    public Label fps_label;
+    public float sky_hour, game_hour, indoor;
+    public string weather_kind = "";
+    public float weather_gen;
+
+    public void set_style(int style) => style_list.Selected = style;
+    public void set_sky_hour(float hour) => sky_hour = hour;
+    public void set_game_hour(float hour) => game_hour = hour;
+    public void set_indoor(float amount) => indoor = amount;
+    public void set_weather(string kind, float gen) => (weather_kind, weather_gen) = (kind, gen);
+
     private NetConnection _net;
     private WorldView _world;
     private PlayMode _play;
@@ -40,7 +56,11 @@ public partial class Main : Node
     {
         var ui = new CanvasLayer { Name = "UI" };
         AddChild(ui);
-        ui.AddChild(new Label { Name = "Fps", Visible = false });
+        ui.AddChild(fps_label = new Label { Name = "Fps", Visible = false });
+        style_list = new OptionButton { Name = "Styles", Visible = false };
+        style_list.AddItem("Classic");
+        style_list.AddItem("Modern");
+        ui.AddChild(style_list);
         loading = new LoadingScreen { Name = "Loading" };
         AddChild(loading);
         loading.Faded += OnLoaded;
@@ -69,6 +89,7 @@ public partial class Main : Node
         _stage.AddChild(_mapRoot);
         _stage.AddChild(_player);
         _stage.AddChild(_camera);
+        _stage.AddChild(new WorldEnvironment { Name = "Environment", Environment = env ??= new Godot.Environment() });
         _net = new NetConnection { Name = "Net" };
         AddChild(_net);
         _world = new WorldView { Name = "World", MapRoot = _mapRoot, OwnCharacterNode = _player, Loader = _loader };

@@ -24,6 +24,23 @@ public partial class PlayMode : Node
     private static string CloArgs(string name, string def) => CmdArg(name, def);
     private static string UserArg(string name, string def) => CmdArg(name, def);
 
+    // --play=nome comeca a rotina Test<nome> (sem diferenca de maiusculas): cada parametro vem do
+    // argumento do usuario de mesmo nome (--with=Bob, --mode=send), o "shot" do --snap=, senao do
+    // padrao do proprio parametro (ou vazio/zero).
+    private void StartPlay()
+    {
+        if (CmdArg("play", null) is not { } name) return;
+        var m = GetType().GetMethod("Test" + name, System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance
+            | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+        if (m == null) { GD.PrintErr($"[teste] --play={name}: sem rotina Test{name}"); return; }
+        var args = Array.ConvertAll(m.GetParameters(), p => CmdArg(p.Name == "shot" ? "snap" : p.Name, null) is { } v
+            ? p.ParameterType == typeof(Vector2) ? (object)new Vector2(RoUi.At(RoUi.Floats(v), 0), RoUi.At(RoUi.Floats(v), 1))
+                : Convert.ChangeType(v, p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)
+            : p.HasDefaultValue ? p.DefaultValue : p.ParameterType == typeof(string) ? "" : Activator.CreateInstance(p.ParameterType));
+        GD.Print($"[teste] --play={name}: {m.Name}({string.Join(", ", args)})");
+        m.Invoke(this, args);
+    }
+
     // A opcao com valor: "--flag valor" (o argumento seguinte) ou "--flag=valor"; null sem ela.
     private static string Cmd(string[] args, string flag)
     {

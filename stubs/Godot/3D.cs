@@ -440,6 +440,11 @@ public partial class DirectionalLight3D : Light3D
 {
     public DirectionalLight3D() { }
 }
+public partial class WorldEnvironment : Node
+{
+    public WorldEnvironment() { }
+    public Environment Environment { get; set; }
+}
 public partial class Environment : Resource
 {
     public enum AmbientSource : long

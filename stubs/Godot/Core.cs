@@ -933,8 +933,27 @@ public partial class SceneTree : MainLoop
         lock (tree._tweens) tree._tweens.Add(t);
     }
 
+    /// <summary>The engine's synchronization context: what awaits in a frame goes on among the deferred calls,
+    /// and what an async void method throws is reported there and the game goes on.</summary>
+    private sealed class FrameContext : System.Threading.SynchronizationContext
+    {
+        private readonly SceneTree _tree;
+        public FrameContext(SceneTree tree) => _tree = tree;
+        public override void Post(System.Threading.SendOrPostCallback d, object state) { lock (_tree._deferred) _tree._deferred.Add(() => d(state)); }
+        public override System.Threading.SynchronizationContext CreateCopy() => this;
+    }
+    private FrameContext _context;
+
     /// <summary>One frame of delta seconds. Answers true when the game asked to quit.</summary>
     public bool Iteration(double delta)
+    {
+        var was = System.Threading.SynchronizationContext.Current;
+        System.Threading.SynchronizationContext.SetSynchronizationContext(_context ??= new FrameContext(this));
+        try { return Frame(delta); }
+        finally { System.Threading.SynchronizationContext.SetSynchronizationContext(was); }
+    }
+
+    private bool Frame(double delta)
     {
         Frames++;
         LastDelta = delta;

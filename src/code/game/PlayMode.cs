@@ -130,6 +130,7 @@ public partial class PlayMode : Node
         OnOwnHpChanged(World.OwnHp, World.OwnMaxHp);
         SettleVertical(0f);
         SendPosition();
+        StartPlay();
     }
 
     public override void _ExitTree()
