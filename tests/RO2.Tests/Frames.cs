@@ -5,7 +5,9 @@ namespace RO2.Tests;
 /// <summary>Runs the stand-in engine's frames, as the host does, until a condition holds.</summary>
 public sealed class Frames
 {
-    public readonly SceneTree Tree = new();
+    public readonly SceneTree Tree;
+
+    public Frames(SceneTree tree = null) => Tree = tree ?? new SceneTree();
 
     public T Add<T>(T node) where T : Node
     {

@@ -362,7 +362,7 @@ void fragment() {
     private const float CamZoomFollow = 8f;
 
     private Action<int> _npcList;
-    private NpcText.Page[] _npcPages;
+    private NpcText.Page[] _npcPages = System.Array.Empty<NpcText.Page>();
     private NpcOption[] _npcOptions;
     private const int MenuQuests = 3;
     private const string NpcGold = "f2c66d";

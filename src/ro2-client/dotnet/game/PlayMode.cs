@@ -147,7 +147,7 @@ public partial class PlayMode : Node
     private UiFrame _npcSelect;
     private int _npcDialogFrom;
     private int _npcPage;
-    private int[] _npcMenu;                          // the pick comes back 1-based
+    private int[] _npcMenu = System.Array.Empty<int>(); // the pick comes back 1-based
     private int _npcOptionsFrom;
     private bool _npcQuestsAsked;
     private bool _npcQuestList;
