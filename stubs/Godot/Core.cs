@@ -323,13 +323,14 @@ public partial class GodotObject : IDisposable
         _signals.TryGetValue(signal, out var list) && list.Contains(callable.Delegate);
 
     /// <summary>Calls every handler of the signal, in the order they connected; a handler that throws is
-    /// reported and the others still run, as in the engine.</summary>
+    /// reported and the others still run, and a handler of a freed object is dropped, as in the engine.</summary>
     public Error EmitSignal(StringName signal, params Variant[] args)
     {
         if (!_signals.TryGetValue(signal, out var list) || list.Count == 0) return Error.Unavailable;
         foreach (var handler in list.ToArray())
         {
-            if (handler is OneShot once) list.Remove(handler);
+            if (handler is OneShot once || handler.Target is GodotObject { _freed: true }) list.Remove(handler);
+            if (handler.Target is GodotObject { _freed: true }) continue;
             try { Invoke(handler, args); }
             catch (Exception e) { GD.PrintErr($"signal '{signal}': {(e is TargetInvocationException t ? t.InnerException : e)}"); }
         }

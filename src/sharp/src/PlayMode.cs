@@ -363,7 +363,7 @@ void fragment() {
 
     private Action<int> _npcList;
     private NpcText.Page[] _npcPages = System.Array.Empty<NpcText.Page>();
-    private NpcOption[] _npcOptions;
+    private NpcOption[] _npcOptions = System.Array.Empty<NpcOption>();
     private const int MenuQuests = 3;
     private const string NpcGold = "f2c66d";
     private const string NpcOpenSound = "R2_Sound_UI.Button.UI_Button_MessageWindow";
@@ -398,7 +398,7 @@ void fragment() {
     private const int BoardLines = 6;
     private const float RequestorShift = 34f;
     private const float BoardLineRight = 236f;
-    private QuestInfo[] _boardQuests;
+    private QuestInfo[] _boardQuests = System.Array.Empty<QuestInfo>();
 
     private const float LogWidth = 960f;
     private const float LogHeight = 620f;
