@@ -563,6 +563,7 @@ internal sealed partial class World
         {
             if (link.CastUntil != until || !_links.Contains(link) || link.Dead || c.Zeny < PromiseZeny) return;
             link.CastUntil = DateTime.MinValue;
+            ToMap(c.Map, new ServerMsg { Casting = new Casting { Id = link.Id, Seconds = 0, Kind = 1 } });
             c.Zeny -= PromiseZeny;
             SendStats(link);
             var from = (c.Map, c.Pos.Clone());

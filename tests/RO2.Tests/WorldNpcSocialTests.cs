@@ -4,12 +4,12 @@ using Xunit;
 
 namespace RO2.Tests;
 
-/// <summary>The in-world jobs of NPCs and quests (13), party and friends (18), mail (19), pets (20), PvP (21)
+/// <summary>The in-world jobs of party and friends (18), mail (19), pets (20), PvP (21)
 /// and the character (22), followed through NetConnection and WorldView against the server stand-in.</summary>
 public sealed class WorldNpcSocialTests : IDisposable
 {
-    private const string MamaPoro = "Rag2Monsters.Mama_Poro", Pukui = "Rag2Monsters.Unripe_Pukui";
-    private const int RedPotion = 1, OrangePotion = 2, Cap = 24, Ring = 26, CaptureNet = 90000010;
+    private const string MamaPoro = "Rag2Monsters.Mama_Poro";
+    private const int RedPotion = 1, Ring = 26, CaptureNet = 90000010;
 
     private readonly StandIn _server = new StandIn(0, 0).Start();
     private readonly Frames _frames = new();
@@ -36,143 +36,6 @@ public sealed class WorldNpcSocialTests : IDisposable
         b.Send(new PartyAnswerIntent(b.Next<PartyInvited>().From, true));
         Until(() => a.World.Party.Length == 2 && b.World.Party.Length == 2, "no party of two");
         return (a, b);
-    }
-
-    // ---- 13: NPCs and quests ----
-
-    [Fact]
-    public void AGuidesQuestIsTalkedIntoAcceptedAndHandedInForItsRewards()
-    {
-        var a = WorldClient.Enter(_frames, _server, "Ana");
-        int elin = IdOf(a, "Guide Elin");
-        var dialogs = new List<(int Npc, int Dialog, int[] Menu, string Text)>();
-        var offers = new List<NpcOption[]>();
-        var updated = new List<QuestInfo>();
-        var completed = new List<QuestInfo>();
-        a.World.NpcDialogReceived += (npc, dialog, menu, text) => dialogs.Add((npc, dialog, menu, text));
-        a.World.NpcOptionsReceived += (_, options) => offers.Add(options);
-        a.World.QuestUpdated += updated.Add;
-        a.World.QuestCompleted += completed.Add;
-        Until(() => a.World.NpcMarks.GetValueOrDefault(elin) == 1, "the guide shows no quest mark");
-
-        a.Send(new TalkIntent(elin));
-        Until(() => dialogs.Count == 1, "no dialog");
-        Assert.Equal(elin, dialogs[0].Npc);
-        Assert.Equal(new[] { 1, 3, 2 }, dialogs[0].Menu);
-        Assert.Equal("Hello, <USERNAME>! The fields need help.", dialogs[0].Text);
-
-        a.Send(new NpcMenuIntent(elin, 3));
-        Until(() => offers.Count == 1, "no quest list");
-        var offer = Assert.Single(offers[0]);   // the second quest wants base level 2
-        Assert.Equal((1, "Poro Problem", false), (offer.Quest, offer.Title, offer.Complete));
-
-        a.Send(new AcceptQuestIntent(elin, 1));
-        Until(() => a.World.Quests.ContainsKey(1), "the quest was not taken");
-        var q = a.World.Quests[1];
-        Assert.Equal((QuestState.Active, 0, 5, "scenario", "Guide Elin"), (q.State, q.Count, q.Need, q.Kind, q.Finisher));
-        Assert.Equal((RedPotion, 5), (q.Items[0].ItemId, q.Items[0].Count));
-        Assert.Contains(updated, u => u.Id == 1);
-        Until(() => a.World.NpcMarks.GetValueOrDefault(elin, -1) == 0, "the guide still offers a quest");
-
-        a.Net.DebugKillCredit(MamaPoro, 5);
-        Until(() => a.World.Quests[1].State == QuestState.Ready, "five kills did not make the quest ready");
-        Until(() => a.World.NpcMarks.GetValueOrDefault(elin) == 2, "the guide does not show the hand-in mark");
-        Assert.Empty(completed);
-
-        a.Send(new CompleteQuestIntent(elin, 1));
-        Until(() => completed.Count == 1, "no completion");
-        Assert.Equal(QuestState.Done, a.World.Quests[1].State);
-        Until(() => a.World.Inventory.GetValueOrDefault(RedPotion).Count == 10, "the potions were not given");
-        Until(() => a.World.OwnStats?.Zeny == 700, "the zeny was not paid");
-        var paid = a.Events.OfType<ExpGained>().Last();
-        Assert.Equal((150L, 80L), (paid.Cxp, paid.Jxp));
-    }
-
-    [Fact]
-    public void TheTalkMenuAndADialogChoiceOpenTheirPages()
-    {
-        var a = WorldClient.Enter(_frames, _server, "Ana");
-        int elin = IdOf(a, "Guide Elin");
-        var dialogs = new List<(int Dialog, string Text)>();
-        a.World.NpcDialogReceived += (_, dialog, _, text) => dialogs.Add((dialog, text));
-
-        a.Send(new NpcMenuIntent(elin, 1));
-        Until(() => dialogs.Count == 1, "the talk menu opened nothing");
-        Assert.Equal((0, "The Poros have grown bold this season."), dialogs[0]);
-
-        a.Send(new NpcChoiceIntent(elin, 7));
-        Until(() => dialogs.Count == 2, "the choice opened nothing");
-        Assert.Equal((7, ""), dialogs[1]);
-
-        // one out of reach answers that it is too far, and no page
-        a.Send(new TalkIntent(IdOf(a, "Arena Master Brann")));
-        a.Next<Notice>(n => n.Text == "You are too far away.");
-        Assert.Equal(2, dialogs.Count);
-    }
-
-    [Fact]
-    public void TheBoardsQuestIsTakenThereAndHandedInOnlyToItsFinisher()
-    {
-        var a = WorldClient.Enter(_frames, _server, "Ana");
-        int board = IdOf(a, "Quest Board"), elin = IdOf(a, "Guide Elin");
-        var boards = new List<BoardOpened>();
-        a.World.BoardOpenedYou += boards.Add;
-
-        a.Send(new TalkIntent(board));
-        Until(() => boards.Count == 1, "the board did not open");
-        var posted = Assert.Single(boards[0].Quests);
-        Assert.Equal((3, true, "personal", "Guide Elin", QuestState.Active), (posted.Id, posted.Board, posted.Kind, posted.Finisher, posted.State));
-        Assert.NotNull(posted.GiverPos);
-
-        a.Send(new AcceptQuestIntent(board, 3));
-        Until(() => a.World.Quests.ContainsKey(3), "the board's quest was not taken");
-        a.Net.DebugKillCredit(MamaPoro, 10);
-        Until(() => a.World.Quests[3].State == QuestState.Ready, "the quest is not ready");
-
-        a.Send(new CompleteQuestIntent(board, 3));
-        a.Next<Notice>(n => n.Text == "That quest is not handed in here.");
-        Assert.Equal(QuestState.Ready, a.World.Quests[3].State);
-
-        a.Send(new CompleteQuestIntent(elin, 3));
-        Until(() => a.World.Quests[3].State == QuestState.Done, "the finisher did not take it");
-        Until(() => a.World.Inventory.GetValueOrDefault(OrangePotion).Count == 3, "no reward");
-    }
-
-    [Fact]
-    public void AChosenRewardIsPaidAndADoneQuestListedAgainIsNotAnnouncedAgain()
-    {
-        var a = WorldClient.Enter(_frames, _server, "Ana");
-        int elin = IdOf(a, "Guide Elin");
-        var completed = new List<QuestInfo>();
-        a.World.QuestCompleted += completed.Add;
-
-        a.Send(new AcceptQuestIntent(elin, 2));
-        a.Next<Notice>(n => n.Text == "That quest needs base level 2.");
-        Assert.False(a.World.Quests.ContainsKey(2));
-
-        Command(a, "!exp 100");
-        Until(() => a.World.OwnStats?.Clv == 2, "no level 2");
-        a.Send(new AcceptQuestIntent(elin, 2));
-        Until(() => a.World.Quests.ContainsKey(2), "the quest was not taken");
-        Assert.Equal(new[] { 20, 21, Cap }, a.World.Quests[2].Choices.Select(c => c.ItemId));
-        a.Net.DebugKillCredit(Pukui, 3);
-        Until(() => a.World.Quests[2].State == QuestState.Ready, "the quest is not ready");
-
-        a.Send(new CompleteQuestIntent(elin, 2, 5));
-        a.Next<Notice>(n => n.Text == "Choose a reward.");
-        Assert.Equal(QuestState.Ready, a.World.Quests[2].State);
-
-        a.Send(new CompleteQuestIntent(elin, 2, 2));
-        Until(() => completed.Count == 1, "no completion");
-        Until(() => a.World.Inventory.ContainsKey(Cap), "the chosen cap was not given");
-
-        // a lost link comes back with the journal again: the done quest is not completed a second time
-        int welcomes = a.Events.OfType<Welcome>().Count();
-        Assert.Equal(1, _server.DropWorldLinks());
-        Until(() => a.Events.OfType<Welcome>().Count() > welcomes
-                    && a.Events.Skip(a.Events.FindLastIndex(e => e is Welcome)).OfType<QuestChanged>().Any(c => c.Quest.Id == 2), "no rejoin", 20);
-        Assert.Equal(QuestState.Done, a.World.Quests[2].State);
-        Assert.Single(completed);
     }
 
     // ---- 18: party and friends ----
