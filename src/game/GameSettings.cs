@@ -191,12 +191,11 @@ public sealed class GameSettings
     {
         GameSettings s = new();
         ConfigFile cfg = new();
-        if (cfg.Load(File) != Error.Ok)
-            return s;
-        // Every saved field comes back by name; a new option just keeps its default.
-        foreach (FieldInfo f in typeof(GameSettings).GetFields())
-            if (!f.IsStatic && !f.IsLiteral && cfg.HasSectionKey("settings", f.Name))
-                f.SetValue(s, Convert(cfg.GetValue("settings", f.Name), f.FieldType));
+        // Every saved field comes back by name; a new option (or no file yet) just keeps its default.
+        if (cfg.Load(File) == Error.Ok)
+            foreach (FieldInfo f in typeof(GameSettings).GetFields())
+                if (!f.IsStatic && !f.IsLiteral && cfg.HasSectionKey("settings", f.Name))
+                    f.SetValue(s, Convert(cfg.GetValue("settings", f.Name), f.FieldType));
         // Launch flags, read once at the start: the HUD look for the compatibility runs.
         string hud = System.Array.Find(
             OS.GetCmdlineUserArgs(), a => a.StartsWith("--hud="));

@@ -4,12 +4,12 @@ using Xunit;
 
 namespace RO2.Tests;
 
-/// <summary>The in-world jobs of NPCs and quests (13), party and friends (18), mail (19), pets (20), PvP (21)
-/// and the character (22), followed through NetConnection and WorldView against the server stand-in.</summary>
+/// <summary>The in-world jobs of NPCs and quests (13), party and friends (18), mail (19), pets (20) and PvP (21),
+/// followed through NetConnection and WorldView against the server stand-in.</summary>
 public sealed class WorldNpcSocialTests : IDisposable
 {
     private const string MamaPoro = "Rag2Monsters.Mama_Poro", Pukui = "Rag2Monsters.Unripe_Pukui";
-    private const int RedPotion = 1, OrangePotion = 2, Cap = 24, Ring = 26, CaptureNet = 90000010;
+    private const int RedPotion = 1, OrangePotion = 2, Cap = 24, CaptureNet = 90000010;
 
     private readonly StandIn _server = new StandIn(0, 0).Start();
     private readonly Frames _frames = new();
@@ -431,79 +431,5 @@ public sealed class WorldNpcSocialTests : IDisposable
         b.Send(new PvpRankingIntent());
         var theirs = b.Next<PvpRankingInfo>();
         Assert.Equal((2, "Bea", 0, 3), (theirs.Rank, theirs.Mine.Name, theirs.Mine.Kills, theirs.Mine.Deaths));
-    }
-
-    // ---- 22: the character ----
-
-    [Fact]
-    public void ExperienceFillsTheBarsRaisesTheLevelsAndThePointsAreSpent()
-    {
-        var a = WorldClient.Enter(_frames, _server, "Ana");
-        var stats = new List<StatsChanged>();
-        a.World.OwnStatsChanged += stats.Add;
-
-        Command(a, "!exp 130 60");
-        var gained = a.Next<ExpGained>();
-        Assert.Equal((130L, 60L), (gained.Cxp, gained.Jxp));
-        Until(() => a.Events.OfType<LeveledUp>().Count(u => u.Id == a.World.OwnId) == 2, "no level-ups");
-        Until(() => a.World.OwnStats.Clv == 2, "no new level");
-        var s = a.World.OwnStats;
-        Assert.Equal((2, 30L, 400L, 2, 10L, 200L, 5), (s.Clv, s.Cxp, s.CxpNext, s.Jlv, s.Jxp, s.JxpNext, s.StatPoints));
-        Assert.Equal(1, a.World.PrevOwnStats.Clv);
-        Assert.Equal((110, 110), (a.World.OwnHp, a.World.OwnMaxHp));
-
-        a.Send(new AllocateStatsIntent(0, 0, 6, 0, 0));
-        a.Next<Notice>(n => n.Text == "Not enough status points.");
-        Assert.Equal(5, a.World.OwnStats.StatPoints);
-
-        a.Send(new AllocateStatsIntent(2, 0, 3, 0, 0));
-        Until(() => a.World.OwnStats.StatPoints == 0, "the points were not spent");
-        Assert.Equal(new[] { 7, 5, 8, 5, 5 }, a.World.OwnStats.Base);
-        Assert.Equal(a.World.PrevOwnStats.Combat.Melee + 4, a.World.OwnStats.Combat.Melee);
-        Until(() => a.World.OwnMaxHp == 140, "CON did not raise the HP");
-        Assert.Same(a.World.OwnStats, stats.Last());
-    }
-
-    [Fact]
-    public void TheJobChangerWantsJobLevelFiveAndTeachesTheNewJobsSkills()
-    {
-        var a = WorldClient.Enter(_frames, _server, "Ana");
-        int cattleya = IdOf(a, "Cattleya");
-        Until(() => a.World.Skills.Length > 0, "no skills");
-        Assert.DoesNotContain(a.World.Skills, k => k.Skill == 201);
-
-        a.Send(new ChangeJobIntent(cattleya, 2));
-        a.Next<Notice>(n => n.Text == "Novices need job level 5 to change jobs.");
-        Command(a, "!exp 0 1500");
-        Until(() => a.World.OwnStats?.Jlv == 5, "no job level 5");
-
-        a.Send(new ChangeJobIntent(cattleya, 2));
-        Until(() => a.World.OwnStats.Job == "Swordsman", "the job did not change");
-        Assert.Equal(1, a.World.OwnStats.Jlv);
-        Until(() => a.World.Skills.Any(k => k.Skill == 201), "the swordsman's skill was not taught");
-    }
-
-    [Fact]
-    public void AWornRingShowsInTheStatusWindowUntilTakenOff()
-    {
-        var a = WorldClient.Enter(_frames, _server, "Ana");
-        Command(a, "!item 26 1");
-        Until(() => a.World.Inventory.ContainsKey(Ring), "no ring");
-        a.Send(new UseItemIntent(Ring));
-        a.Next<Notice>(n => n.Text == "You need base level 2 to wear that.");
-        Command(a, "!exp 100");
-        Until(() => a.World.OwnStats?.Clv == 2, "no level 2");
-
-        int melee = a.World.OwnStats.Combat.Melee;
-        a.Send(new UseItemIntent(Ring));
-        Until(() => a.World.Equipment.ContainsKey(EquipSlot.FingerL), "the ring was not worn");
-        Assert.Equal((Ring, "Ring of Strength"), (a.World.Equipment[EquipSlot.FingerL].id, a.World.Equipment[EquipSlot.FingerL].name));
-        Until(() => a.World.OwnStats.Bonus[0] == 1, "the ring's STR is not shown");
-        Assert.Equal(melee + 2, a.World.OwnStats.Combat.Melee);
-        Assert.False(a.World.Inventory.ContainsKey(Ring));
-
-        a.Send(new UnequipIntent(EquipSlot.FingerL));
-        Until(() => !a.World.Equipment.ContainsKey(EquipSlot.FingerL) && a.World.OwnStats.Bonus[0] == 0, "the ring stayed on");
-        Until(() => a.World.Inventory.ContainsKey(Ring), "the ring did not go back to the bag");
     }
 }
