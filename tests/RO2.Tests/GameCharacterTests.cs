@@ -217,7 +217,8 @@ public sealed class GameCharacterTests : IDisposable
             Click(game.Frame("w_menu"), "mainmenu_08");
             Click(menu, "button_view_keyconfig");
             var keys = game.Frame("w_option_keyconfig");
-            var status = Screen.All<Control>(keys.Get<Control>("key_tab_move")).First(r => r.Name.ToString().StartsWith("keyconfig_set")
+            keys.Get<UiTab>("key_option_tab").Select(2);                               // the windows' keys
+            var status = Screen.All<Control>(keys.Get<Control>("key_tab_system")).First(r => r.Name.ToString().StartsWith("keyconfig_set")
                 && (r.FindChild("keycofig_info", false, false)?.FindChild("text", false, false) as Label)?.Text == "Status");
             var second = (BaseButton)status.FindChild("keyconfig_2nd", false, false);
             second.EmitSignal(BaseButton.SignalName.Pressed);
@@ -225,7 +226,10 @@ public sealed class GameCharacterTests : IDisposable
             Assert.Equal("J", (second.FindChild("text", false, false) as Label).Text);
             Click(keys, "button_keyconfig_setting");
             Assert.False(keys.Visible);
-            Assert.Contains("\"toggle_status\":[80,74]", File.ReadAllText(user.PathOf("keys_v2.json")));   // P and J
+            Assert.Contains("\"status\":[80,74]", File.ReadAllText(user.PathOf("keys_v2.json")));   // P and J
+            Assert.False(game.Frame("w_status").Visible);
+            Press(Key.J);                                                              // the new key opens it in the world
+            Assert.True(game.Frames.Until(() => game.Frame("w_status").Visible, 1));
             game.NoErrors();
         }
         finally

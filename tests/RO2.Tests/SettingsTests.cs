@@ -49,24 +49,24 @@ public class SettingsTests
         using var user = new TempUser();
         KeyBindings.Load();
         Assert.Equal(KeyBindings.Defaults(), KeyBindings.Current());
-        Assert.True(KeyBindings.Is("toggle_inv", new InputEventKey { Keycode = Key.I }));
-        Assert.True(KeyBindings.Is("toggle_inv", new InputEventKey { PhysicalKeycode = Key.I }));
-        Assert.False(KeyBindings.Is("toggle_skill", new InputEventKey { Keycode = Key.I }));
+        Assert.True(KeyBindings.Is("inventory", new InputEventKey { Keycode = Key.I }));
+        Assert.True(KeyBindings.Is("inventory", new InputEventKey { PhysicalKeycode = Key.I }));
+        Assert.False(KeyBindings.Is("skills", new InputEventKey { Keycode = Key.I }));
         Assert.False(KeyBindings.Is("toggle_chat", new InputEventKey()));     // an empty seat matches no key
 
         var keys = KeyBindings.Current();
-        keys["toggle_inv"] = [Key.B, Key.Kp1];
+        keys["inventory"] = [Key.B, Key.Kp1];
         KeyBindings.Set(keys);
-        Assert.True(KeyBindings.Is("toggle_inv", new InputEventKey { Keycode = Key.Kp1 }));
-        Assert.False(KeyBindings.Is("toggle_inv", new InputEventKey { Keycode = Key.I }));
+        Assert.True(KeyBindings.Is("inventory", new InputEventKey { Keycode = Key.Kp1 }));
+        Assert.False(KeyBindings.Is("inventory", new InputEventKey { Keycode = Key.I }));
         KeyBindings.Load();
-        Assert.Equal([Key.B, Key.Kp1], KeyBindings.Current()["toggle_inv"]);
+        Assert.Equal([Key.B, Key.Kp1], KeyBindings.Current()["inventory"]);
 
         // a file from elsewhere: unknown actions and seats not in pairs are skipped, broken JSON gives the defaults
-        File.WriteAllText(user.PathOf("keys_v2.json"), """{"toggle_inv":[66],"toggle_skill":[76,0],"gone":[1,2]}""");
+        File.WriteAllText(user.PathOf("keys_v2.json"), """{"inventory":[66],"skills":[76,0],"gone":[1,2]}""");
         KeyBindings.Load();
-        Assert.Equal([Key.I, Key.None], KeyBindings.Current()["toggle_inv"]);
-        Assert.Equal([Key.L, Key.None], KeyBindings.Current()["toggle_skill"]);
+        Assert.Equal([Key.I, Key.None], KeyBindings.Current()["inventory"]);
+        Assert.Equal([Key.L, Key.None], KeyBindings.Current()["skills"]);
         Assert.False(KeyBindings.Current().ContainsKey("gone"));
         File.WriteAllText(user.PathOf("keys_v2.json"), "{not json");
         KeyBindings.Load();
