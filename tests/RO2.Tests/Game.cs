@@ -19,6 +19,8 @@ public sealed class Game : IDisposable
     public readonly StringWriter Errors = new();
     private readonly TextWriter _was = Console.Error;
     private readonly string[] _args = OS.Arguments;
+    // user:// in a folder of its own, unless the test has given it one
+    private readonly TempUser _user = System.Environment.GetEnvironmentVariable("XDG_CONFIG_HOME")?.Contains("ro2-user-") == true ? null : new TempUser();
 
     public Game(StandIn server, string name, params string[] args)
     {
@@ -57,5 +59,6 @@ public sealed class Game : IDisposable
         Console.SetError(_was);
         OS.Arguments = _args;
         Sentry.SentrySdk.Close();
+        _user?.Dispose();
     }
 }
