@@ -51,7 +51,7 @@ internal sealed partial class World
         var npc = NpcNear(link, target);
         if (npc == null) return;
         Stand(link);
-        if (npc.Def.Model.Contains("postbox")) { SendMailBox(link); return; }
+        if (npc.Def.Model.Contains("postbox")) { Dialog(link, npc, npc.Def.Greeting); SendMailBox(link); return; }
         if (npc.Def.Model.Contains("board")) { OpenBoard(link, npc); return; }
         Dialog(link, npc, npc.Def.Greeting);
     }

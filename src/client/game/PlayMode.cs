@@ -396,7 +396,7 @@ public partial class PlayMode : Node
         }
         // The talk windows, the menu, chat, the amount popups, shop, storage and inventory stay up; every
         // other visible HUD window is hidden until the talk ends.
-        var keep = new HashSet<Control> { _npcBox, _npcSelect, _mnHost, _mn, _chatWin, _sysWin, _mc, _countBox, _zenyBox, _shop, _bank, _inven };
+        var keep = new HashSet<Control> { _npcBox, _npcSelect, _mnHost, _mn, _chatWin, _sysWin, _mc, _countBox, _zenyBox, _shop, _bank, _inven, _post };
         foreach (var child in _uiLayer.Root.GetChildren())
         {
             if (child is Control c && c.Visible && !keep.Contains(c))

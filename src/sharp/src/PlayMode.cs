@@ -414,7 +414,7 @@ void fragment() {
 
     private const int ShopPageSize = 8;
     private ShopOpened _shopOpen;
-    private ShopItem[] _shopBack;
+    private ShopItem[] _shopBack = System.Array.Empty<ShopItem>();
     private readonly Dictionary<int, long> _shopSell = new();
     private readonly List<UiSlot> _shopBuySlots = new();
     private readonly List<UiSlot> _shopBackSlots = new();
