@@ -14,6 +14,10 @@ namespace RO2.Tests;
 /// <summary>Reaching the login screen's controls as a player does: by what they show.</summary>
 internal static class Screen
 {
+    /// <summary>The UI strings are read once before the tests run side by side, as the game reads them on its one thread.</summary>
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void ReadTheStrings() => RoUi.Text("1");
+
     /// <summary>The nodes of a type under a node, in tree order, leaving out what is on its way out.</summary>
     public static List<T> All<T>(Node root) where T : Node
     {
