@@ -191,7 +191,7 @@ public sealed class GameSettings
     {
         GameSettings s = new();
         ConfigFile cfg = new();
-        // Every saved field comes back by name; a new option (or no file yet) just keeps its default.
+        // Every saved field comes back by name; a new option just keeps its default.
         if (cfg.Load(File) == Error.Ok)
             foreach (FieldInfo f in typeof(GameSettings).GetFields())
                 if (!f.IsStatic && !f.IsLiteral && cfg.HasSectionKey("settings", f.Name))

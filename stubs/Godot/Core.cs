@@ -329,8 +329,8 @@ public partial class GodotObject : IDisposable
         if (!_signals.TryGetValue(signal, out var list) || list.Count == 0) return Error.Unavailable;
         foreach (var handler in list.ToArray())
         {
-            if (handler is OneShot once || handler.Target is GodotObject { _freed: true }) list.Remove(handler);
-            if (handler.Target is GodotObject { _freed: true }) continue;
+            if (handler.Target is GodotObject { _freed: true }) { list.Remove(handler); continue; }
+            if (handler is OneShot once) list.Remove(handler);
             try { Invoke(handler, args); }
             catch (Exception e) { GD.PrintErr($"signal '{signal}': {(e is TargetInvocationException t ? t.InnerException : e)}"); }
         }
