@@ -786,9 +786,9 @@ public partial class PlayMode : Node
         _typing?.Kill();
         _typing = _npcText.CreateTween();
         _typing.TweenProperty(_npcText, "visible_ratio", 1.0, Mathf.Max(.15, _npcText.GetParsedText().Length * .025));
-        if (!opening) return;
         if (_talkNpc != null && GodotObject.IsInstanceValid(_talkNpc) && World.ViewOf(_talkNpc) is { } view)
             _npcBox.SetText("npc_name", view.DisplayName);
+        if (!opening) return;
         _npcBox.Visible = true;
         _npcBox.MoveToFront();
         RoUi.PlaySoundPath(_npcBox, NpcOpenSound);

@@ -272,8 +272,14 @@ public sealed class GamePlayTests : IDisposable
         string stick = weapons[2].TooltipText.Split(" Lv")[0];
         Assert.Equal((stick, "SET 1: " + stick), (quick.Get<UiSlot>("qslot_1").TooltipText, Hand(1)));
 
-        Click(quick.Get<BaseButton>("weapon_swap1"));
-        Assert.True(game.Frames.Until(() => quick.Get<Control>("weapon_swap2").Visible));
+        foreach (var key in new[] { Key.X, Key.G })                                    // G swaps, as the button says; X not
+        {
+            Assert.False(quick.Get<Control>("weapon_swap2").Visible);
+            Input.ParseInputEvent(new InputEventKey { Keycode = key, Pressed = true });
+            Input.ParseInputEvent(new InputEventKey { Keycode = key });
+            game.Frames.Until(() => quick.Get<Control>("weapon_swap2").Visible, 1);
+        }
+        Assert.True(quick.Get<Control>("weapon_swap2").Visible);
         Assert.False(quick.Get<Control>("weapon_swap1").Visible);
         Assert.Equal("Bare hands", quick.Get<UiSlot>("qslot_1").TooltipText);
         SlotClick(weapons[4]);

@@ -83,13 +83,16 @@ public sealed class GameTradeTests : IDisposable
     private const int RedPotion = 1, OrangePotion = 2, YellowPotion = 3, Jellopy = 10, CottonShirt = 20, CaptureNet = 90000010;
 
     /// <summary>Job 14: buy, sell and buy back in w_npc_shop through the count box; what the Zeny no longer
-    /// covers is refused with the server's reason.</summary>
+    /// covers is refused with the server's reason. The talk box, still open from Kafra Sonia, names Tomas once he talks.</summary>
     [Fact]
     public void TheShopFrameBuysSellsAndBuysBackThroughTheCountBox()
     {
         using var game = new Game(_server, "Ana");
-        Click(game, "Merchant Tomas", 1600, -100);
+        Click(game, "Kafra Sonia", 1600, -300);
+        Menu(game, "Kafra");
+        Click(game, "Merchant Tomas", 1600, -100);                            // her box stays open for his words
         Menu(game, "Shop");
+        Assert.Equal("Merchant Tomas", game.Text("w_npc_talkbox", "npc_name"));
         Wait(game, () => game.Frame("w_npc_shop").Visible);
         var orange = Slot(game, "w_npc_shop", "npcshop_list_line_", OrangePotion);
         Assert.Equal(("Orange Potion", "60"), (orange.Texts["Name"].Text, orange.Texts["Zeny"].Text));

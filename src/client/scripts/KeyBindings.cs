@@ -31,7 +31,7 @@ public static class KeyBindings
         new("jump", 0, "Jump", Key.Space), new("run", 0, "Run", Key.Shift), new("autorun", 0, "Walk on its own", Key.R),
         new("sit", 0, "Sit", Key.Insert), new("stance", 0, "Stance"), new("combat", 0, "Combat mode"),
         new("act", 0, "Attack / talk", Key.F), new("loot", 0, "Pick up", Key.Z), new("loot_all", 0, "Pick up all"),
-        new("auto_battle", 0, "Auto battle"), new("stop_attack", 0, "Stop attacking"), new("swap_weapon", 0, "Swap weapon set", Key.X),
+        new("auto_battle", 0, "Auto battle"), new("stop_attack", 0, "Stop attacking"), new("swap_weapon", 0, "Swap weapon set", Key.G),
         new("cam_left", 1, "Camera left", Key.Left), new("cam_right", 1, "Camera right", Key.Right),
         new("cam_up", 1, "Camera up", Key.Up), new("cam_down", 1, "Camera down", Key.Down),
         new("zoom_in", 1, "Zoom in", Key.Pageup), new("zoom_out", 1, "Zoom out", Key.Pagedown), new("reset_camera", 1, "Reset camera", Key.Home),
