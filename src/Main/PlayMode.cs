@@ -172,7 +172,7 @@ public partial class PlayMode : Node
             int dur = World.Wear.GetValueOrDefault(item, max);
             slot.Set(info ? ItemIcons.Load(iinfo.Icon) : null, $"{dur}/{max}");
             slot.Id = item;
-            slot.TooltipText = $"{iinfo.Name}\nDurability {dur}/{max}\nRepair: {cost} Zeny";
+            slot.TooltipText = $"{(info ? iinfo.Name : $"#{item}")}\nDurability {dur}/{max}\nRepair: {cost} Zeny";
             slot.Tip = null;
             if (nameLabel != null) nameLabel.Text = info ? iinfo.Name : $"#{item}";
         }
