@@ -777,7 +777,7 @@ public sealed class FxEmitter
             if (D.DirAs != "PTDU_Forward")
             {
                 bool camSidePrimary = D.DirAs is "PTDU_UpAndNormal" or "PTDU_RightAndNormal";
-                outComp = camSidePrimary ? side.Cross(D.ProjNormal) : side.Cross(p.Location - viewPos).Normalized();
+                outComp = camSidePrimary ? side.Cross(D.ProjNormal).Normalized() : side.Cross(p.Location - viewPos).Normalized();
             }
         }
 
@@ -799,7 +799,7 @@ public sealed class FxEmitter
                 break;
             case "PTDU_Forward":
             case "PTDU_Normal":
-                a = side.Cross(Fx.NonParallel(side)) * p.Size.Y;
+                a = side.Cross(Fx.NonParallel(side)).Normalized() * p.Size.Y;
                 b = side.Cross(a).Normalized() * p.Size.X;
                 facing = side;
                 break;
