@@ -86,6 +86,19 @@ public sealed class GamePlayTests : IDisposable
             opt.Get<BaseButton>("msg_hold_view").ButtonPressed = true;
             opt.Get<BaseButton>("hold_time03").ButtonPressed = true;                      // 7 s
             opt.Get<UiCombo>("hold_msg_select_01").Select(1, true);                       // general chat held
+            var words = opt.Get<Control>("cbox_tab_Highlight");
+            foreach (var word in new[] { "apple", "kiwi", "plum" })
+            {
+                Screen.All<LineEdit>(words)[0].Text = word;
+                Click((BaseButton)words.FindChild("Highlight_Regist"));
+            }
+            string[] Words() => Screen.All<Control>(words.FindChild("Msg_highlight_list")).Where(r => r.Name.ToString().StartsWith("Msg_highlight_list_value") && r.Visible)
+                .Select(r => Screen.All<Label>(r.FindChild("Highlight_Text"))[0].Text).ToArray();
+            Assert.Equal(["apple", "kiwi", "plum"], Words());
+            ((BaseButton)words.FindChild("Msg_highlight_list_value_01").FindChild("text_view")).ButtonPressed = true;
+            Click((BaseButton)words.FindChild("Select_del"));
+            Click((BaseButton)words.FindChild("Select_del"));                            // nothing selected now
+            Assert.Equal(["kiwi", "plum"], Words());
             Click(opt.Get<BaseButton>("button_confirm"));
             Assert.False(opt.Visible);
 

@@ -158,9 +158,10 @@ public partial class PlayMode
         if (tab.FindChild("New_Regist", true, false) is BaseButton @new) @new.Pressed += () => { if (_hlEdit != null) _hlEdit.Text = ""; };
         if (tab.FindChild("Select_del", true, false) is BaseButton del) del.Pressed += () => {
             _chatOptEdit.Highlights = _chatOptEdit.Highlights.Where((_, i) => !_hlSelected.Contains(i)).ToList();
+            _hlSelected.Clear();
             FillHighlights();
         };
-        if (tab.FindChild("All_Del", true, false) is BaseButton all) all.Pressed += () => { _chatOptEdit.Highlights.Clear(); FillHighlights(); };
+        if (tab.FindChild("All_Del", true, false) is BaseButton all) all.Pressed += () => { _chatOptEdit.Highlights.Clear(); _hlSelected.Clear(); FillHighlights(); };
         // The tab's scrollbar is found by type first, then by name.
         _hlScroll = tab.GetChildren(false).OfType<UiScrollbar>().FirstOrDefault()
             ?? tab.FindChild("list_set_scroll", true, false) as UiScrollbar;
@@ -356,7 +357,7 @@ public partial class PlayMode
 
     private void UpdateClockBar() {
         float hour = GameHour;
-        int h = (int)hour, m = (int)(hour % 1 * ChairReach);
+        int h = (int)hour, m = (int)(hour % 1 * 60);
         _menuBar.SetText("day", Loc.T(WeekDays[GameDay]));
         _menuBar.SetText("time", $"{(h % 12 == 0 ? 12 : h % 12):00}:{m:00} {(h < 12 ? "AM" : "PM")}");
         var (_, _, _, skyIcon, _) = Weathers[Weather];
