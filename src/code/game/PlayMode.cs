@@ -149,6 +149,7 @@ public partial class PlayMode : Node
         World.NpcSaid -= Say;
         World.OwnHpChanged -= OnOwnHpChanged;
         World.OwnObtained -= OnObtained;
+        World.OwnObtained -= FeedObtained;
         World.InventoryUpdated -= RebuildInventory;
         World.InventoryUpdated -= RefreshHotbar;
         World.NoticeReceived -= OnNoticeLog;
@@ -158,6 +159,7 @@ public partial class PlayMode : Node
         World.WhisperReceived -= OnWhisper;
         World.OwnUsedItem -= OnOwnUsedItem;
         World.OwnStatsChanged -= OnOwnStats;
+        World.OwnStatsChanged -= FeedStats;
         World.EquipmentUpdated -= RefreshEquipment;
         World.SkillsUpdated -= RefreshSkills;
         World.SkillsUpdated -= RefreshEmotes;
@@ -177,6 +179,7 @@ public partial class PlayMode : Node
         World.PartyInvitedYou -= OnPartyInvited;
         World.PartyUpdated -= RefreshParty;
         World.CommunityUpdated -= RefreshCommunity;
+        World.CommunityUpdated -= NotifyFriends;
         World.TradeUpdated -= OnTradeUpdated;
         World.TradeEnded -= OnTradeEnded;
         World.KafraOpenedReceived -= OnKafraOpened;
