@@ -345,7 +345,7 @@ public partial class PlayMode
 		{
 			while (combatWatch.TimeLeft > 0)
 			{
-				bool empty = World.Views.Any(e => e.Alive && e.Kind == Net.EntityKind.Mob && e.Id != World.OwnId &&
+				bool empty = !World.Views.Any(e => e.Alive && e.Kind == Net.EntityKind.Mob && e.Id != World.OwnId &&
 					(_me.FeetPos - e.Character.FeetPos).Length() < CampSpot.RangeWu);
 				if (!empty) { await ToSignal(GetTree().CreateTimer(0.3), SceneTreeTimer.SignalName.Timeout); continue; }
 				if (Npc("Zarko Ruzzoli") is Node3D z) TalkTo(z);
