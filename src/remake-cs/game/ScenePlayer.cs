@@ -160,6 +160,7 @@ public partial class ScenePlayer : Control
 		_wait = .5f;
 		_waitingClick = _ending = _done = false;
 		CurrentStep = -1;
+		_typed = null;
 		Build();
 		GD.Print($"[teste] cena {name}: {_steps.Count} passos");
 	}
