@@ -217,7 +217,7 @@ public static class RoUi
         {
             float[] rgba = Floats(color);
             if (rgba.Length == 4) // cor ARGB do JSON (valores 0-255)
-                c.Modulate = new Color(rgba[1] / 255, rgba[2] / 255, rgba[3] / 255, rgba[0]);
+                c.Modulate = new Color(rgba[1] / 255, rgba[2] / 255, rgba[3] / 255, rgba[0] / 255);
         }
         Sounds(c, d);
         if (window?["ignorehittest"] == "1") // imagem só de fundo: clique passa (senão, mixagem 3D engolia clique da HUD)
