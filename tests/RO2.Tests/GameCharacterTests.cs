@@ -42,7 +42,7 @@ public sealed class GameCharacterTests : IDisposable
     private static void DoubleClick(UiSlot slot) => slot._GuiInput(new InputEventMouseButton
         { ButtonIndex = MouseButton.Left, Pressed = true, DoubleClick = true });
 
-    /// <summary>Job 22: experience raises both levels and fills the bars; the points are spent with the status
+    /// <summary>Experience raises both levels and fills the bars; the points are spent with the status
     /// window's + buttons and Confirm; a ring worn from the bag shows in the equipment window and as a bonus in
     /// the status window; Cattleya's job list changes the job.</summary>
     [Fact]
@@ -82,7 +82,7 @@ public sealed class GameCharacterTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 23: the server's clock and a weather change reach the main node and the menu bar's clock; a
+    /// <summary>The server's clock and a weather change reach the main node and the menu bar's clock; a
     /// haste potion shows in the buff bar with its time; a Stun Blow in the arena shows on the one struck.</summary>
     [Fact]
     public void TheClockAndWeatherReachTheStageAHasteShowsInTheBuffBarAndAStunOnTheOneStruck()
@@ -121,7 +121,7 @@ public sealed class GameCharacterTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 24: the minimap's button opens the world map; the start menu's button unpins the menu bar and
+    /// <summary>The minimap's button opens the world map; the start menu's button unpins the menu bar and
     /// the HUD file under user:// keeps it; the game options switch to the modern HUD, whose editor drags the chat
     /// and saves the place under user://, and Restore default puts it back.</summary>
     [Fact]
@@ -173,7 +173,7 @@ public sealed class GameCharacterTests : IDisposable
         finally { GameSettings.Current = settings; }
     }
 
-    /// <summary>Job 25: FXAA set in the video options and kept with OK goes to user://settings.cfg; a muted master
+    /// <summary>FXAA set in the video options and kept with OK goes to user://settings.cfg; a muted master
     /// is undone by Cancel; the language picked in the game options; a second key for Status set in the key
     /// config and kept with OK goes to user://keys_v2.json.</summary>
     [Fact]
@@ -241,7 +241,7 @@ public sealed class GameCharacterTests : IDisposable
         }
     }
 
-    /// <summary>Job 26: accepting Guide Elin's scenario quest makes the server ask for its scene; the talk box
+    /// <summary>Accepting Guide Elin's scenario quest makes the server ask for its scene; the talk box
     /// closes and the scene player takes it, as far as the scripts (the original's data) go.</summary>
     [Fact]
     public void TheScenarioQuestsSceneIsTakenByTheScenePlayer()
@@ -260,7 +260,7 @@ public sealed class GameCharacterTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 27: the system menu's Character Select leaves the world and lists the account's characters
+    /// <summary>The system menu's Character Select leaves the world and lists the account's characters
     /// again, from where the character comes back; its Quit leaves the world and ends the game.</summary>
     [Fact]
     public void TheSystemMenuGoesBackToTheCharacterSelectAndQuits()
@@ -287,7 +287,7 @@ public sealed class GameCharacterTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 28: the scripted checks that --play= starts (with their own arguments, and the launch flag
+    /// <summary>The scripted checks that --play= starts (with their own arguments, and the launch flag
     /// --hud= with no settings saved yet) run to their last report line without an exception.</summary>
     [Fact]
     public void TheScriptedChecksStartedWithPlayRunToTheirLastReport()

@@ -20,7 +20,7 @@ public sealed class GamePlayTests : IDisposable
 
     private static void Click(BaseButton b) => b.EmitSignal(BaseButton.SignalName.Pressed);
 
-    /// <summary>Job 10: say, shout, channel, party and whisper typed into the chat line; the lines in the chat
+    /// <summary>Say, shout, channel, party and whisper typed into the chat line; the lines in the chat
     /// window and the log's tabs; an empty line sends nothing.</summary>
     [Fact]
     public void ChatLinesGoOutInTheirModeAndShowInTheChatAndTheLogTabs()
@@ -64,7 +64,7 @@ public sealed class GamePlayTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 10: the chat options set in their frame (a kind hidden, a colour, held lines and their
+    /// <summary>The chat options set in their frame (a kind hidden, a colour, held lines and their
     /// time) and kept with OK rule the lines that come in.</summary>
     [Fact]
     public void ChatOptionsSetInTheirFrameHideRecolourAndHoldLines()
@@ -141,7 +141,7 @@ public sealed class GamePlayTests : IDisposable
         return poro;
     }
 
-    /// <summary>Job 11: a monster clicked shows in the target frame and is fought to its death, the damage
+    /// <summary>A monster clicked shows in the target frame and is fought to its death, the damage
     /// in the log; one's own death opens the revive choice and the camp brings the character back.</summary>
     [Fact]
     public void AMonsterClickedIsFoughtToItsDeathAndADeathRevivesAtTheCamp()
@@ -176,7 +176,7 @@ public sealed class GamePlayTests : IDisposable
     private static void SlotClick(UiSlot slot, MouseButton button = MouseButton.Right, bool twice = false) =>
         slot._GuiInput(new InputEventMouseButton { ButtonIndex = button, Pressed = true, DoubleClick = twice });
 
-    /// <summary>Job 11: a skill and a potion dragged from the skill window and the bag onto the hotbar are used
+    /// <summary>A skill and a potion dragged from the skill window and the bag onto the hotbar are used
     /// from there on the selected monster; the cooldown counts on the slot and the server's refusal shows; a
     /// cast (the Promise Stone's) fills the cast bar.</summary>
     [Fact]
@@ -224,7 +224,7 @@ public sealed class GamePlayTests : IDisposable
 
     private static UiSlot SlotOf(UiFrame frame, int id) => Screen.All<UiSlot>(frame).FirstOrDefault(s => s.Id == id);
 
-    /// <summary>Job 12: the bag in its tile and list views: a potion used, the shirt worn and taken off in the
+    /// <summary>The bag in its tile and list views: a potion used, the shirt worn and taken off in the
     /// equipment window, and a monster's loot picked up.</summary>
     [Fact]
     public void TheBagUsesWearsAndTakesOffAndLootLandsInIt()
@@ -262,7 +262,7 @@ public sealed class GamePlayTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 12: weapons picked in the equipment window's weapon slots, the two weapon sets swapped on the
+    /// <summary>Weapons picked in the equipment window's weapon slots, the two weapon sets swapped on the
     /// hotbar with a shield worn in the second, and a weapon put away.</summary>
     [Fact]
     public void WeaponsArePickedInTheEquipmentWindowAndTheSetsSwapOnTheHotbar()
@@ -313,7 +313,7 @@ public sealed class GamePlayTests : IDisposable
     private static void Pick(UiFrame select, int line) => select.Get<UiList>("npc_selectbox")._GuiInput(
         new InputEventMouseButton { ButtonIndex = MouseButton.Left, Pressed = true, Position = new Vector2(10, line * 24 + 12) });
 
-    /// <summary>Job 13: a talk with the guide, page by page through her menu; her quest accepted from the choice
+    /// <summary>A talk with the guide, page by page through her menu; her quest accepted from the choice
     /// list, shown in the quest log and the tracker, and handed in for its rewards.</summary>
     [Fact]
     public void TheGuidesQuestIsTalkedIntoAcceptedTrackedAndHandedIn()
@@ -363,7 +363,7 @@ public sealed class GamePlayTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 13: the quest board lists its request with the details and rewards; accepted there, it is
+    /// <summary>The quest board lists its request with the details and rewards; accepted there, it is
     /// handed in to its finisher, the guide, for the posted reward.</summary>
     [Fact]
     public void TheBoardsRequestIsAcceptedThereAndHandedInToItsFinisher()

@@ -13,7 +13,7 @@ public sealed class GameTests : IDisposable
 
     public void Dispose() => _server.Dispose();
 
-    /// <summary>Job 9: PlayMode opens with its frames; the player walks and another player sees it; others come,
+    /// <summary>PlayMode opens with its frames; the player walks and another player sees it; others come,
     /// move and leave; a map change goes under the loading cover and back; a dropped link comes back to the
     /// same game.</summary>
     [Fact]

@@ -82,7 +82,7 @@ public sealed class GameTradeTests : IDisposable
 
     private const int RedPotion = 1, OrangePotion = 2, YellowPotion = 3, Jellopy = 10, CottonShirt = 20, CaptureNet = 90000010;
 
-    /// <summary>Job 14: buy, sell and buy back in w_npc_shop through the count box; what the Zeny no longer
+    /// <summary>Buy, sell and buy back in w_npc_shop through the count box; what the Zeny no longer
     /// covers is refused with the server's reason. The talk box, still open from Kafra Sonia, names Tomas once he talks.</summary>
     [Fact]
     public void TheShopFrameBuysSellsAndBuysBackThroughTheCountBox()
@@ -125,7 +125,7 @@ public sealed class GameTradeTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 14, w_npc_bookshop: books listed by job tab and bought; a book shop buys nothing.</summary>
+    /// <summary>The book shop (w_npc_bookshop): books listed by job tab and bought; a book shop buys nothing.</summary>
     [Fact]
     public void TheBookShopListsBooksByJobAndBuysNothing()
     {
@@ -180,7 +180,7 @@ public sealed class GameTradeTests : IDisposable
         Wait(game, () => !GodotObject.IsInstanceValid(mob) || !mob.Alive);
     }
 
-    /// <summary>Job 15: repair (w_smith_repairmylist/addlist), upgrade of the ready weapon (w_smith_wpnlvup),
+    /// <summary>Repair (w_smith_repairmylist/addlist), upgrade of the ready weapon (w_smith_wpnlvup),
     /// rename (w_smith_wpnname) and retype (w_smith_wpntype), each paid.</summary>
     [Fact]
     public void TheSmithRepairsUpgradesRenamesAndRetypesThroughItsFrames()
@@ -237,7 +237,7 @@ public sealed class GameTradeTests : IDisposable
         Choose(game, service);
     }
 
-    /// <summary>Job 16: Bo's request (b_alarm_trade) accepted, offers and confirm in w_trade; Ana's own request
+    /// <summary>Bo's request (b_alarm_trade) accepted, offers and confirm in w_trade; Ana's own request
     /// from the player menu (w_menu_line3), then cancel gives the offer back.</summary>
     [Fact]
     public void ATradeIsAskedAnsweredOfferedConfirmedAndCancelledInTheTradeFrame()
@@ -285,7 +285,7 @@ public sealed class GameTradeTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 17, the Kafra: storage (w_bank) in and out, the paid teleport, and the save point that the
+    /// <summary>The Kafra: storage (w_bank) in and out, the paid teleport, and the save point that the
     /// death box then names as home.</summary>
     [Fact]
     public void TheKafraStoresTeleportsAndSavesTheReturnPoint()
@@ -321,7 +321,7 @@ public sealed class GameTradeTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 17, the warp NPC and the supply exchange (w_supply_01), refused with the server's reason
+    /// <summary>The warp NPC and the supply exchange (w_supply_01), refused with the server's reason
     /// while the loot is missing.</summary>
     [Fact]
     public void TheWarpMasterAndTheSupplyOfficerServeThroughTheirLists()
@@ -356,7 +356,7 @@ public sealed class GameTradeTests : IDisposable
 
     private static BaseButton Community(Game game, string button) => Shown(game, "w_community").FindChild(button, true, false) as BaseButton;
 
-    /// <summary>Job 18, the party: an invitation declined; invite from w_community, rules (w_party_option),
+    /// <summary>The party: an invitation declined; invite from w_community, rules (w_party_option),
     /// kick, lead handed over from the dock's menu (w_info_party, w_menu_line3), leave.</summary>
     [Fact]
     public void APartyIsInvitedRuledBanishedHandedOverAndLeftThroughItsFrames()
@@ -402,7 +402,7 @@ public sealed class GameTradeTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 18, friends and blocks in w_community: added, refused by the server, not heard while
+    /// <summary>Friends and blocks in w_community: added, refused by the server, not heard while
     /// blocked, shown offline, deleted.</summary>
     [Fact]
     public void FriendsAndBlockedNamesAreKeptInTheCommunityWindow()
@@ -441,7 +441,7 @@ public sealed class GameTradeTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 19: at the Postbox (w_post) a letter is listed, read (w_post_receive), refused deletion while it
+    /// <summary>At the Postbox (w_post) a letter is listed, read (w_post_receive), refused deletion while it
     /// carries something, taken and deleted; one is written and listed as sent (w_post_send).</summary>
     [Fact]
     public void ALetterIsListedReadTakenDeletedAndWrittenInThePostWindow()
@@ -490,7 +490,7 @@ public sealed class GameTradeTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 20: the net is refused on a fresh Poro and catches a weakened one; the pet window renames it
+    /// <summary>The net is refused on a fresh Poro and catches a weakened one; the pet window renames it
     /// and splits the experience of a kill with it; the pet is released.</summary>
     [Fact]
     public void APetIsCaughtRenamedSharesExperienceAndIsReleased()
@@ -529,7 +529,7 @@ public sealed class GameTradeTests : IDisposable
         game.NoErrors();
     }
 
-    /// <summary>Job 21: foes' names red in the arena zone; Bea's kills fed, the streak announced, her title shown;
+    /// <summary>Foes' names red in the arena zone; Bea's kills fed, the streak announced, her title shown;
     /// the ranking from Arena Master Brann.</summary>
     [Fact]
     public void TheArenaMarksFoesFeedsKillsTitlesTheWinnerAndRanksTheFighters()

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace RO2.Tests;
 
-/// <summary>Job 10: the chat options' rules.</summary>
+/// <summary>The chat options' rules.</summary>
 public sealed class WorldChatTests
 {
     [Fact]
