@@ -1,4 +1,4 @@
-// Generated once from ro2.proto (the descriptor in Ro2Reflection, src/godot/RO2.Net/Pb/Ro2.cs) by
+// Generated once from ro2.proto (the descriptor in Ro2Reflection, src/net/Pb/Ro2.cs) by
 // protoc 36.2 (NuGet Google.Protobuf.Tools 3.36.2) with --csharp_out; only the message classes that
 // no other file of the project holds are kept. Do not edit by hand.
 #pragma warning disable 1591, 0612, 3021, 8981
