@@ -51,11 +51,11 @@ public partial class PlayMode : Node
         // 4. modo foto esconde tudo e a foto sai sem isso
         TogglePhotoMode();
         await TFrame();
-        bool hidden = !_uiLayer.Visible && (Camera.CullMask & 524288u) == 0 && _crosshair?.GetParent() is CanvasLayer { Visible: false };
+        bool hidden = !_uiLayer.Visible && (Camera.CullMask & EntityView.OverlayLayer) == 0 && _crosshair?.GetParent() is CanvasLayer { Visible: false };
         if (shot != "") await SaveShot(shot.Replace(".png", "_photo.png"));
         TogglePhotoMode();
         await TFrame();
-        bool back = _uiLayer.Visible && (Camera.CullMask & 524288u) != 0 && _crosshair?.GetParent() is CanvasLayer { Visible: true };
+        bool back = _uiLayer.Visible && (Camera.CullMask & EntityView.OverlayLayer) != 0 && _crosshair?.GetParent() is CanvasLayer { Visible: true };
         TReport("view", "modo foto", hidden && back, $"escondeu tudo={hidden}, voltou tudo={back}");
         // 5. PrintScreen grava em prints/
         LastShotPath = "";
@@ -190,7 +190,7 @@ public partial class PlayMode : Node
         Jump();
         await Until(() => !_airborne, 2);
         bool landed = PlayingAnim().Contains("Land");
-        t = await Until(PlayerPlanted, ActionComboReset);
+        t = await Until(PlayerPlanted, 1.5f);
         Report("2b pulo parado>pouso>parado", landed && t >= 0, $"pouso tocou={landed}, parado {t:0.00}s depois");
         await TTidy();
 
@@ -220,7 +220,7 @@ public partial class PlayMode : Node
                 hit && back > 0 && back <= 0.35f + 0.08, $"golpe tocou={hit}, voltou a correr {back:0.00}s depois, sprint={_sprinting}");
             await TTidy();
         }
-        // pular e atacar: pulo e golpe esperam o outro acabar (item 1.3.28 dos dois lados);
+        // pular e atacar: pulo e golpe esperam o outro acabar (dos dois lados);
         // pular enquanto ataca guarda o pulo ate o golpe tocar, e pula mesmo depois do alcance
         ActionAttack();
         await Wait(0.05);
@@ -505,7 +505,7 @@ public partial class PlayMode : Node
         if (_books.Visible && (!_npcBox.Visible || _shopNpc == null || !GodotObject.IsInstanceValid(_shopNpc) || FlatDistance(_shopNpc) > TalkCloseRange)) CloseBooks();
     }
 
-    // A barra de buff fica no topo da tela com o tamanho que tiver (item 8.5.3).
+    // A barra de buff fica no topo da tela com o tamanho que tiver.
     private void BuildBuffBar(UiLayer layer)
     {
         _buffBar = layer.Open("w_addition");
@@ -523,7 +523,7 @@ public partial class PlayMode : Node
             if (slot == null) continue;
             slot.Position = new Vector2(n * BuffStep, 0);
             slot.Visible = false;
-            slot.MouseFilter = Control.MouseFilterEnum.Stop;    // o hint de buff (item 8.5.4)
+            slot.MouseFilter = Control.MouseFilterEnum.Stop;    // o hint de buff
             int k = n;
             slot.Tip = () => BuffTip(k);
             slots.Add(slot);

@@ -152,7 +152,7 @@ public partial class PlayMode : Node
     {
         await ToSignal(GetTree().CreateTimer(2.0), SceneTreeTimer.SignalName.Timeout);
         Server.Call("DebugAllWeapons");
-        await ToSignal(GetTree().CreateTimer(ActionComboReset), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(1.5f), SceneTreeTimer.SignalName.Timeout);
         int index = Array.FindIndex(World.Weapons, w => (int)w.Type == weaponType);
         if (index < 0)
         {
@@ -165,7 +165,7 @@ public partial class PlayMode : Node
         for (int i = 0; i < frames; i++)
         {
             TestFrontView();
-            _orbitYaw += SwingFinisherArc;
+            _orbitYaw += Mathf.Pi / 2f;
             _distance = _distanceGoal = 4;
             await ToSignal(GetTree().CreateTimer(every), SceneTreeTimer.SignalName.Timeout);
             Shoot(shot, "luta");
@@ -192,7 +192,7 @@ public partial class PlayMode : Node
     {
         await ToSignal(GetTree().CreateTimer(2.0), SceneTreeTimer.SignalName.Timeout);
         Server.Call("DebugAllWeapons");
-        await ToSignal(GetTree().CreateTimer(ActionComboReset), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(1.5f), SceneTreeTimer.SignalName.Timeout);
         int index = Array.FindIndex(World.Weapons, w => (int)w.Type == weaponType);
         if (index < 0)
         {
@@ -234,7 +234,7 @@ public partial class PlayMode : Node
         }
         float alpha = Mathf.MoveToward(g.Modulate.A, show
                 ? 1f
-                : 0f, (float)GetProcessDeltaTime() * 4f);
+                : 0f, (float)GetProcessDeltaTime() * GaugeFade);
         g.Modulate = new Color(1, 1, 1, alpha);
         g.Visible = alpha > 0;
         string label = Mathf.CeilToInt(Mathf.Clamp(value, 0f, 1f) * 100).ToString();
@@ -261,7 +261,7 @@ public partial class PlayMode : Node
             if (g is not null && g.Visible)
             {
                 g.Position = new Vector2((size.X - GaugeSize.X) / 2f, y);
-                y += 36f;
+                y += GaugeStep;
             }
         }
     }
@@ -338,7 +338,7 @@ public partial class PlayMode : Node
                 v = null;
             }
         }
-        bool look = v is not null && v.Alive && !_dead && _sitting == 0 && FlatDistance(v.Character.Node) <= 400;
+        bool look = v is not null && v.Alive && !_dead && _sitting == 0 && FlatDistance(v.Character.Node) <= HeadLookRange;
         if (v is not null && ((v.Kind == EntityKind.Mob && (_attacking || _combat > 0)) || v.Radius > HeadBigTarget))
         {
             look = false;
@@ -352,7 +352,7 @@ public partial class PlayMode : Node
                     + (v.Character.HeadHeight - v.Character.FootHeight) * 0.85f);
             // aim a little below the other head, 7° down over the distance between the two
             float across = new Vector2(face.X - me.X, face.Z - me.Z).Length();
-            face.Y -= across * Mathf.Tan(Mathf.DegToRad(7));
+            face.Y -= across * Mathf.Tan(Mathf.DegToRad(HeadAxisTilt));
             Basis b = MapRoot.GlobalTransform.Basis;
             Vector3 bx = b * _me.Node.Transform.Basis.X, from = new Vector3(bx.X, 0, bx.Z).Normalized(), to = face - me;
             float flat = new Vector2(to.X, to.Z).Length();
@@ -369,21 +369,21 @@ public partial class PlayMode : Node
         }
         _headLook.Influence = Mathf.MoveToward(_headLook.Influence, look
                 ? 1
-                : 0, 6f * dt);
+                : 0, HeadBlend * dt);
         _headLook.Active = _headLook.Influence > 0.001f && !_headBlocked;
     }
 
     /// <summary>The seven manual pages, with their next, back, FAQ and close buttons.</summary>
     private void BuildHelp(UiLayer layer)
     {
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < HelpPages; i++)
         {
             UiFrame f = layer.Open($"w_help_{i:00}");
             _help[i] = f;
             f.Visible = false;
             OnClick(f, "button_next", () => ShowHelp(_helpPage + 1));
             OnClick(f, "button_back", () => ShowHelp(_helpPage - 1));
-            OnClick(f, "FAQ", () => ShowHelp(5));
+            OnClick(f, "FAQ", () => ShowHelp(HelpFaqPage));
             OnClick(f, "exit", CloseHelp);
             OnClick(f, "close", CloseHelp);
         }
@@ -399,7 +399,7 @@ public partial class PlayMode : Node
 
     private void ShowHelp(int i)
     {
-        i = Mathf.Clamp(i, 0, 6);
+        i = Mathf.Clamp(i, 0, HelpPages - 1);
         UiFrame prev = _help[_helpPage], cur = _help[i];
         if (prev.Visible && prev != cur)
         {
@@ -446,8 +446,8 @@ public partial class PlayMode : Node
             return;
         }
         float pause = d.Crit
-                ? 0.1f
-                : 0.06f;
+                ? HitStopCritTime
+                : HitStopTime;
         _hitStops++;
         if (_act.Act == AnimAct.Attack)
         {
@@ -479,7 +479,7 @@ public partial class PlayMode : Node
             return;
         }
         _shake = Mathf.Max(_shake - dt, 0);
-        float amp = 0.06f * (_shake / ShakeTime);
+        float amp = ShakeAmount * (_shake / ShakeTime);
         Camera.GlobalPosition += new Vector3(
                 _shakeRng.RandfRange(-amp, amp),
                 _shakeRng.RandfRange(-amp, amp),

@@ -49,10 +49,10 @@ public partial class PlayMode : Node
     private async Task WaitNpcOptions()
     {
         _npcOptions = System.Array.Empty<NpcOption>();
-        for (int w = 0; w < 150 && !System.Array.Exists(_npcMenu, b => b == 3); w++)
+        for (int w = 0; w < 150 && !System.Array.Exists(_npcMenu, b => b == MenuQuests); w++)
             await ToSignal(GetTree().CreateTimer(0.1), SceneTreeTimer.SignalName.Timeout);
-        if (System.Array.Exists(_npcMenu, b => b == 3))
-            PickNpcButton(System.Array.IndexOf(_npcMenu, 3));
+        if (System.Array.Exists(_npcMenu, b => b == MenuQuests))
+            PickNpcButton(System.Array.IndexOf(_npcMenu, MenuQuests));
         // as opções podem chegar depois: o teste espera elas caírem
         for (int w = 0; w < 150 && _npcOptions.Length == 0; w++)
             await ToSignal(GetTree().CreateTimer(0.1), SceneTreeTimer.SignalName.Timeout);
@@ -134,7 +134,7 @@ public partial class PlayMode : Node
         SetTarget(target.Character.Node);
         _talkTo = true;
         int shots = 0;
-        for (float t = 0f; t < HeadTurnLimit; t += 1f)
+        for (float t = 0f; t < 75f; t += 1f)
         {
             await ToSignal(GetTree().CreateTimer(1), SceneTreeTimer.SignalName.Timeout);
             if (!GodotObject.IsInstanceValid(target)) break;
@@ -222,7 +222,7 @@ public partial class PlayMode : Node
         // anda em oito direções e pula até sair do buraco
         for (int i = 0; i < 16 && _me.FeetPos.Z < bottom + 100f; i++)
         {
-            var dir = Vector2.Right.Rotated(i * Mathf.Tau / 8) * TalkCloseRange;
+            var dir = Vector2.Right.Rotated(i * Mathf.Tau / 8) * 600f;
             WalkTo(new Vector3(_me.FeetPos.X + dir.X, _me.FeetPos.Y + dir.Y, 0));
             await ToSignal(GetTree().CreateTimer(0.7), SceneTreeTimer.SignalName.Timeout);
             Jump();

@@ -1167,7 +1167,7 @@ public partial class PlayMode : Node
     {
         if (unread > 0 && _mailAlarm == null && _uiLayer != null)
         {
-            var holder = new Control { Name = "MailAlarm", MouseFilter = Control.MouseFilterEnum.Ignore, Size = new Vector2(RequestorShift, RequestorShift) };
+            var holder = new Control { Name = "MailAlarm", MouseFilter = Control.MouseFilterEnum.Ignore, Size = new Vector2(34f, 34f) };
             var icon = new TextureRect
             {
                 Texture = RoUi.Tex("icon_alarm_post.png"), ExpandMode = TextureRect.ExpandModeEnum.IgnoreSize,
@@ -1216,7 +1216,7 @@ public partial class PlayMode : Node
     {
         if (_mailAlarm == null) return;
         Vector2 size = _mailAlarm.GetParentAreaSize();
-        float shift = RequestorShift + 8f;
+        float shift = 34f + 8f;
         _mailAlarm.Position = Modern
             ? new Vector2(size.X / 2 - _mailAlarm.Size.X / 2 - shift, size.Y - MhHotbarTop - _mailAlarm.Size.Y - 14)
             : new Vector2(size.X / 2 - 60f - shift, size.Y * 0.73f);

@@ -27,14 +27,14 @@ public partial class PlayMode
     private int Weather {
         get {
             if (ForcedWeather >= 0 && ForcedWeather < Weathers.Length) return ForcedWeather;
-            return (!ClearWeather && World.Clock is { Weather: >= 0 and var x } && x < Weathers.Length) ? (int)x : 0;
+            return (!ClearWeather && World.Clock is { Weather: >= 0 and var x } && x < Weathers.Length) ? x : 0;
         }
     }
 
     /// True when an upward ray from above the character hits something within 30 units.
     private bool UnderRoof() {
-        Vector3 foot = _me.Node.GlobalPosition + Vector3.Up * WarnScale;
-        return _body.GetWorld3D().DirectSpaceState.IntersectRay(Ray(foot, foot + Vector3.Up * 30, 1u)).Count > 0;
+        Vector3 foot = _me.Node.GlobalPosition + Vector3.Up * 1.6f;
+        return _body.GetWorld3D().DirectSpaceState.IntersectRay(Ray(foot, foot + Vector3.Up * RoofProbe, GroundLayer)).Count > 0;
     }
 
     private void TickClock() {
@@ -42,7 +42,7 @@ public partial class PlayMode
         GetParent().Call("set_sky_hour", hour);
         GodotObject sky = GetParent().Get("sky").AsGodotObject();
         // The sky's animation speed follows the clock's rate.
-        if (sky != null) sky.Set("time_scale", World.Clock is { } c ? 5f / Mathf.Max(c.MinuteSeconds, 0.01f) : 1f);
+        if (sky != null) sky.Set("time_scale", World.Clock is { } c ? OriginalMinuteSeconds / Mathf.Max(c.MinuteSeconds, 0.01f) : 1f);
         if (float.IsNaN(_hourApplied)
             || Mathf.Abs(Mathf.AngleDifference(_hourApplied / 24f * Mathf.Tau, hour / 24f * Mathf.Tau)) >= Mathf.Tau / (24 * 60)) {
             _hourApplied = hour;
@@ -67,7 +67,7 @@ public partial class PlayMode
         // Indoor amount eases toward the last roof probe.
         float indoorTo = _underRoof ? 1f : 0f;
         if (!Mathf.IsEqualApprox(_indoorShown, indoorTo)) {
-            _indoorShown = Mathf.MoveToward(_indoorShown, indoorTo, 1.5f * delta);
+            _indoorShown = Mathf.MoveToward(_indoorShown, indoorTo, IndoorFade * delta);
             float q = Mathf.Snapped(_indoorShown, 0.1f);
             if (!Mathf.IsEqualApprox(q, _indoorSent)) { _indoorSent = q; GetParent().Call("set_indoor", q); }
         }
@@ -75,7 +75,7 @@ public partial class PlayMode
         if (_rain == null) return;
         float to = _underRoof ? 0f : 1f;
         if (Mathf.IsEqualApprox(_rainShown, to)) return;
-        _rainShown = Mathf.MoveToward(_rainShown, to, 2.5f * delta);
+        _rainShown = Mathf.MoveToward(_rainShown, to, RainFade * delta);
         UpdateRainOpacity();
     }
 

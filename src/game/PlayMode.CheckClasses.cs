@@ -109,21 +109,21 @@ public partial class PlayMode : Node
             mode.Character.Basis = new Basis(Vector3.Back, mode._yaw);
             mode.TestFrontView();
             mode._orbitYaw += Mathf.Pi;
-            await Wait(ToastFade);
+            await Wait(0.8);
         }
 
         internal async Task OpenQuests()
         {
-            int button = Array.IndexOf(mode._npcMenu, 3);
+            int button = Array.IndexOf(mode._npcMenu, MenuQuests);
             if (button >= 0)
                 mode.PickNpcButton(button);
             else
                 GD.Print("[teste] treino: sem botao Quests");
-            await Wait(ActionComboReset);
+            await Wait(1.5f);
             for (int i = 0; i < 10 && mode._npcPage < mode._npcPages.Length - 1; i++)
             {
                 mode.ShowNpcPage(mode._npcPage + 1);
-                await Wait(ActionClickBuffer);
+                await Wait(0.6);
             }
         }
 
@@ -194,7 +194,7 @@ public partial class PlayMode : Node
         {
             Vector3 d = mode.MapRoot.GlobalTransform.Basis * (v.Character.Node.Position - mode._me.Node.Position);
             mode._orbitYaw = Mathf.Atan2(-d.X, -d.Z) + 0.5f;
-            mode._orbitPitch = SwimUpPitch;
+            mode._orbitPitch = -0.15f;
             mode._distance = mode._distanceGoal = 7f;
         }
     }

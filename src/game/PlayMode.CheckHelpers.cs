@@ -229,7 +229,7 @@ public partial class PlayMode : Node
         Character.Basis = new Basis(Vector3.Back, _yaw);
         TestFrontView();
         _orbitYaw += Mathf.Pi;
-        await ToSignal(GetTree().CreateTimer(ToastFade, ignoreTimeScale: true), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(0.8, ignoreTimeScale: true), SceneTreeTimer.SignalName.Timeout);
     }
 
     // Vai ao ponto (warp de depuracao) e clica no NPC pelo nome, como o clique no mundo;

@@ -37,7 +37,7 @@ using RO2.UI;
             _partyTitle = CommunityTitle(_community, new Vector2(38, 45));
             _friendTitle = CommunityTitle(_community, new Vector2(378, 45));
             _blockedToggle = new Button { Flat = true, Alignment = HorizontalAlignment.Left, FocusMode = Control.FocusModeEnum.None };
-            _blockedToggle.AddThemeFontSizeOverride("font_size", MenuJobs);
+            _blockedToggle.AddThemeFontSizeOverride("font_size", 13);
             _blockedToggle.Pressed += () => { _showBlocked = !_showBlocked; LayoutCommunity(); };
             _community.AddChild(_blockedToggle);
 
@@ -48,7 +48,7 @@ using RO2.UI;
             Press(_partyPage, "button_banish", () => PartyAct(c => _server.Send(new PartyKickIntent(c))));
             Press(_partyPage, "button_setting", OpenPartyRules);
             BuildPartyRules(layer);
-            for (var i = 1; i <= 5; i++)
+            for (var i = 1; i <= PartyMax; i++)
             {
                 var row = i;
                 SelectableLine(_partyPage, $"party_list_line_{i}", row - 1,
@@ -101,15 +101,15 @@ using RO2.UI;
         // up under a toggle below the friends list.
         private void LayoutCommunity()
         {
-            var width = RankH;
+            var width = 720f;
             var top = 63f;
-            var bottom = top + 420f;
-            if (_partyPage != null) _partyPage.Position = new(18f, top);
+            var bottom = top + CommunityPageHeight;
+            if (_partyPage != null) _partyPage.Position = new(PartyPageLeft, top);
             if (_friendPage != null) _friendPage.Position = new(CommunityPageWidth, top);
             if (_blockedToggle != null)
             {
                 _blockedToggle.Position = new(375f, bottom - 6f);
-                _blockedToggle.Size = new(PetPortraitHeight, 24f);
+                _blockedToggle.Size = new(250f, 24f);
             }
             if (_ignorePage != null)
             {
@@ -155,7 +155,7 @@ using RO2.UI;
                 .Select(n => page.FindChild(n, true, false)).OfType<Control>().ToArray();
             foreach (var node in page.FindChildren("*", nameof(Control), true, false).OfType<Control>())
                 if (!keep.Any(k => ReferenceEquals(k, node) || k.IsAncestorOf(node))
-                    && node.GlobalPosition.Y >= top - 1f && node.Size.Y < ChairReach)
+                    && node.GlobalPosition.Y >= top - 1f && node.Size.Y < 60f)
                     node.Visible = false;
             return bottom - page.GlobalPosition.Y + 6f;
         }
@@ -227,8 +227,8 @@ using RO2.UI;
         private static Label CommunityTitle(Control parent, Vector2 at)
         {
             var label = new Label { MouseFilter = Control.MouseFilterEnum.Ignore, Position = at };
-            label.AddThemeFontSizeOverride("font_size", MenuJobs);
-            label.AddThemeColorOverride("font_color", new Color(TalkCamSide, TalkCamSide, TalkCamSide));
+            label.AddThemeFontSizeOverride("font_size", 13);
+            label.AddThemeColorOverride("font_color", new Color(0.9f, 0.9f, 0.9f));
             parent.AddChild(label);
             return label;
         }
@@ -267,7 +267,7 @@ using RO2.UI;
         {
             if (line.GetNodeOrNull<Label>(name) is { } found) return found;
             var label = new Label { Name = name, MouseFilter = Control.MouseFilterEnum.Ignore,
-                HorizontalAlignment = align, Position = margin, Size = new(line.Size.X - margin.X * 2, HudGrid) };
+                HorizontalAlignment = align, Position = margin, Size = new(line.Size.X - margin.X * 2, 16f) };
             label.AddThemeFontSizeOverride("font_size", 12);
             label.AddThemeColorOverride("font_color", new Color(0.85f, 0.85f, 0.85f));
             line.AddChild(label);
@@ -275,7 +275,7 @@ using RO2.UI;
         }
 
         private static void Highlight(Control line, bool on)
-            => line.Modulate = on ? new Color(MhFaceZoom, 1.3f, TalkObjectFit, Godot.Colors.White.A) : Colors.White;
+            => line.Modulate = on ? new Color(1.35f, 1.3f, 1.1f, 1f) : Colors.White;
 
         private bool HandleMouse(InputEvent e)
         {
@@ -323,7 +323,7 @@ using RO2.UI;
             }
             if (e is InputEventMouseMotion rm && (_leftDown || _rightDown))
             {
-                if (!_dragged && rm.Position.DistanceTo(_pressAt) < 4f) return true;
+                if (!_dragged && rm.Position.DistanceTo(_pressAt) < DragPixels) return true;
                 if (!_dragged)
                 {
                     _dragged = true;

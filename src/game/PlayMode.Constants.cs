@@ -343,7 +343,7 @@ void fragment() {
     private readonly HashSet<UiFrame> _mwDressed = new();
     private readonly List<Control> _mwExtras = new();
 
-    private const float KeyTurnRate = 9.424778f;
+    private const float KeyTurnRate = Mathf.Pi * 3f;
     private const float KeyTurnMinSpeed = 0.1f;
     private const float KeepAliveSeconds = 20f;
     private readonly PhysicsRayQueryParameters3D _ray = new();
@@ -385,7 +385,7 @@ void fragment() {
     private const float PetHeaderBottom = 56f;
     private const float PetContentLeft = 242f;
     private const float PetContentWidth = 372f;
-    private const uint PetPortraitLayer = 16384u;
+    private const uint PetPortraitLayer = 1u << 14;
     private const int PetAssistLevel = 10;
 
     private readonly List<CanvasLayer> _photoHidden = new();

@@ -125,21 +125,21 @@ public partial class PlayMode
     private void LayoutDeathBox()
     {
         _deathBox.Size = new Vector2(240, 252);
-        PlaceDeathPart("titlebar", 0, 0, 240, MwKeyRowShift);
-        PlaceDeathPart("windowbg", 0, MwKeyRowShift, 240, 228);
-        PlaceDeathPart("bottombar", 0, 240, 240, MwKeyRowShift);
-        PlaceDeathPart("pictogram_alret", 104, HudGrid, 0, 0);
-        PlaceDeathPart("diallog_text_01", 10, 50, TalkRange, 40);
+        PlaceDeathPart("titlebar", 0, 0, 240, 12f);
+        PlaceDeathPart("windowbg", 0, 12f, 240, 228);
+        PlaceDeathPart("bottombar", 0, 240, 240, 12f);
+        PlaceDeathPart("pictogram_alret", 104, 16f, 0, 0);
+        PlaceDeathPart("diallog_text_01", 10, 50, 220f, 40);
         if (_deathBox.Get<Control>("diallog_text_01")?.FindChild("text", false, false) is Label title)
         {
             title.HorizontalAlignment = HorizontalAlignment.Center;
         }
-        PlaceDeathPart("diallog_text_02", 14, MhMapSize, 150, 66);
+        PlaceDeathPart("diallog_text_02", 14, 96f, 150, 66);
         if (_deathBox.Get<Control>("diallog_text_02")?.FindChild("text", false, false) is Label text)
         {
             text.Text = string.Join(" ", text.Text.Split(new[] { '\n', ' ' }, StringSplitOptions.RemoveEmptyEntries));
         }
-        PlaceDeathPart("wait_counter_group", 164, MhMapSize, 0, 0);
+        PlaceDeathPart("wait_counter_group", 164, 96f, 0, 0);
         PlaceDeathPart("button_home", 14, 168, 0, 0);
         PlaceDeathPart("button_camp", 14, 206, 0, 0);
     }
@@ -278,7 +278,7 @@ public partial class PlayMode
         }
         if (_nameChoices == null && _countField != null)
         {
-            _nameChoices = new OptionButton { Name = "name_choices", Size = new Vector2(_countField.Size.X, CountFieldDrop) };
+            _nameChoices = new OptionButton { Name = "name_choices", Size = new Vector2(_countField.Size.X, 22f) };
             _nameChoices.AddThemeFontSizeOverride("font_size", 12);
             _countBox.AddChild(_nameChoices);
         }
@@ -335,7 +335,7 @@ public partial class PlayMode
         {
             return;
         }
-        float grow = choices ? 52 : TitleGap;
+        float grow = choices ? 52 : 26f;
         _countBox.Size = _countBoxSize + new Vector2(0, grow);
         if (CountPart("windowbg") is { } w)
         {
@@ -361,7 +361,7 @@ public partial class PlayMode
         if (_nameChoices != null)
         {
             _nameChoices.Position = new Vector2(40, 126);
-            _nameChoices.Size = new Vector2(150, CountFieldDrop);
+            _nameChoices.Size = new Vector2(150, 22f);
         }
     }
 
@@ -451,7 +451,7 @@ public partial class PlayMode
     {
         _durAlarm = layer.Open("w_alarm_duration");
         _durAlarm.MouseFilter = Control.MouseFilterEnum.Stop;
-        Vector2 size = new Vector2(SeatAboveFeet, 55) * WarnScale;
+        Vector2 size = new Vector2(57f, 55) * WarnScale;
         _durAlarm.Scale = new Vector2(WarnScale, WarnScale);
         _durAlarm.AnchorLeft = _durAlarm.AnchorRight = _infoMe.AnchorRight;
         _durAlarm.AnchorTop = _durAlarm.AnchorBottom = _infoMe.AnchorTop;
@@ -519,7 +519,7 @@ public partial class PlayMode
         _durAlarm.TooltipText = any ? Loc.T("Low durability. Repair at a Blacksmith.") + "\n" + string.Join("\n", worn) : "";
     }
 
-    private static int WarnLevel(int dur, int max) => max <= 0 ? 0 : dur <= 0 ? 2 : dur <= max * 0.5f ? 1 : 0;
+    private static int WarnLevel(int dur, int max) => max <= 0 ? 0 : dur <= 0 ? 2 : dur <= max * WarnLow ? 1 : 0;
     // --- emote window ---------------------------------------------------------
 
     private void BuildEmoteWindow(UiLayer layer)
@@ -568,13 +568,13 @@ public partial class PlayMode
     private void RefreshEmotes()
     {
         SkillInfo[] emotes = Array.FindAll(World.Skills, s => s.Type == 9);
-        int pages = System.Math.Max(1, (emotes.Length + 25 - 1) / 25);
+        int pages = System.Math.Max(1, (emotes.Length + EmotePageSize - 1) / EmotePageSize);
         _emotePage = System.Math.Clamp(_emotePage, 0, pages - 1);
         _emoteWin.SetText("page_number", $"{_emotePage + 1}/{pages}");
         for (int i = 0; i < _emoteSlots.Count; i++)
         {
             UiSlot slot = _emoteSlots[i];
-            int at = _emotePage * 25 + i;
+            int at = _emotePage * EmotePageSize + i;
             if (at >= emotes.Length)
             {
                 slot.Set(null, "");

@@ -85,7 +85,7 @@ public partial class PlayMode : Node
         var landDir = land0;
         for (int li = 0; li < 16 && landDir == land0; li++)
         {
-            var d = new Vector3(Mathf.Cos(li * Mathf.Tau / HudGrid), Mathf.Sin(li * Mathf.Tau / HudGrid), 0f);
+            var d = new Vector3(Mathf.Cos(li * Mathf.Tau / 16f), Mathf.Sin(li * Mathf.Tau / 16f), 0f);
             bool landOk = true;
             for (float m = 200f; m <= 1800f && landOk; m += 200f)
             { landOk = DeepWater(land0 + d * m) != null; }

@@ -224,8 +224,8 @@ public partial class PlayMode : Node
         var f = _equip;
         KeepOnly(f, "titlebar", "windowbg", "bottombar", "window_title", "close",
             "my_face", "lotate_chr_left", "lotate_chr_right");
-        Resize(f, MnWidth, 486, MwKeyRowShift);
-        if (f.Get<Control>("window_title") is { } title) Place(title, 0, 10, MnWidth, 15);
+        Resize(f, 470f, 486, 12f);
+        if (f.Get<Control>("window_title") is { } title) Place(title, 0, 10, 470f, 15);
         // Backdrops go right above the window background.
         int at = f.Get<Control>("windowbg").GetIndex() + 1;
         foreach (var (ax, ay, aw, ah) in new[] {
@@ -245,7 +245,7 @@ public partial class PlayMode : Node
         foreach (var (name, idid, slotX, slotY, key) in EquipCells)
         {
             if (table.FindChild(name, false, false) is not UiSlot src) continue;
-            var cell = Cell(grid, 25 + slotX * CellStepX, 8 + slotY * CellStepY, 46, 46);
+            var cell = Cell(grid, 25 + slotX * CellStepX, 8 + slotY * CellStepY, CellW, CellH);
             var ghost = Ghost($"res://assets/ui/item_icon/{idid}.dds");
             cell.AddChild(ghost);
             Place(ghost, 1, 1, 44, 44);
@@ -268,7 +268,7 @@ public partial class PlayMode : Node
             if (table.FindChild($"wpn_eqmark_{i + 1}", false, false) is Control m)
             {
                 m.Reparent(cell, false);
-                Place(m, 4, -3, CountFieldDrop, 48);
+                Place(m, 4, -3, 22f, 48);
                 m.Scale = new Vector2(1f, 0.95f);
             }
         }

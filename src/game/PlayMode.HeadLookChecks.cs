@@ -37,9 +37,9 @@ public partial class PlayMode : Node
 
         var image = GetViewport().GetTexture().GetImage();
         int height = image.GetHeight();
-        int width = Mathf.Min(image.GetWidth(), Mathf.RoundToInt(height * 1024f / TalkCloseRange));
+        int width = Mathf.Min(image.GetWidth(), Mathf.RoundToInt(height * 1024f / 600f));
         if (width * 600 / 1024 < height)
-            height = Mathf.RoundToInt(width * TalkCloseRange / 1024f);
+            height = Mathf.RoundToInt(width * 600f / 1024f);
         var bg = image.GetRegion(new Rect2I((image.GetWidth() - width) / 2, (image.GetHeight() - height) / 2, width, height));
         bg.Resize(1024, 600, Image.Interpolation.Lanczos);
         bg.SavePng(shot);
@@ -105,7 +105,7 @@ public partial class PlayMode : Node
         SetTarget(target);
         var delta = target.Position - _me.Node.Position;
         float toTarget = Mathf.Atan2(delta.Y, delta.X);
-        _yaw = toTarget + Mathf.DegToRad(ChairReach);
+        _yaw = toTarget + Mathf.DegToRad(60f);
         _me.Place(_me.FeetPos, _yaw);
         var facing = MapRoot.GlobalTransform.Basis * new Vector3(Mathf.Cos(toTarget), Mathf.Sin(toTarget), 0f);
         var side = new Vector3(-facing.Z, 0f, facing.X);
@@ -136,7 +136,7 @@ public partial class PlayMode : Node
             return;
         }
 
-        await Wait(ActionComboReset);
+        await Wait(1.5f);
         GD.Print($"[teste] cabeca: alvo {target.GetMeta("display_name", "")}, influencia {_headLook?.Influence:0.00}");
         GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", "_look.png"));
         if (_headLook != null)
@@ -154,7 +154,7 @@ public partial class PlayMode : Node
         AutoInput = Vector2.Zero;
         GD.Print("[teste] cabeca: depois de andar, alvo " + (_target == target ? "continua" : "perdido"));
         OnEscape();
-        await Wait(ToastFade);
+        await Wait(0.8);
         GD.Print($"[teste] cabeca: depois do Esc, alvo {(_target == null ? "desmarcado" : "continua")}, influencia {_headLook?.Influence:0.00}");
     }
 

@@ -136,7 +136,7 @@ public partial class PlayMode : Node
             return;
         }
         _useEnded = false;
-        if (_me.PlaySkill("NM_G_CMN_UseStart01", UseLoop, UseEnd, 3600f) >= 0) _act.Begin(AnimAct.Channel, seconds + 0.5f);
+        if (_me.PlaySkill(UseStart, UseLoop, UseEnd, 3600f) >= 0) _act.Begin(AnimAct.Channel, seconds + 0.5f);
     }
     private void TickInvestigateAnim(double now)
     {

@@ -51,7 +51,7 @@ public partial class PlayMode
     /// <summary>Steps the camera through near, far, top and bottom, logging where it ends up and saving a picture of each. Then it checks that the wheel zoom glides.</summary>
     public async void TestCamera(string shot)
     {
-        var steps = new[] { ("perto", 0f, HitStopScale), ("longe", 99f, -0.2f), ("cima", 99f, -9f), ("baixo", 99f, 9f) };
+        var steps = new[] { ("perto", 0f, 0.05f), ("longe", 99f, -0.2f), ("cima", 99f, -9f), ("baixo", 99f, 9f) };
         foreach (var (name, dist, pitch) in steps)
         {
             _distance = _distanceGoal = ClampDistance(dist);
@@ -79,7 +79,7 @@ public partial class PlayMode
     /// <summary>Sets the wear of every worn item to full, 45 % or broken over three rotating rounds. Each round logs which parts the durability alarm shows and saves a picture.</summary>
     public async void TestDurability(string shot)
     {
-        await ToSignal(GetTree().CreateTimer(ActionComboReset), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(1.5f), SceneTreeTimer.SignalName.Timeout);
         var worn = World.Equipment.Values.Where(e => World.ItemInfo.TryGetValue(e.Item1, out var i) && i.Item3.MaxDur > 0).ToList();
         var pct = new[] { 1f, 0.45f, 0f };
         for (var round = 0; round < 3; round++)
@@ -102,7 +102,7 @@ public partial class PlayMode
     // #wait=<seconds> pauses. One picture is saved at the end.
     public async void TestCommands(string shot, string cmds)
     {
-        await ToSignal(GetTree().CreateTimer(ActionComboReset), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(1.5f), SceneTreeTimer.SignalName.Timeout);
         foreach (var c in cmds.Split('|', StringSplitOptions.RemoveEmptyEntries))
         {
             if (c is "#camp" or "#home") { ChooseRevive(c == "#camp" ? 1 : 0); await ToSignal(GetTree().CreateTimer(1.0), SceneTreeTimer.SignalName.Timeout); continue; }
@@ -117,7 +117,7 @@ public partial class PlayMode
     /// <summary>Clicks the upper half of the hotbar page switch twice and then the lower half once. After each click it logs the control under the mouse and the current page.</summary>
     public async void TestHotbarPage(string shot)
     {
-        await ToSignal(GetTree().CreateTimer(ActionComboReset), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(1.5f), SceneTreeTimer.SignalName.Timeout);
         var r = _mhPage.GetGlobalRect();
         // The upper half twice, then the lower half.
         foreach (var (tag, at) in new[] { ("cima", r.Position + new Vector2(r.Size.X / 2, r.Size.Y * .25f)), ("cima2", r.Position + new Vector2(r.Size.X / 2, r.Size.Y * .25f)), ("baixo", r.Position + new Vector2(r.Size.X / 2, r.Size.Y * .8f)) })
@@ -156,7 +156,7 @@ public partial class PlayMode
     /// <summary>Sends a long `!broadcast` through the chat bar and saves pictures before and after it.</summary>
     public async void TestBroadcast(string shot)
     {
-        await ToSignal(GetTree().CreateTimer(ActionComboReset), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(1.5f), SceneTreeTimer.SignalName.Timeout);
         GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", "_entrada.png"));
         _chatInput.Text = "!broadcast O servidor vai reiniciar em 5 minutos. Salvem seus itens!";
         _chatInput.EmitSignal(LineEdit.SignalName.TextSubmitted, _chatInput.Text);
@@ -167,7 +167,7 @@ public partial class PlayMode
     /// <summary>The chat window and its channels, with system messages in their own color.</summary>
     public async void TestChatPanel(string shot)
     {
-        await ToSignal(GetTree().CreateTimer(ActionComboReset), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(1.5f), SceneTreeTimer.SignalName.Timeout);
         SystemMessage("Bem-vindo ao The Gate of the World!", SysColor, false);
         OnChat(0, "Player01", "Alguém para grupo na floresta?", 0);
         OnChat(0, "Player02", "Eu vou!", 3);
@@ -191,10 +191,10 @@ public partial class PlayMode
     /// <summary>Measures the chat window and its input line against the screen while the chat holds the keyboard, then saves a picture.</summary>
     public async void TestChatCorner(string shot)
     {
-        await ToSignal(GetTree().CreateTimer(ActionComboReset, processAlways: true), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(1.5f, processAlways: true), SceneTreeTimer.SignalName.Timeout);
         _chatInput.GrabFocus();
         _chatInput.Text = "teste do canto";
-        await ToSignal(GetTree().CreateTimer(ToastFade, processAlways: true), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(0.8, processAlways: true), SceneTreeTimer.SignalName.Timeout);
         GD.Print($"[teste] chat: janela {_chatWin.GetGlobalRect()}, linha {_chatInput.GetGlobalRect()}, tela {_uiLayer.Root.Size}");
         GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", "_chat.png"));
         _chatInput.Text = "";
@@ -205,7 +205,7 @@ public partial class PlayMode
     // tab's state each time.
     public async void TestHudTabs(string shot)
     {
-        await ToSignal(GetTree().CreateTimer(ActionComboReset), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(1.5f), SceneTreeTimer.SignalName.Timeout);
         for (var round = 0; round < 2; round++)
         {
             GetViewport().WarpMouse(_mhIconsTab.GetGlobalRect().GetCenter());
@@ -223,17 +223,17 @@ public partial class PlayMode
     /// <summary>Flips the HUD style in the options and cancels, twice over. A picture is saved after every step.</summary>
     public async void TestHudStyle(string shot)
     {
-        await ToSignal(GetTree().CreateTimer(ActionComboReset), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(1.5f), SceneTreeTimer.SignalName.Timeout);
         GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", "_1_inicio.png"));
         // Round trip, to show both styles.
         for (var round = 0; round < 2; round++)
         {
             OpenOptions(_optGame);
             if (_optGame.Get<BaseButton>("hud_modern") is { } modern) modern.ButtonPressed = !modern.ButtonPressed;
-            await ToSignal(GetTree().CreateTimer(ActionClickBuffer), SceneTreeTimer.SignalName.Timeout);
+            await ToSignal(GetTree().CreateTimer(0.6), SceneTreeTimer.SignalName.Timeout);
             GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", $"_{2 + round * 2}_trocada.png"));
             CancelOptions(_optGame);
-            await ToSignal(GetTree().CreateTimer(ActionClickBuffer), SceneTreeTimer.SignalName.Timeout);
+            await ToSignal(GetTree().CreateTimer(0.6), SceneTreeTimer.SignalName.Timeout);
             GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", $"_{3 + round * 2}_cancelada.png"));
         }
     }
@@ -244,11 +244,11 @@ public partial class PlayMode
         await ToSignal(GetTree().CreateTimer(1.0), SceneTreeTimer.SignalName.Timeout);
         GD.Print($"[teste] hud: barra presa = {_menuPinned}, barra y = {_menuBar.OffsetTop:0}, janela do personagem em {_infoMe.Position}, arrastavel = {_infoMe.Draggable}");
         ToggleMenuBar();
-        await ToSignal(GetTree().CreateTimer(ActionClickBuffer), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(0.6), SceneTreeTimer.SignalName.Timeout);
         GD.Print($"[teste] hud: botao vermelho -> barra presa = {_menuPinned}, barra y = {_menuBar.OffsetTop:0}");
         GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", "_escondida.png"));
         ToggleMenuBar();
-        await ToSignal(GetTree().CreateTimer(ActionClickBuffer), SceneTreeTimer.SignalName.Timeout);
+        await ToSignal(GetTree().CreateTimer(0.6), SceneTreeTimer.SignalName.Timeout);
         GD.Print($"[teste] hud: de novo -> barra presa = {_menuPinned}, barra y = {_menuBar.OffsetTop:0}");
     }
 
@@ -264,13 +264,13 @@ public partial class PlayMode
         GD.Print($"[teste] relogio: 2 s reais = {GameMinutes - before:0.0} minutos do jogo");
         // Low camera looking up at the sky, with the clock held, for two pictures of the clouds.
         _orbitPitch = 0.35f; _distance = _distanceGoal = 5f;
-        ClockHourOverride = MwKeyRowShift;
+        ClockHourOverride = 12f;
         await ToSignal(GetTree().CreateTimer(1.0), SceneTreeTimer.SignalName.Timeout);
         GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", "_nuvens_a.png"));
         await ToSignal(GetTree().CreateTimer(2.0), SceneTreeTimer.SignalName.Timeout);
         GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", "_nuvens_b.png"));
         // The bar clock at several hours of the day.
-        foreach (var hour in new[] { 5.5f, MwKeyRowShift, 17.5f, 19.5f, 21f, 22.5f })
+        foreach (var hour in new[] { 5.5f, 12f, 17.5f, 19.5f, 21f, 22.5f })
         {
             ClockHourOverride = hour;
             await ToSignal(GetTree().CreateTimer(1.0), SceneTreeTimer.SignalName.Timeout);
@@ -279,7 +279,7 @@ public partial class PlayMode
             GD.Print($"[teste] relogio {hour:0.0}h: barra {label?.Text ?? "?"}");
             GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", $"_{hour:00.0}h.png"));
         }
-        ClockHourOverride = MwKeyRowShift; _orbitPitch = -0.3f; _distance = _distanceGoal = 6f;
+        ClockHourOverride = 12f; _orbitPitch = -0.3f; _distance = _distanceGoal = 6f;
         // Rain
         Server.Call("DebugWeather", 4);
         await ToSignal(GetTree().CreateTimer(3.0), SceneTreeTimer.SignalName.Timeout);

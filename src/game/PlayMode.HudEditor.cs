@@ -115,17 +115,17 @@ public partial class PlayMode
         if (snap)
         {
             pos = (pos / HudGrid).Round() * HudGrid;
-            if (pos.X < 10f) { pos.X = 0f; }
-            if (pos.Y < 10f) { pos.Y = 0f; }
-            if (screen.X - (pos.X + size.X) < 10f) { pos.X = screen.X - size.X; }
-            if (screen.Y - (pos.Y + size.Y) < 10f) { pos.Y = screen.Y - size.Y; }
+            if (pos.X < HudSnapEdge) { pos.X = 0f; }
+            if (pos.Y < HudSnapEdge) { pos.Y = 0f; }
+            if (screen.X - (pos.X + size.X) < HudSnapEdge) { pos.X = screen.X - size.X; }
+            if (screen.Y - (pos.Y + size.Y) < HudSnapEdge) { pos.Y = screen.Y - size.Y; }
         }
         HudStore(id, pos, size, HudScaleOf(id));
     }
 
     internal void HudEditScale(string id, Rect2 start, float startScale, float s, bool snap)
     {
-        s = Mathf.Clamp(snap ? Mathf.Snapped(s, 0.05f) : s, 0.5f, 2f);
+        s = Mathf.Clamp(snap ? Mathf.Snapped(s, 0.05f) : s, HudMinScale, HudMaxScale);
         HudStore(id, start.Position, start.Size / Mathf.Max(0.01f, startScale) * s, s);
     }
 
@@ -282,14 +282,14 @@ public partial class PlayMode
     private void PlayOwnOnce(string anim)
     {
         if (!_me.HasAnim(anim)) { return; }
-        PlayAct(AnimAct.Scripted, anim, 0.2f, -1f, 1f, false);
+        PlayAct(AnimAct.Scripted, anim, SitPose.Blend, -1f, 1f, false);
     }
 
     private void BlendOut()
     {
         _act.Clear();
         _standingUp = false;
-        _nextBlend = 0.3f;
+        _nextBlend = SitPose.StandBlend;
     }
 
     private bool TickSitting(Vector2 input)
@@ -334,7 +334,7 @@ public partial class PlayMode
     {
         if (_sitting == 2) { return true; }
         if (_leftChair is not { } left || _airborne) { return false; }
-        if ((new Vector2(left.X, left.Y) - new Vector2(_me.FeetPos.X, _me.FeetPos.Y)).Length() < 45f) { return true; }
+        if ((new Vector2(left.X, left.Y) - new Vector2(_me.FeetPos.X, _me.FeetPos.Y)).Length() < ChairClear) { return true; }
         _leftChair = null;
         return false;
     }
@@ -374,7 +374,7 @@ public partial class PlayMode
         Vector3 origin = Camera.ProjectRayOrigin(screen);
         Vector3 dir = Camera.ProjectRayNormal(screen);
         (MeshInstance3D, TriangleMesh, Vector3)? best = null;
-        float bestD = 40f; //picking range
+        float bestD = ChairPickRange; //picking range
         foreach (var ch in _chairs)
         {
             if (!ch.Node.IsVisibleInTree() || ch.Node.GlobalPosition.DistanceTo(origin) > 44f) { continue; }
@@ -432,8 +432,8 @@ public partial class PlayMode
     private float SeatYaw(float yaw)
     {
         if (_chairAxis is not { } axis) { return yaw; }
-        float b = Mathf.Atan2(axis.Y, axis.X) + SwingFinisherArc;
-        return Mathf.Abs(Mathf.AngleDifference(yaw, b)) > SwingFinisherArc ? b + Mathf.Pi : b;
+        float b = Mathf.Atan2(axis.Y, axis.X) + Mathf.Pi / 2f;
+        return Mathf.Abs(Mathf.AngleDifference(yaw, b)) > Mathf.Pi / 2f ? b + Mathf.Pi : b;
     }
 
     /// <summary>Height of the bench top from its top face, falling back to the full

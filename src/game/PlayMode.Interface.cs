@@ -406,11 +406,11 @@ public partial class PlayMode : Node
 	private void BuildViewer() {
 		_viewer = new CanvasLayer { Layer = 20, Visible = false };
 		AddChild(_viewer);
-		var panel = new PanelContainer { Size = new Vector2(440f, TalkCloseRange), MouseFilter = Control.MouseFilterEnum.Stop };
+		var panel = new PanelContainer { Size = new Vector2(440f, 600f), MouseFilter = Control.MouseFilterEnum.Stop };
 		panel.AddThemeStyleboxOverride("panel", new StyleBoxFlat
 		{
 			BgColor = new Color(0.07f, 0.07f, 0.08f, 0.94f),
-			BorderColor = new Color(McIdleControls, McIdleControls, 0.45f, 1f),
+			BorderColor = new Color(0.4f, 0.4f, 0.45f, 1f),
 			BorderWidthLeft = 1, BorderWidthTop = 1, BorderWidthRight = 1, BorderWidthBottom = 1,
 			CornerRadiusTopLeft = 4, CornerRadiusTopRight = 4, CornerRadiusBottomLeft = 4, CornerRadiusBottomRight = 4,
 			ContentMarginLeft = 10, ContentMarginRight = 10, ContentMarginTop = 8, ContentMarginBottom = 10
@@ -418,7 +418,7 @@ public partial class PlayMode : Node
 		panel.SetAnchorsAndOffsetsPreset(Control.LayoutPreset.TopRight);
 		panel.OffsetLeft = -460f;
 		panel.OffsetRight = -20f;
-		panel.OffsetTop = MnMarginRight;
+		panel.OffsetTop = 70f;
 		panel.OffsetBottom = 670f; // grande o suficiente para comportar as guias de Animações e de Efeitos
 		_viewer.AddChild(panel);
 		var box = new VBoxContainer();

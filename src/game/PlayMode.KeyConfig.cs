@@ -19,9 +19,9 @@ public partial class PlayMode : Node
         SettleVertical(0);
         if (!_swimming)                                          // already submerged: nothing lands
         {
-            RoUi.PlaySoundPath3D(_me.Node, LandSounds[GD.RandRange(0, LandSounds.Length - 1)], TalkCamSide);
-            if (_moveInput) _nextBlend = McIdleAlpha;               // run on: the blend to run-frame 0 does the smoothing
-            else PlayAir(AnimLand, 0.6f, AnimAct.Land);              // hold the landing pose before idle
+            RoUi.PlaySoundPath3D(_me.Node, LandSounds[GD.RandRange(0, LandSounds.Length - 1)], 0.9f);
+            if (_moveInput) _nextBlend = AnimLock.LandRunBlend;               // run on: the blend to run-frame 0 does the smoothing
+            else PlayAir(AnimLand, LandHold, AnimAct.Land);              // hold the landing pose before idle
         }
         _dirty = true;
     }
@@ -115,12 +115,12 @@ public partial class PlayMode : Node
     private void RefreshBank()
     {
         if (!_bank.Visible || _kafra == null) return;
-        int pages = Math.Max(1, (_kafra.StorageSlots + 25 - 1) / 25);
+        int pages = Math.Max(1, (_kafra.StorageSlots + BankPageSize - 1) / BankPageSize);
         _bankPage = Math.Clamp(_bankPage, 0, pages - 1);
         _bank.SetText("page_number", $"{_bankPage + 1}/{pages}");
         for (int i = 0; i < _bankSlots.Count; i++)
         {
-            int index = _bankPage * 25 + i;
+            int index = _bankPage * BankPageSize + i;
             TradeSlotInfo? item = index < _storage.Length ? _storage[index] : null;
             UiSlot UiSlot = _bankSlots[i];
             UiSlot.Id = item?.ItemId ?? 0;

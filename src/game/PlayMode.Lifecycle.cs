@@ -396,8 +396,8 @@ public partial class PlayMode : Node
             var sf = Camera.UnprojectPosition(feet);
             var sh = Camera.UnprojectPosition(head);
             // The box spans 35% of the on-screen height either side, never
-            // narrower than MwKeyRowShift.
-            float half = Mathf.Max((sf.Y - sh.Y) * 0.35f, MwKeyRowShift);
+            // narrower than 12 px.
+            float half = Mathf.Max((sf.Y - sh.Y) * 0.35f, 12f);
             if (screenPos.Y < sh.Y || screenPos.Y > sf.Y) continue;
             if (Mathf.Abs(screenPos.X - (sf.X + sh.X) / 2f) > half) continue;
             float d = Camera.GlobalPosition.DistanceTo(feet);

@@ -40,7 +40,7 @@ namespace RO2
                 _minimapTimer -= dt;
                 if (_minimapTimer <= 0)
                 {
-                    _minimapTimer = 0.1f;
+                    _minimapTimer = MinimapRefresh;
                     _minimapView.RenderTargetUpdateMode = SubViewport.UpdateMode.Once;
                 }
             }
@@ -174,7 +174,7 @@ namespace RO2
             _mcSys.AddChild(_mcSysLog);                // fills the frame
             _mcSysGrip = new HudGrip { Visible = false, TooltipText = Loc.T("Drag to resize") };
             _mcSysGrip.Dragged += dy => { // dragging up grows the box
-                GameSettings.Current.SystemBoxHeight = Mathf.Clamp(GameSettings.Current.SystemBoxHeight - dy, 44, 420);
+                GameSettings.Current.SystemBoxHeight = Mathf.Clamp(GameSettings.Current.SystemBoxHeight - dy, McSysMin, McSysMax);
                 LayoutModernHud();
                 RenderSystemBox(); };
             _mcSysGrip.Released += () => GameSettings.Current.Save();
@@ -242,14 +242,14 @@ namespace RO2
         /// </summary>
         private void LayoutModernChat(float H, float hotbarLeft)
         {
-            float w = Mathf.Min(400f, hotbarLeft - 28 - 8);
+            float w = Mathf.Min(McWidth, hotbarLeft - 28 - 8);
             float h = McHeight;
             _mc.Position = new Vector2(14, H - h - 14);
             _mc.Size = new Vector2(w, h);
-            float sysH = Mathf.Clamp(GameSettings.Current.SystemBoxHeight, 44, 420);
+            float sysH = Mathf.Clamp(GameSettings.Current.SystemBoxHeight, McSysMin, McSysMax);
             _mcSys.Position = new Vector2(14, _mc.Position.Y - sysH - 6);
             _mcSys.Size = new Vector2(w, sysH);
-            _mcSysGrip.Size = new Vector2(40, HudGrid);     // the grip sits over the box's top centre
+            _mcSysGrip.Size = new Vector2(40, 16f);     // the grip sits over the box's top centre
             _mcSysGrip.Position = _mcSys.Position + new Vector2((w - 40) / 2, -8);
         }
 

@@ -13,7 +13,7 @@ public partial class PlayMode
         layer.Root.AddChild(_mh);
         // BELOW the classic windows in the draw order (AddChild appends — last draws on top).
         layer.Root.MoveChild(_mh, 0);
-        _mhHp = new HudBar { MouseFilter = Control.MouseFilterEnum.Ignore, FontSize = MenuJobs,
+        _mhHp = new HudBar { MouseFilter = Control.MouseFilterEnum.Ignore, FontSize = 13,
             Top = new Color(1f, 0.33f, 0.30f), Bottom = new Color(0.6f, 0.03f, 0.06f) };
         _mhSp = new HudBar { MouseFilter = Control.MouseFilterEnum.Ignore, FontSize = 11,
             Top = new Color(0.36f, 0.9f, 1f), Bottom = new Color(0.03f, 0.30f, 0.80f) };
@@ -28,10 +28,10 @@ public partial class PlayMode
         if (_myFace != null)
             _mhFace = new UiPortrait(_myFace.Source)
             {
-                FaceFrom = MhFaceFrom, FaceLift = -1f, FaceZoom = MhFaceZoom, PopTop = 0.35f,
+                FaceFrom = MhFaceFrom, FaceLift = MhFaceLift, FaceZoom = MhFaceZoom, PopTop = MhFacePop,
             };
         _mhFaceRing = new HudCircle { Fill = new Color(0.08f, 0.12f, 0.20f), RingWidth = 5f, MouseFilter = Control.MouseFilterEnum.Ignore };
-        _mhLevel = new HudCircle { RingWidth = 2.5f, FontSize = MenuJobs, MouseFilter = Control.MouseFilterEnum.Ignore };
+        _mhLevel = new HudCircle { RingWidth = 2.5f, FontSize = 13, MouseFilter = Control.MouseFilterEnum.Ignore };
         // Optional faceset frame art: when present the bars go plain and the ring hides.
         if (Godot.ResourceLoader.Exists(MhFramePath))
         {
@@ -107,7 +107,7 @@ public partial class PlayMode
         // Clock, date, map name and character name.
         _mhClock = new HudCircle { RingWidth = 2f, IconScale = .66f, IconTrim = true, MouseFilter = Control.MouseFilterEnum.Ignore };
         _mhTime = MhLabel(14); _mhDay = MhLabel(12);
-        _mhMapName = MhLabel(MenuJobs); _mhMapName.HorizontalAlignment = HorizontalAlignment.Right;
+        _mhMapName = MhLabel(13); _mhMapName.HorizontalAlignment = HorizontalAlignment.Right;
         _mhName = MhLabel(17); _mhName.HorizontalAlignment = HorizontalAlignment.Left; _mhName.VerticalAlignment = VerticalAlignment.Center;
         // Behind the white name: a black gradient ribbon fading right.
         var strip = new Gradient();

@@ -58,11 +58,11 @@ public partial class PlayMode : Node
         _mhIconsTab.QueueRedraw();
         _mhIcons.Visible = _mhIconsOpen;
         // The icon row is right-aligned, ending left of the minimap ring.
-        float iconRight = SW - 150f, iconW = (MhButtons.Length - 1) * 46f + 36f;
+        float iconRight = SW - 150f, iconW = (MhButtons.Length - 1) * MhIconStep + MhIcon;
         Set(_mhIcons, new Vector2(iconRight - iconW, 14), new Vector2(iconW, 36));
         // The line under the icons, with a tick at each one.
         Set(_mhLine, new Vector2(-18, 42), new Vector2(iconW + 36, 8));
-        _mhLine.Ticks = Enumerable.Range(0, MhButtons.Length).Select(i => 18f + i * 46 + 18).ToArray();
+        _mhLine.Ticks = Enumerable.Range(0, MhButtons.Length).Select(i => 18f + i * MhIconStep + 18).ToArray();
         _mhLine.QueueRedraw();
         // Quest tracker tab on the right edge.
         Set(_mhQuestTab, new Vector2(SW - 22, 170), new Vector2(22, 44));
@@ -100,7 +100,7 @@ public partial class PlayMode : Node
         {
             var c = new Vector2(barLeft + barTotal / 2f, SH - 4f - xpH / 2f);
             PlaceAt(home, c - home.Size / 2);
-            Set(_mhHomeRing, c - new Vector2(MhStone, MhStone) / 2, new Vector2(54, 54));
+            Set(_mhHomeRing, c - new Vector2(MhStone, MhStone) / 2, new Vector2(MhStone, MhStone));
         }
         LayoutModernChat(SH, barLeft - 16 - 90);
         LayoutModernQuests();
@@ -304,7 +304,7 @@ public partial class PlayMode : Node
             }
         }
         // Height for the real line count, capped.
-        var h = Mathf.Clamp(_mnText.GetContentHeight() + 4, 90, 280);
+        var h = Mathf.Clamp(_mnText.GetContentHeight() + 4, MnTextMin, MnTextMax);
         if (!Mathf.IsEqualApprox(_mnText.CustomMinimumSize.Y, h)) _mnText.CustomMinimumSize = new Vector2(0, h);
         var vp = _uiLayer.Root.Size;
         var size = new Vector2(MnWidth, _mnBody.GetCombinedMinimumSize().Y);

@@ -12,7 +12,7 @@ public partial class PlayMode : Node
         private void BuildModernParty(UiLayer layer)
         {
             // ---- faces: find the roster heads of the classic party frame ----
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < PartySlots; i++)
                 _partyFaces[i] = _partyInfo
                     .Get<Control>($"party_member_{i + 1:00}")?
                     .FindChild("chr_face", recursive: true, owned: false) as UiPortrait;
@@ -59,7 +59,7 @@ public partial class PlayMode : Node
             _mpRows = new VBoxContainer { MouseFilter = Control.MouseFilterEnum.Ignore };
             _mpRows.AddThemeConstantOverride("separation", 4);
             col.AddChild(_mpRows);
-            for (int i = 0; i < 4; i++) _mpRowViews[i] = MpBuildRow(i);
+            for (int i = 0; i < PartySlots; i++) _mpRowViews[i] = MpBuildRow(i);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ public partial class PlayMode : Node
         private MpRowView MpBuildRow(int slot)
         {
             var v = new MpRowView();
-            v.Box = new PanelContainer { CustomMinimumSize = new Vector2(0, 56), MouseFilter = Control.MouseFilterEnum.Stop };
+            v.Box = new PanelContainer { CustomMinimumSize = new Vector2(0, MpRow), MouseFilter = Control.MouseFilterEnum.Stop };
             var tone = HudBox.Gold(0.55f, 5, 1, 4, 0.35f, 0.04f);
             v.Box.AddThemeStyleboxOverride("panel", tone);
             v.Box.GuiInput += ev =>
@@ -83,7 +83,7 @@ public partial class PlayMode : Node
 
             var face = new Control
             {
-                CustomMinimumSize = new Vector2(44, 44),
+                CustomMinimumSize = new Vector2(MpFace, MpFace),
                 SizeFlagsVertical = Control.SizeFlags.ShrinkCenter,
                 MouseFilter = Control.MouseFilterEnum.Ignore
             };
@@ -102,7 +102,7 @@ public partial class PlayMode : Node
             {
                 Fill = new Color(0, 0, 0, 0),
                 RingWidth = 3,
-                Size = new Vector2(44, 44),
+                Size = new Vector2(MpFace, MpFace),
                 MouseFilter = Control.MouseFilterEnum.Ignore
             });
             // the online indicator, hanging off the ellipse. A child of the
@@ -173,7 +173,7 @@ public partial class PlayMode : Node
         /// </summary>
         private void MovePartyFaces(bool modern)
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < PartySlots; i++)
             {
                 var face = _partyFaces[i];
                 if (face == null) continue;
@@ -214,7 +214,7 @@ public partial class PlayMode : Node
             _mpFold.TooltipText = Loc.T(_mpOpen ? "Hide party" : "Show party");
             _mpFold.QueueRedraw();
             _mpRows.Visible = _mpOpen;
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < PartySlots; i++)
             {
                 var row = _mpRowViews[i];
                 row.Box.Visible = i < mates.Length;
@@ -249,7 +249,7 @@ public partial class PlayMode : Node
         {
             if (_mp is null || !_mp.Visible) return;
             _mp.Position = new Vector2(14, 118 + (_buffBar is { Visible: true } ? 38 : 0));
-            _mp.Size = new Vector2(280, 0);
+            _mp.Size = new Vector2(MpWidth, 0);
             HudSelf("party", _mp);
         }
 

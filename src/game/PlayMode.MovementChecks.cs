@@ -50,13 +50,13 @@ public partial class PlayMode : Node {
 
         var toInv = MapRoot.GlobalTransform.AffineInverse();
         var space = ((Node3D)_body).GetWorld3D().DirectSpaceState;
-        for (float up = 0f; up <= 7000f; up += PetPortraitHeight) {
+        for (float up = 0f; up <= 7000f; up += 250f) {
             var cols = new List<string>();
             var origin = new Vector3(start.X, start.Y + up, start.Z + 400f);
             for (int i = 0; i < 6; i++) {
                 var hit = space.IntersectRay(Ray(MapRoot.GlobalTransform * origin, MapRoot.GlobalTransform * new Vector3(origin.X, origin.Y, start.Z - 1500f)));
                 if (hit.Count == 0) break;
-                float z = (float)(toInv * (Vector3)hit["position"]).Z;
+                float z = (toInv * (Vector3)hit["position"]).Z;
                 cols.Add(z.ToString("0"));
                 origin.Z = z - 5f;
             }
@@ -66,7 +66,7 @@ public partial class PlayMode : Node {
         Vector3[] around = [
             new(start.X, start.Y + 700f, start.Z), new(start.X, start.Y + 1500f, start.Z),
             new(start.X, start.Y + 3000f, start.Z), new(start.X, start.Y + 4500f, start.Z),
-            new(start.X, start.Y + GroundProbe, start.Z), new(start.X - 1500f, start.Y + 4500f, start.Z),
+            new(start.X, start.Y + 6000f, start.Z), new(start.X - 1500f, start.Y + 4500f, start.Z),
             new(start.X + 1500f, start.Y + 4500f, start.Z)];
         foreach (var point in around) {
             var local = MapRoot.GlobalTransform * point;
@@ -93,9 +93,9 @@ public partial class PlayMode : Node {
             string parou = "";
             float andou = 0f;
             var inicioA = _me.FeetPos;
-            for (int i = 0; i < MailTextMax && andou < 3000f; i++) {
-                float passo = RunSpeed / ChairReach;
-                var cab = Character.Transform.Origin + new Vector3(0f, 0f, _me.FootHeight + ChairReach);
+            for (int i = 0; i < 400 && andou < 3000f; i++) {
+                float passo = RunSpeed / 60f;
+                var cab = Character.Transform.Origin + new Vector3(0f, 0f, _me.FootHeight + 60f);
                 var fim = MapRoot.GlobalTransform * (cab + dir * (passo + 30f));
                 var bloqueio = ((Node3D)_body).GetWorld3D().DirectSpaceState.IntersectRay(Ray(MapRoot.GlobalTransform * cab, fim));
                 if (bloqueio.Count > 0) {
@@ -119,7 +119,7 @@ public partial class PlayMode : Node {
             for (int v = 0; v < 600 && new Vector2(_me.FeetPos.X - start.X, _me.FeetPos.Y - start.Y).Length() > 20f; v++) {
                 var delta = start - _me.FeetPos;
                 delta.Z = 0f;
-                Step(delta.Normalized(), MathF.Min(RunSpeed / ChairReach, delta.Length()));
+                Step(delta.Normalized(), MathF.Min(RunSpeed / 60f, delta.Length()));
                 SendPosition();
                 await ToSignal(GetTree(), SceneTree.SignalName.ProcessFrame);
             }

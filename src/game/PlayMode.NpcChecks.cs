@@ -176,7 +176,7 @@ public partial class PlayMode
         var group = trade.Groups[0];
         foreach (var item in group.Give)
             _server.Send(new ChatIntent($"!item {item.ItemId} {item.Count}", 0, ""));
-        await Wait(ActionComboReset);
+        await Wait(1.5f);
         PickNpcChoice(0);
         await Wait(1);
         GD.Print($"[teste] troca: janela {_supply.Visible}, entrega "
@@ -186,7 +186,7 @@ public partial class PlayMode
             GetViewport().GetTexture().GetImage().SavePng(snap["--snap=".Length..]);
         var have = InventoryCount(group.Get[0].ItemId);
         ConfirmSupply();
-        await Wait(ActionComboReset);
+        await Wait(1.5f);
         GD.Print($"[teste] troca: confirmada: {group.Get[0].Name} {have} -> {InventoryCount(group.Get[0].ItemId)}, materiais agora {string.Join(", ", group.Give.Select(x => $"{x.Name} {InventoryCount(x.ItemId)}"))}");
     }
 
@@ -207,7 +207,7 @@ public partial class PlayMode
         GD.Print($"[teste] classes: {TestNpcName} botoes {string.Join(",", _npcMenu)}, classe {World.OwnStats?.Job} JLV {World.OwnStats?.Jlv}");
         if (button < 0) return;
         PickNpcButton(button);
-        await Wait(ToastFade);
+        await Wait(0.8);
         var jobs = JobChoices();
         var pick = int.TryParse(choice, out var i) ? i : System.Array.FindIndex(jobs, j => j.name == choice);
         // "Return" é a linha depois da última classe.
@@ -255,7 +255,7 @@ public partial class PlayMode
         RefreshBooks();
         if (System.Array.IndexOf(OS.GetCmdlineUserArgs(), "--with-inventory") is >= 0)
             OpenInventory();
-        await Wait(ToastFade);
+        await Wait(0.8);
         if (OS.GetCmdlineUserArgs().FirstOrDefault(a => a.StartsWith("--snap=")) is { } snap)
             GetViewport().GetTexture().GetImage().SavePng(snap["--snap=".Length..]);
         // Compra o primeiro livro da lista.
@@ -266,7 +266,7 @@ public partial class PlayMode
         AskShopCount(ShopAsk.Buy, book.ItemId);
         if (_countEdit is not null) _countEdit.Text = "1";
         ConfirmCount();
-        await Wait(ActionComboReset);
+        await Wait(1.5f);
         GD.Print($"[teste] livros: comprou {book.Name} ({book.Price}): tem {have0} -> {BookCount()}, Zeny {zeny0} -> {World.OwnStats?.Zeny}");
     }
 
@@ -354,7 +354,7 @@ public partial class PlayMode
             _server.Send(new TradeAnswerIntent(ti.From, GameSettings.Current.AutoAcceptTrade));
             return;
         }
-        _tradeInvite = ti; _tradeInviteLeft = 30;
+        _tradeInvite = ti; _tradeInviteLeft = TradeInviteSeconds;
         _tradeAlarm.Visible = true;
         _tradeAlarm.TooltipText = ti.Name + " wants to trade with you.";
         Toast(ti.Name + " wants to trade with you.");

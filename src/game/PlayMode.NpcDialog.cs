@@ -151,7 +151,7 @@ public partial class PlayMode : Node
 			CloseShop(); // a menu choice closes an open shop
 		if (KafraOpen)
 			CloseKafra();
-		if (_npcMenu[k] == 3) // CreateQuestCouple
+		if (_npcMenu[k] == MenuQuests) // CreateQuestCouple
 		{
 			_npcQuestsAsked = true;
 			_npcDialogsAtAsk = _npcDialogs;
@@ -361,7 +361,7 @@ public partial class PlayMode : Node
 		Check(_optGame, "game_talkbox_npc", v => GameSettings.Current.BubbleNpcs = v);
 		Check(_optGame, "friend_login", v => GameSettings.Current.FriendNotify = v);
 		var editHud = new HudButton { Kind = HudButton.Shape.Tab, Text = Loc.T("Edit interface"), FontSize = 13,
-			Position = new Vector2(186, 223), Size = new Vector2(132, TitleGap), Visible = Modern,
+			Position = new Vector2(186, 223), Size = new Vector2(132, 26f), Visible = Modern,
 			TooltipText = Loc.T("Move the interface pieces wherever you like.") };
 		editHud.Pressed += OpenHudEditor; // a separate button, the window stays open for the drag
 		(_optGame.Get<Control>("game_etc") ?? _optGame).AddChild(editHud);

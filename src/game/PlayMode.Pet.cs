@@ -242,11 +242,11 @@ public partial class PlayMode : Node
 		MnOption x = new MnOption { Kind = MnOption.Glyph.Close, Position = new Vector2(588f, 14f), Size = new Vector2(32f, 32f) };
 		x.Pressed += () => _petWindow.Visible = false;
 		_petWindow.AddChild(x);
-		_petWindow.AddChild(new MnRule { Position = new Vector2(22f, 56f), Size = new Vector2(596f, 2f), MouseFilter = Control.MouseFilterEnum.Ignore });
-		_petPortrait = new UiPortrait(PetPortraitDef()) { Position = new Vector2(22f, 68f), Size = new Vector2(200f, 250f), LayerBit = PetPortraitLayer };
+		_petWindow.AddChild(new MnRule { Position = new Vector2(22f, PetHeaderBottom), Size = new Vector2(596f, 2f), MouseFilter = Control.MouseFilterEnum.Ignore });
+		_petPortrait = new UiPortrait(PetPortraitDef()) { Position = new Vector2(22f, 68f), Size = new Vector2(PetPortraitWidth, PetPortraitHeight), LayerBit = PetPortraitLayer };
 		_petPortrait.ClearBackground();
 		_petWindow.AddChild(_petPortrait);
-		VBoxContainer body = new VBoxContainer { Position = new Vector2(242f, 70f), Size = new Vector2(372f, 250f) };
+		VBoxContainer body = new VBoxContainer { Position = new Vector2(PetContentLeft, 70f), Size = new Vector2(PetContentWidth, 250f) };
 		body.AddThemeConstantOverride("separation", 7);
 		_petWindow.AddChild(body);
 		HBoxContainer nameRow = new HBoxContainer();
@@ -389,7 +389,7 @@ public partial class PlayMode : Node
 	{
 		int level = World.OwnPet?.Level ?? Mathf.Max(pet.Level, 1);
 		_petLevelLabel.Text = level.ToString();
-		_petCombatHint.Text = Loc.T(level > 10 ? Loc.N("Helps attack the monster you are fighting.") : Loc.N("Up to level 10 it only follows you. From level 11 it helps attack the monster you are fighting."));
+		_petCombatHint.Text = Loc.T(level > PetAssistLevel ? Loc.N("Helps attack the monster you are fighting.") : Loc.N("Up to level 10 it only follows you. From level 11 it helps attack the monster you are fighting."));
 		SetPetBar(_petHpBar, _petHpText, pet.Hp, Mathf.Max(pet.MaxHp, 1));
 		PetInfo p = World.OwnPet;
 		if (p != null)

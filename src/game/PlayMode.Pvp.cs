@@ -134,13 +134,13 @@ public partial class PlayMode
 		{
 			Text = Loc.T("PvP ranking"),
 			Position = new Vector2(24, 10),
-			Size = new Vector2(CommunityPageWidth, 30),
+			Size = new Vector2(360f, 30),
 			VerticalAlignment = VerticalAlignment.Center,
 		};
 		title.AddThemeFontSizeOverride("font_size", 20);
 		title.AddThemeColorOverride("font_color", Colors.White);
 		_pvpRank.AddChild(title);
-		_pvpZoneName = new Label { Position = new Vector2(24, 38), Size = new Vector2(CommunityPageWidth, 20) };
+		_pvpZoneName = new Label { Position = new Vector2(24, 38), Size = new Vector2(360f, 20) };
 		_pvpZoneName.AddThemeFontSizeOverride("font_size", 13);
 		_pvpZoneName.AddThemeColorOverride("font_color", HudGold.Mid);
 		_pvpRank.AddChild(_pvpZoneName);
@@ -268,7 +268,7 @@ public partial class PlayMode
 		if (_reqDetail.Get<Control>("quest_client_name") is { } client) client.Position += new Vector2(RequestorShift, 0);
 		if (_reqList.Get<BaseButton>("pageup_button") is { } up) up.Pressed += () => BoardPage(-1);
 		if (_reqList.Get<BaseButton>("pagedown_button") is { } down) down.Pressed += () => BoardPage(1);
-		for (var i = 1; i <= 6; i++)
+		for (var i = 1; i <= BoardLines; i++)
 		{
 			if (_reqList.Get<Control>($"request_list_line_{i}") is not { } row) continue;
 			var slot = i - 1; // the row's slot within the page, captured per row
@@ -277,7 +277,7 @@ public partial class PlayMode
 			{
 				if (e is InputEventMouseButton { Pressed: true, ButtonIndex: MouseButton.Left })
 				{
-					_boardSelected = _boardPage * 6 + slot;
+					_boardSelected = _boardPage * BoardLines + slot;
 					RefreshBoard();
 				}
 			};
@@ -310,7 +310,7 @@ public partial class PlayMode
 
 	private void BoardPage(int delta)
 	{
-		var pages = Math.Max(1, (_boardQuests.Length + 6 - 1) / 6);
+		var pages = Math.Max(1, (_boardQuests.Length + BoardLines - 1) / BoardLines);
 		_boardPage = Math.Clamp(_boardPage + delta, 0, pages - 1);
 		RefreshBoard();
 	}
@@ -324,14 +324,14 @@ public partial class PlayMode
 
 	private void RefreshBoard()
 	{
-		var pages = Math.Max(1, (_boardQuests.Length + 6 - 1) / 6);
+		var pages = Math.Max(1, (_boardQuests.Length + BoardLines - 1) / BoardLines);
 		_boardPage = Math.Clamp(_boardPage, 0, pages - 1);
 		_reqList.SetText("page_number", $"{_boardPage + 1}/{pages}");
 		if (_reqList.Get<Control>("pagecontrol") is { } nav) nav.Visible = pages > 1;
-		for (var i = 1; i <= 6; i++)
+		for (var i = 1; i <= BoardLines; i++)
 		{
 			if (_reqList.Get<Control>($"request_list_line_{i}") is not { } row) continue;
-			var n = _boardPage * 6 + i - 1;
+			var n = _boardPage * BoardLines + i - 1;
 			BoardLine(row, n < _boardQuests.Length ? _boardQuests[n] : null, n == _boardSelected);
 		}
 		if (_boardSelected >= _boardQuests.Length) return;

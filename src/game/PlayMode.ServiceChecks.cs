@@ -149,20 +149,20 @@ public partial class PlayMode
 		AskShopCount(ShopAsk.Buy, item.ItemId);
 		if (_countEdit != null) _countEdit.Text = "3";
 		ConfirmCount();
-		await ToSignal(GetTree().CreateTimer(ActionClickBuffer), SceneTreeTimer.SignalName.Timeout);
+		await ToSignal(GetTree().CreateTimer(0.6), SceneTreeTimer.SignalName.Timeout);
 		long zeny1 = World.OwnStats?.Zeny ?? 0;
 		int have1 = Possui(item.ItemId);
 		AskShopCount(ShopAsk.Sell, item.ItemId);
 		if (_countEdit != null) _countEdit.Text = "2";
 		ConfirmCount();
-		await ToSignal(GetTree().CreateTimer(ActionClickBuffer), SceneTreeTimer.SignalName.Timeout);
+		await ToSignal(GetTree().CreateTimer(0.6), SceneTreeTimer.SignalName.Timeout);
 		long zeny2 = World.OwnStats?.Zeny ?? 0;
 		int back2 = _shopBack.FirstOrDefault(x => x.ItemId == item.ItemId)?.Count ?? 0;
 		// recompra uma das unidades vendidas
 		AskShopCount(ShopAsk.BuyBack, item.ItemId);
 		if (_countEdit != null) _countEdit.Text = "1";
 		ConfirmCount();
-		await ToSignal(GetTree().CreateTimer(ActionClickBuffer), SceneTreeTimer.SignalName.Timeout);
+		await ToSignal(GetTree().CreateTimer(0.6), SceneTreeTimer.SignalName.Timeout);
 		var tabs = _shop.Get<UiTab>("npc_shop_list");
 		tabs?.Select(1);
 		GD.Print($"[teste] loja: {_shopOpen.Items.Length} itens a venda, {item.Name} a {item.Price}; caixa de quantidade = {_countEdit != null}; " +
@@ -258,12 +258,12 @@ public partial class PlayMode
 		AskStore(id, deposit: true);
 		if (_countEdit != null) _countEdit.Text = "2";
 		ConfirmCount();
-		await ToSignal(GetTree().CreateTimer(ActionClickBuffer), SceneTreeTimer.SignalName.Timeout);
+		await ToSignal(GetTree().CreateTimer(0.6), SceneTreeTimer.SignalName.Timeout);
 		int inv1 = Possui(id), bank1 = Banco(id);
 		AskStore(id, deposit: false);
 		if (_countEdit != null) _countEdit.Text = "1";
 		ConfirmCount();
-		await ToSignal(GetTree().CreateTimer(ActionClickBuffer), SceneTreeTimer.SignalName.Timeout);
+		await ToSignal(GetTree().CreateTimer(0.6), SceneTreeTimer.SignalName.Timeout);
 		_server.Send(new Net.KafraSaveIntent(_kafra.Npc));
 		await ToSignal(GetTree().CreateTimer(0.4), SceneTreeTimer.SignalName.Timeout);
 		GD.Print($"[teste] kafra: {_kafra.Destinations.Length} destinos, armazem de {_kafra.StorageSlots}; guardou 2: inventario {inv0} -> {inv1}, " +
@@ -309,7 +309,7 @@ public partial class PlayMode
 		await Wait(1.0);
 		long before = World.OwnStats?.Zeny ?? 0;
 		TakeMail();
-		await Wait(ActionComboReset);
+		await Wait(1.5f);
 		GD.Print($"[teste] correio: retirou; zeny {before} -> {World.OwnStats?.Zeny ?? 0}, nao lidas {World.UnreadMail}");
 	}
 

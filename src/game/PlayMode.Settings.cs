@@ -257,7 +257,7 @@ public partial class PlayMode : Node
     _partyInfo.Visible = false;                          // shown once the member list arrives
     _partyInfo.MouseFilter = Control.MouseFilterEnum.Ignore;
     // the member menu button opens the row menu, clicking the portrait targets the member
-    for (int i = 0; i < 4; i++)
+    for (int i = 0; i < PartySlots; i++)
     {
       var row = _partyInfo.Get<Control>($"party_member_{i + 1:00}");
       if (row == null) continue;
@@ -322,7 +322,7 @@ public partial class PlayMode : Node
       _partyInfo.Position = _infoMe.Position
         + new Vector2(-40, below ? _infoMe.Size.Y + 4 : -h - 4);
     }
-    for (int i = 0; i < 4; i++)
+    for (int i = 0; i < PartySlots; i++)
     {
       var row = _partyInfo.Get<Control>($"party_member_{i + 1:00}");
       if (row == null) continue;
@@ -351,7 +351,7 @@ public partial class PlayMode : Node
     }
 
     // community party list: one line per party member, empty slots hidden
-    for (int i = 0; i < 5; i++)
+    for (int i = 0; i < PartyMax; i++)
     {
       var line = _community.Get<Control>($"party_list_line_{i + 1}");
       if (line == null) continue;
@@ -362,9 +362,9 @@ public partial class PlayMode : Node
       if (line.GetNodeOrNull<Label>("party_text") is not Label txt)
       {
         txt = new Label { Name = "party_text", MouseFilter = Control.MouseFilterEnum.Ignore,
-                   Position = new Vector2(MwKeyRowShift, 7),
-                   Size = new Vector2(line.Size.X - 24, line.Size.Y - MwKeyRowShift) };
-        txt.AddThemeFontSizeOverride("font_size", MenuJobs);
+                   Position = new Vector2(12f, 7),
+                   Size = new Vector2(line.Size.X - 24, line.Size.Y - 12f) };
+        txt.AddThemeFontSizeOverride("font_size", 13);
         txt.AddThemeColorOverride("font_color", new Color(0.92f, 0.92f, 0.92f));
         txt.AddThemeConstantOverride("line_spacing", 2);
         line.AddChild(txt);

@@ -21,7 +21,7 @@ public partial class PlayMode : Node
             f.Visible = false;
             var mine = f == _repairMine;
             // 5 rows of 1 slot, 37 px apart.
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < RepairLines; i++)
             {
                 var slot = f.Get<UiSlot>(p + (i + 1));
                 if (slot == null) continue;
@@ -66,7 +66,7 @@ public partial class PlayMode : Node
         var repairAll = _repairOrder.Get<Control>("repair_all");
         if (repairAll != null)
         {
-            Place(repairAll, TitleGap, 306, 106, 32);
+            Place(repairAll, 26f, 306, 106, 32);
             if (repairAll is BaseButton rb) rb.Pressed += () =>
             {
                 if (_repairList.Count == 0) return;
@@ -197,7 +197,7 @@ public partial class PlayMode : Node
         scene.Size = _uiLayer.Root.Size;
         if (!scene.Play(name)) { scene.QueueFree(); return; }
         scene.Modulate = new Color(1, 1, 1, 0);
-        scene.CreateTween().TweenProperty(scene, "modulate:a", 1.0, ActionClickBuffer);
+        scene.CreateTween().TweenProperty(scene, "modulate:a", 1.0, 0.6);
         scene.Finished += EndScene;
         _scene = scene;
         // Pause the map music while the scene plays; EndScene resumes it.
@@ -226,7 +226,7 @@ public partial class PlayMode : Node
             FixedSize = true, PixelSize = 0.0015f, FontSize = 28, OutlineSize = 8,
             TopLevel = true };
         _selfName.Layers = 1 << 19; _selfName.Visible = false;
-        _selfName.Modulate = new Color(0.7f, TalkCamSide, 1f);
+        _selfName.Modulate = new Color(0.7f, 0.9f, 1f);
         _me.Node.AddChild(_selfName);
         World.CommunityUpdated += NotifyFriends;
     }
@@ -350,14 +350,14 @@ public partial class PlayMode : Node
     }
     void FillShopList(List<UiSlot> slots, ShopItem[] items, ref int page, int selected, string tab)
     {
-        int pages = Math.Max(1, (items.Length + 7) / 8);
+        int pages = Math.Max(1, (items.Length + ShopPageSize - 1) / ShopPageSize);
         page = Math.Clamp(page, 0, pages - 1);
         if ((_shop.Get<Control>(tab)?.FindChild("page_number", true, false) as Control)?
             .FindChild("text", false, false) is Label pl) pl.Text = $"{page + 1}/{pages}";
         for (int i = 0; i < slots.Count; i++)
         {
             var slot = slots[i];
-            int p = page * 8 + i;
+            int p = page * ShopPageSize + i;
             var it = p < items.Length ? items[p] : null;
             slot.Id = it?.ItemId ?? 0;
             slot.Set(it != null ? ItemIcons.Load(it.Icon) : null, it?.Count ?? 0);

@@ -28,15 +28,15 @@ public partial class PlayMode : Node
 
         await Idle(3);
         Server.Call("DebugAllWeapons");
-        await Idle(ActionComboReset);
+        await Idle(1.5f);
         foreach (var job in jobs.Split(',', StringSplitOptions.RemoveEmptyEntries))
         {
             Say("!job " + job);
-            await Idle(ActionComboReset);
+            await Idle(1.5f);
             foreach (var lv in levels.Split(',', StringSplitOptions.RemoveEmptyEntries))
             {
                 Say("!skills " + lv);
-                await Idle(ActionComboReset);
+                await Idle(1.5f);
                 log.Append($"\n## Classe {job}, nivel {lv}\n\n| Habilidade | Nv | Alvo | Arma | Resultado |\n|---|---|---|---|---|\n");
 
                 var skills = World.Skills.Where(s => s.Type is 3 or 4).ToArray();
@@ -46,7 +46,7 @@ public partial class PlayMode : Node
                     int Landed() => hits.Count(FromSkill);
 
                     Say("!ready");
-                    await Idle(ToastFade);
+                    await Idle(0.8);
 
                     // The skill's own weapon list is the permission, so switch
                     // to the first carried weapon it accepts.
@@ -72,7 +72,7 @@ public partial class PlayMode : Node
                     for (var i = 0; i < instances; i++)
                     {
                         // Player presses the key again for the next instance.
-                        if (i > 0) { Say("!ready"); await Idle(ToastFade); }
+                        if (i > 0) { Say("!ready"); await Idle(0.8); }
 
                         if (s.Target == 2)
                         {
@@ -97,7 +97,7 @@ public partial class PlayMode : Node
                             waited += 0.25;
                         }
 
-                        await Idle(s.Target == 2 ? ToastFade : ActionComboReset);
+                        await Idle(s.Target == 2 ? 0.8 : 1.5f);
                     }
                     var own = hits.Where(FromSkill).ToList();
                     var parts = new List<string>();

@@ -225,16 +225,16 @@ public partial class PlayMode : Node
 		_wpnName = layer.Open("w_smith_wpnname");
 		// The next-level field keeps its top and moves right.
 		Control close = _wpnLvUp.Get<Control>("next_wlv");
-		if (close != null) Move(close, PickUpRange, close.OffsetTop);
+		if (close != null) Move(close, 110f, close.OffsetTop);
 		foreach (UiFrame sub in new[] { _wpnLvUp, _wpnType, _wpnName })
 		{
 			sub.Visible = false;
 			Control ok = sub.Get<Control>("button_confirm");
-			if (ok != null) Place(ok, CountFieldDrop, sub.Size.Y - 52, 106, 32);
+			if (ok != null) Place(ok, 22f, sub.Size.Y - 52, 106, 32);
 			Control back = sub.Get<Control>("button_back");
 			if (back != null)
 			{
-				Place(back, CountFieldDrop + 106 + 6, sub.Size.Y - 52, 106, 32);
+				Place(back, 22f + 106 + 6, sub.Size.Y - 52, 106, 32);
 				if (back is BaseButton b) b.Pressed += () => sub.Visible = false;
 			}
 
@@ -371,11 +371,11 @@ public partial class PlayMode : Node
 	{
 		if (ready && _wpnAlarm == null && _homePoint != null)
 		{
-			var requestor = new Control { MouseFilter = Control.MouseFilterEnum.Ignore, Size = new Vector2(RequestorShift, RequestorShift) };
+			var requestor = new Control { MouseFilter = Control.MouseFilterEnum.Ignore, Size = new Vector2(34f, 34f) };
 			Control sign = _homePoint?.Get<Control>("other_user_switch_effect");
 			if (sign != null)
 			{
-				var rooms = (Control)sign.Duplicate(MenuShip);
+				var rooms = (Control)sign.Duplicate(15);
 				rooms.Visible = true;
 				rooms.MouseFilter = Control.MouseFilterEnum.Ignore;
 				Place(rooms, -8, sign.Size);
@@ -387,7 +387,7 @@ public partial class PlayMode : Node
 				TextureNormal = GD.Load<Texture2D>("res://assets/ui/image/icon_alarm_maxwxp.png"),
 				IgnoreTextureSize = true,
 				StretchMode = TextureButton.StretchModeEnum.Scale,
-				Size = new Vector2(RequestorShift, RequestorShift),
+				Size = new Vector2(34f, 34f),
 				TooltipText = Loc.T("Your weapon is ready to grow.\nVisit a Blacksmith to upgrade it."),
 			};
 			marker.Pressed += () => _equip.Visible = true;
@@ -418,7 +418,7 @@ public partial class PlayMode : Node
 		Vector2 size = _wpnAlarm.GetParentAreaSize();
 		_wpnAlarm.Position = Modern
 			? new Vector2(size.X / 2 - _wpnAlarm.Size.X / 2, size.Y - MhHotbarTop - _wpnAlarm.Size.Y - 14)
-			: new Vector2(size.X / 2 - ChairReach, size.Y * 0.73f);
+			: new Vector2(size.X / 2 - 60f, size.Y * 0.73f);
 	}
 
 	private void RefreshWeaponUpgrade()

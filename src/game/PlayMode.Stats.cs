@@ -96,23 +96,23 @@ public partial class PlayMode : Node
 	}
 
 	void TickStamina(float dt, bool moving, bool typing) {
-		// Server (3.1): running drains 20/s and only while the walk command repeats; newly measured,
+		// Server: running drains 20/s and only while the walk command repeats; newly measured,
 		// 25/s back after 0.8 s off or 0, and a spent bar comes back to life at 25.
 		bool want = ActionMode && moving && !typing && !_swimming && !_dead && (KeyBindings.Held("run") || _testSprint);
 		if (_airborne) want = _sprinting;
 		_sprinting = want && !_exhausted && _stamina > 0f;
 		if (_sprinting) {
-			_stamina = Math.Max(0f, _stamina - 20f * dt);
+			_stamina = Math.Max(0f, _stamina - SprintDrain * dt);
 			_staminaIdle = 0f;
 			if (_stamina <= 0f) _exhausted = true;
-		} else if ((_staminaIdle += dt) >= 0.8f)
-			_stamina = Math.Min(_staminaMax, _stamina + 25f * dt);
-		if (_exhausted && _stamina >= 25f) _exhausted = false;
+		} else if ((_staminaIdle += dt) >= StaminaRegenDelay)
+			_stamina = Math.Min(_staminaMax, _stamina + StaminaRegen * dt);
+		if (_exhausted && _stamina >= StaminaRecover) _exhausted = false;
 		// The ramp climbs across a fifth of a second.  The eased factor drops
 		// through the hit stop so the slowdown is felt, not just the timer.
-		_sprintRamp = _sprinting ? Math.Min(1f, _sprintRamp + dt / 0.2f) : 0f;
+		_sprintRamp = _sprinting ? Math.Min(1f, _sprintRamp + dt / SprintRampTime) : 0f;
 		float factor = HitStopping(dt) ? HitStopScale
-			: _act.Active || _airborne ? 1f : Mathf.MoveToward((float)_me.Player.SpeedScale, SprintFactor, dt * 4f);
+			: _act.Active || _airborne ? 1f : Mathf.MoveToward(_me.Player.SpeedScale, SprintFactor, dt * 4f);
 		if (_me.Player.SpeedScale != factor) _me.Player.SpeedScale = factor;
 		UpdateStaminaBar();
 	}

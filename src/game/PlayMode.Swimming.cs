@@ -16,7 +16,7 @@ public partial class PlayMode : Node
     /// selected group's give line filled in and recolored against the player's inventory.</summary>
     private void FillSupplySlots(string prefix, ShopItem[] items, bool give)
     {
-        for (int i = 1; i <= 5; i++)
+        for (int i = 1; i <= SupplySlots; i++)
         {
             var slot = _supply.Get<UiSlot>(prefix + i);
             if (slot is null) continue;
@@ -68,7 +68,7 @@ public partial class PlayMode : Node
     private float? WaterAt(Vector3 feetUe, float reach)
     {
         var map = MapRoot.GlobalTransform;
-        var hit = _body.GetWorld3D().DirectSpaceState.IntersectRay(Ray(map * (feetUe + new Vector3(0, 0, reach)), map * (feetUe - new Vector3(0, 0, ZPickRadius)), 2));
+        var hit = _body.GetWorld3D().DirectSpaceState.IntersectRay(Ray(map * (feetUe + new Vector3(0, 0, reach)), map * (feetUe - new Vector3(0, 0, ZPickRadius)), WaterLayer));
         if (hit.Count != 0) return (map.AffineInverse() * hit["position"].AsVector3()).Z;
         return null;
     }
@@ -84,11 +84,11 @@ public partial class PlayMode : Node
         float surface;
         if (WaterAt(feetUe, reach) is float atReach) surface = atReach;
         else if (!_swimming && WaterAt(feetUe, MaxDive) is float atDive && atDive > feetUe.Z
-            && _body.GetWorld3D().DirectSpaceState.IntersectRay(Ray(map * (feetUe + new Vector3(0, 0, 20f)), map * new Vector3(feetUe.X, feetUe.Y, atDive), 1)).Count == 0)
+            && _body.GetWorld3D().DirectSpaceState.IntersectRay(Ray(map * (feetUe + new Vector3(0, 0, 20f)), map * new Vector3(feetUe.X, feetUe.Y, atDive), GroundLayer)).Count == 0)
             // Standing still, much deeper still becomes water -- but only where the column upward is clear.
             surface = atDive;
         else return null;
-        var hit = _body.GetWorld3D().DirectSpaceState.IntersectRay(Ray(map * new Vector3(feetUe.X, feetUe.Y, surface + 1f), map * new Vector3(feetUe.X, feetUe.Y, surface - MaxDive - 1f), 1));
+        var hit = _body.GetWorld3D().DirectSpaceState.IntersectRay(Ray(map * new Vector3(feetUe.X, feetUe.Y, surface + 1f), map * new Vector3(feetUe.X, feetUe.Y, surface - MaxDive - 1f), GroundLayer));
         if (hit.Count == 0) return null;
         float depth = (map.AffineInverse() * hit["position"].AsVector3()).Z;
         if (surface - depth <= 100f || surface - depth > MaxDive) return null;
@@ -99,7 +99,7 @@ public partial class PlayMode : Node
 
     /// <summary>The water surface under the player while there is deep water to stand in, minus the
     /// clearance, so the player rides in the water by the feet as swimming.lua puts it.</summary>
-    private float? SwimLevel(Vector3 feetUe) => DeepWater(feetUe) is (float surface, _) ? surface - 100f : null;
+    private float? SwimLevel(Vector3 feetUe) => DeepWater(feetUe) is (float surface, _) ? surface - SwimDepth : null;
 
     /// <summary>Toggles swimming for deep water and moves the player up and down in it; out of the water the
     /// player is snapped to the ground.</summary>
@@ -118,7 +118,7 @@ public partial class PlayMode : Node
             if (AutoDive == 0 && !jumping && _pursueZ is float target)
                 dz = Mathf.Clamp(target - _me.FeetPos.Z, -RunSpeed * dt, RunSpeed * dt);
             _pursueZ = null;
-            float feetZ = Mathf.Clamp(_me.FeetPos.Z + dz, bottom, top - 100f);
+            float feetZ = Mathf.Clamp(_me.FeetPos.Z + dz, bottom, top - SwimDepth);
             var o = Character.Position;
             if (!Mathf.IsEqualApprox(o.Z, feetZ - _me.FootHeight)) { o.Z = feetZ - _me.FootHeight; Character.Position = o; _dirty = true; }
         }
@@ -149,7 +149,7 @@ public partial class PlayMode : Node
         TickWaterFx(dt);
         _oxygenLeft = Underwater
             ? Mathf.Max(_oxygenLeft - dt, 0f)
-            : Mathf.Min(_oxygenLeft + 30f * dt, _oxygenMax);
+            : Mathf.Min(_oxygenLeft + BreathRefill * dt, _oxygenMax);
         UpdateBreathGauge();
         LayoutGauges();
         if (_handsHidden != _swimming)
@@ -208,7 +208,7 @@ public partial class PlayMode : Node
     private void UpdateBreathGauge()
     {
         float frac = _oxygenLeft / Mathf.Max(_oxygenMax, 0.001f);
-        ShowGauge(_breathGauge, frac, warn: frac < 0.2f, show: frac < 0.999f && !_dead);
+        ShowGauge(_breathGauge, frac, warn: frac < BreathWarn, show: frac < 0.999f && !_dead);
     }
 
     private void FeedObtained(string name, int count, int icon)
@@ -283,7 +283,7 @@ public partial class PlayMode : Node
     private void BuildTargetMenu()
     {
         _targetMenu = new PopupMenu { Visible = false };
-        _targetMenu.AddThemeFontSizeOverride("font_size", MenuJobs);
+        _targetMenu.AddThemeFontSizeOverride("font_size", 13);
         _targetMenu.IdPressed += id =>
         {
             var v = World.ViewOf(_target);
@@ -369,14 +369,14 @@ public partial class PlayMode : Node
             side = ObjectFront.TryGetValue(v.Model, out var front) ? npc.Node.GlobalTransform.Basis * front
                 : _me.Node.GlobalPosition - npc.Node.GlobalPosition; // towards the avatar, as for a person
             head = npc.Node.GlobalTransform * new Vector3(0, 0, (npc.HeadHeight + npc.FootHeight) / 2);
-            dist = Mathf.Max(1.5f, (npc.HeadHeight - npc.FootHeight) * 0.02f * TalkObjectFit);
+            dist = Mathf.Max(TalkObjectMin, (npc.HeadHeight - npc.FootHeight) * 0.02f * TalkObjectFit);
         }
         side.Y = 0;
         if (side.LengthSquared() < 1e-6f) return;
         side = side.Normalized();
         var forward = -side;
         var shoulder = forward.Cross(Vector3.Up).Normalized(); // camera to the avatar's right
-        Vector3 look = head + side * dist + Vector3.Up * 0.05f, eye = head + shoulder * TalkCamSide - Vector3.Up * 0.25f;
+        Vector3 look = head + side * dist + Vector3.Up * 0.05f, eye = head + shoulder * TalkCamSide - Vector3.Up * TalkCamDrop;
         var lookPose = new Transform3D(Basis.LookingAt(eye - look, Vector3.Up), look);
         float w = Mathf.SmoothStep(0f, 1f, _talkBlend); // the eased blend
         Camera.GlobalTransform = Camera.GlobalTransform.InterpolateWith(lookPose, w);
@@ -456,7 +456,7 @@ public partial class PlayMode : Node
         if (_walkTime > 4f)
         {
             GD.Print($"[teste] {(_walkCheat ? "cliente adulterado" : "cliente normal")}: menor distancia ao centro do NPC = {_minDist:0} " +
-                     $"(soma dos raios = {30f + v.Radius:0}), correcoes do servidor = {_corrections}");
+                     $"(soma dos raios = {Rules.PlayerRadius + v.Radius:0}), correcoes do servidor = {_corrections}");
             _walkInto = null;
         }
     }

@@ -31,7 +31,7 @@ public partial class PlayMode : Node
     private static readonly Color ChatNormal = new(1f, 1f, 1f);
     private static readonly (Color color, int tab)[] ChatModes =
     {
-        (ChatNormal, 0), (Color.FromHtml("#FF4C4A"), 5), (Color.FromHtml("#E979F9"), 4), (Color.FromHtml("#40DFF9"), 2),
+        (ChatNormal, LogGeneral), (Color.FromHtml("#FF4C4A"), LogShout), (Color.FromHtml("#E979F9"), LogChannel), (Color.FromHtml("#40DFF9"), LogParty),
     };
     private static readonly Color SysColor = new(0.89f, 0.89f, 0.89f);
     private static readonly Color BattleColor = new(1f, 0.58f, 0.38f);
@@ -121,7 +121,7 @@ public partial class PlayMode : Node
     {
         ShadingMode = BaseMaterial3D.ShadingModeEnum.Unshaded,
         BlendMode = BaseMaterial3D.BlendModeEnum.Add,
-        AlbedoColor = new Color(McIdleAlpha, McIdleAlpha, 0.11f),
+        AlbedoColor = new Color(0.12f, 0.12f, 0.11f),
         DepthDrawMode = BaseMaterial3D.DepthDrawModeEnum.Disabled,
     };
 
@@ -135,9 +135,9 @@ public partial class PlayMode : Node
         [10] = Loc.N("Head"),
         [11] = Loc.N("Back"),
         [12] = Loc.N("Back"),
-        [MenuJobs] = Loc.N("Face"),
+        [13] = Loc.N("Face"),
         [14] = Loc.N("Ring"),
-        [MenuShip] = Loc.N("Necklace"),
+        [15] = Loc.N("Necklace"),
         [16] = Loc.N("Belt"),
         [17] = Loc.N("Earring"),
         [18] = Loc.N("Ammunition"),
@@ -183,7 +183,7 @@ public partial class PlayMode : Node
     private static readonly Color McWorldTag = new(0.95f, 0.8f, 0.3f);
 
     private static readonly Vector2 MhFrameFace = new(362.5f, 333f);
-    private static readonly Rect2 MhFrameHp = new(701f, PetContentLeft, 1356f, 102f);
+    private static readonly Rect2 MhFrameHp = new(701f, 242f, 1356f, 102f);
     private static readonly Rect2 MhFrameSp = new(694f, 403f, 1339f, 98f);
     private static readonly Vector3 MhFaceFrom = new(1f, 0f, 0.08f);
 
@@ -198,7 +198,7 @@ public partial class PlayMode : Node
     {
         [1] = ("icon_npcchat_daily.bmp", Loc.N("Talk")),
         [2] = ("icon_npcchat_location.bmp", Loc.N("Directions")),
-        [3] = ("icon_npcchat_qn.bmp", Loc.N("Quests")),
+        [MenuQuests] = ("icon_npcchat_qn.bmp", Loc.N("Quests")),
         [4] = ("icon_npcchat_qr.bmp", Loc.N("Personal request")),
         [5] = ("icon_npcchat_qs.bmp", Loc.N("Scenario")),
         [6] = ("icon_npcchat_qe.bmp", Loc.N("Event request")),
@@ -218,21 +218,21 @@ public partial class PlayMode : Node
         [44] = ("icon_npcchat_event.bmp", Loc.N("Event")),
         [45] = ("icon_npcchat_event.bmp", Loc.N("Event")),
         [46] = ("icon_npcchat_location.bmp", Loc.N("Travel")),
-        [50] = ("icon_npcchat_event.bmp", Loc.N("PvP ranking")),
+        [MenuPvpRanking] = ("icon_npcchat_event.bmp", Loc.N("PvP ranking")),
     };
 
     private static readonly string QuestAccept = Loc.N("Accept the request.");
     private static readonly string QuestDecline = Loc.N("Decline.");
 
     private static readonly string[] AudioBuses = { "Master", "Effects", "Music", "Ambient" };
-    private static readonly float[] ViewFar = { 400f, ZPickRadius, 3000f, GroundProbe };
+    private static readonly float[] ViewFar = { 400f, 1000f, 3000f, 6000f };
     internal static readonly float[] CharacterFar = { 45f, 90f, 150f, 0f };
     private static readonly string[] LootRadios = { "loot_item_free", "loot_item_order", "loot_item_person" };
     private static readonly string[] ExpRadios = { "divide_exp_clv", "divide_exp_dmg" };
 
     private static readonly Color PvpEnemyName = new(1f, 0.3f, 0.25f);
     private static readonly Color PvpFeedColor = new(1f, 0.6f, 0.45f);
-    private static readonly float[] RankCols = { 40f, 190f, MnMarginRight, MnMarginRight, ChairReach };
+    private static readonly float[] RankCols = { 40f, 190f, 70f, 70f, 60f };
 
     private static readonly (string Kind, string Label)[] QuestKinds =
     {
@@ -248,7 +248,7 @@ public partial class PlayMode : Node
 
     private static readonly string[] SmithOptions = { Loc.N("Repairing"), Loc.N("Weapon Type"), Loc.N("Upgrade Weapon"), Loc.N("Weapon Name") };
 
-    private static readonly Color FeedItem = new(0.6f, TalkCamSide, 1f);
+    private static readonly Color FeedItem = new(0.6f, 0.9f, 1f);
     private static readonly Color FeedExp = new(0.75f, 0.6f, 1f);
     private static readonly Color FeedZeny = new(1f, 0.85f, 0.35f);
 
@@ -258,7 +258,7 @@ public partial class PlayMode : Node
     };
 
     private static readonly Color WaterTint = new(0.11f, 0.42f, 0.47f);
-    private static readonly Color UnderwaterFog = new(McIdleAlpha, 0.45f, 0.52f);
+    private static readonly Color UnderwaterFog = new(0.12f, 0.45f, 0.52f);
 
     private static readonly (string, int, float, int, string)[] EquipCells =
     {
@@ -286,11 +286,11 @@ public partial class PlayMode : Node
         ("slot_hand_l_2", HandLGhost, 1, 1, Loc.N("Left\nHand 2")),
     };
 
-    private static readonly Color CellBg = new(0.11f, 0.11f, McIdleAlpha, 0.95f);
+    private static readonly Color CellBg = new(0.11f, 0.11f, 0.12f, 0.95f);
     private static readonly Color CellBorder = new(0.3f, 0.3f, 0.32f);
     private static readonly Color CellGold = new(0.85f, 0.7f, 0.3f);
     private static readonly Color CellText = new(0.78f, 0.78f, 0.78f);
-    private static readonly Color CellBroken = new(TalkCamSide, 0.25f, 0.2f);
+    private static readonly Color CellBroken = new(0.9f, 0.25f, 0.2f);
 
     /// Greyed, half-transparent look for empty equipment cells.
     private static readonly ShaderMaterial GhostMaterial = new()
@@ -310,7 +310,7 @@ public partial class PlayMode : Node
 
     private static readonly (int size, Color fill, Color outline)[] WorldMapFonts =
     {
-        (12, Color.Color8(255, 220, 183, 255), Color.Color8(75, (byte)MpNameMax, 4, 255)),
+        (12, Color.Color8(255, 220, 183, 255), Color.Color8(75, 24, 4, 255)),
         (14, Color.Color8(70, 71, 3, 255), Color.Color8(178, 178, 56, 150)),
         (14, Color.Color8(105, 48, 18, 255), Color.Color8(190, 155, 45, 150)),
         (14, Color.Color8(255, 0, 0, 255), Color.Color8(50, 50, 50, 255)),
@@ -330,11 +330,11 @@ public partial class PlayMode : Node
     /// Run up to <paramref name="m"/> in short steps, then face it.
     private async Task WalkUpTo(EntityView m)
     {
-        for (int i = 0; i < McMaxLines && FlatDistance(m.Character.Node) > m.Radius + 90f; i++)
+        for (int i = 0; i < 200 && FlatDistance(m.Character.Node) > m.Radius + 90f; i++)
         {
             Vector3 d = m.Character.FeetPos - _me.FeetPos;
             d.Z = 0f;
-            Step(d.Normalized(), RunSpeed * HitStopScale);
+            Step(d.Normalized(), RunSpeed * 0.05f);
             await Wait(0.05);
         }
         FaceToward(m);

@@ -24,7 +24,7 @@ public partial class PlayMode {
 			}
 			img.GenerateMipmaps();
 			_destRing = new MeshInstance3D {
-				Mesh = new PlaneMesh { Size = new Vector2(TalkObjectFit, TalkObjectFit) },
+				Mesh = new PlaneMesh { Size = new Vector2(1.1f, 1.1f) },
 				TopLevel = true, CastShadow = GeometryInstance3D.ShadowCastingSetting.Off, Layers = 1u << 19,
 			};
 			_destRing.MaterialOverride = new StandardMaterial3D {
@@ -153,7 +153,7 @@ public partial class PlayMode {
 		var header = new HBoxContainer { MouseFilter = Control.MouseFilterEnum.Ignore };
 		header.AddThemeConstantOverride("separation", 8);
 		header.AddChild(TipIcon($"res://assets/ui/item_icon/{info.Icon}.dds"));
-		var nameL = TipText(info.Name, equip ? EquipGreen : Colors.White, MenuJobs);
+		var nameL = TipText(info.Name, equip ? EquipGreen : Colors.White, 13);
 		nameL.SizeFlagsVertical = Control.SizeFlags.ShrinkBegin;
 		header.AddChild(nameL);
 		box.AddChild(header);
@@ -195,7 +195,7 @@ public partial class PlayMode {
 		// The flavor text gets its own line.
 		if (d.Desc != "") { box.AddChild(TipLine()); box.AddChild(TipRich(d.Desc)); }
 		// The row under the flavor: what the right-click does.
-		if (hint != null) { box.AddChild(TipLine()); box.AddChild(TipText(hint, new Color(1, 0.85f, McIdleControls))); }
+		if (hint != null) { box.AddChild(TipLine()); box.AddChild(TipText(hint, new Color(1, 0.85f, 0.4f))); }
 		return panel;
 	}
 
@@ -207,7 +207,7 @@ public partial class PlayMode {
 		header.AddThemeConstantOverride("separation", 8);
 		header.AddChild(TipIcon($"res://assets/ui/skill_icon/{s.Icon}.dds"));
 		var text = new VBoxContainer { MouseFilter = Control.MouseFilterEnum.Ignore, SizeFlagsVertical = Control.SizeFlags.ExpandFill };
-		text.AddChild(TipText($"{s.Name} LV {s.Level}", EquipGreen, MenuJobs));
+		text.AddChild(TipText($"{s.Name} LV {s.Level}", EquipGreen, 13));
 		var typeL = TipText(Loc.T(s.Type == 1 ? Loc.N("Basic Attack")
 			: s.Type == 2 ? Loc.N("Passive Skill") : Loc.N("Active Skill")), Colors.White);
 		typeL.SizeFlagsVertical = Control.SizeFlags.Expand | Control.SizeFlags.ShrinkEnd;
@@ -233,9 +233,9 @@ public partial class PlayMode {
 
 	/// <summary>The plain panel every tooltip shares: charcoal fill, grey 1px border, white text.</summary>
 	static (PanelContainer panel, VBoxContainer box) TipPanel() {
-		var panel = new PanelContainer { MouseFilter = Control.MouseFilterEnum.Ignore, CustomMinimumSize = new Vector2(PetPortraitHeight, 0) };
+		var panel = new PanelContainer { MouseFilter = Control.MouseFilterEnum.Ignore, CustomMinimumSize = new Vector2(250f, 0) };
 		panel.AddThemeStyleboxOverride("panel", new StyleBoxFlat {
-			BgColor = new Color(HitStopScale, HitStopScale, HitStopScale, TalkCamSide),
+			BgColor = new Color(0.05f, 0.05f, 0.05f, 0.9f),
 			BorderColor = TipGrey, BorderWidthLeft = 1, BorderWidthTop = 1,
 			BorderWidthRight = 1, BorderWidthBottom = 1,
 			CornerRadiusTopLeft = 3, CornerRadiusTopRight = 3, CornerRadiusBottomLeft = 3, CornerRadiusBottomRight = 3,
@@ -256,7 +256,7 @@ public partial class PlayMode {
 
 	/// <summary>A thin 1px rule between the tooltip's sections.</summary>
 	static Control TipLine() => new ColorRect {
-		Color = new Color(McIdleControls, McIdleControls, McIdleControls, 0.8f),
+		Color = new Color(0.4f, 0.4f, 0.4f, 0.8f),
 		CustomMinimumSize = new Vector2(0, 1),
 		MouseFilter = Control.MouseFilterEnum.Ignore,
 	};
@@ -295,7 +295,7 @@ public partial class PlayMode {
 		var l = new RichTextLabel {
 			BbcodeEnabled = true, FitContent = true, ScrollActive = false,
 			MouseFilter = Control.MouseFilterEnum.Ignore, Text = text,
-			CustomMinimumSize = new Vector2(PetPortraitHeight, 0), AutowrapMode = TextServer.AutowrapMode.WordSmart,
+			CustomMinimumSize = new Vector2(250f, 0), AutowrapMode = TextServer.AutowrapMode.WordSmart,
 		};
 		l.AddThemeFontSizeOverride("normal_font_size", 12);
 		l.AddThemeColorOverride("default_color", Colors.White);
@@ -311,12 +311,12 @@ public partial class PlayMode {
 		var bar = new ProgressBar {
 			MinValue = 0, MaxValue = max, Value = cur, ShowPercentage = false,
 			MouseFilter = Control.MouseFilterEnum.Ignore,
-			CustomMinimumSize = new Vector2(WaterReach, 14), SizeFlagsVertical = Control.SizeFlags.ShrinkCenter,
+			CustomMinimumSize = new Vector2(140f, 14), SizeFlagsVertical = Control.SizeFlags.ShrinkCenter,
 		};
 		bar.AddThemeStyleboxOverride("background", new StyleBoxFlat { BgColor = new Color(0.2f, 0.2f, 0.2f, 1) });
 		bar.AddThemeStyleboxOverride("fill", new StyleBoxFlat {
-			BgColor = cur * 4 < max ? new Color(TalkCamSide, 0.35f, 0.3f, 1) : new Color(0.93f, 0.85f, 0.68f, 1) });
-		var l = TipText($"{cur} / {max}", new Color(0.15f, McIdleAlpha, 0.08f, 1), 11);
+			BgColor = cur * 4 < max ? new Color(0.9f, 0.35f, 0.3f, 1) : new Color(0.93f, 0.85f, 0.68f, 1) });
+		var l = TipText($"{cur} / {max}", new Color(0.15f, 0.12f, 0.08f, 1), 11);
 		l.HorizontalAlignment = HorizontalAlignment.Center;
 		l.SetAnchorsPreset(Control.LayoutPreset.FullRect);
 		bar.AddChild(l);
@@ -326,7 +326,7 @@ public partial class PlayMode {
 
 	/// <summary>The selectable jobs: Novice and those of the player's own race, minus the current one.</summary>
 	(string name, int job)[] JobChoices() =>
-		(World.OwnLook?.Race == 1 ? EllrJobs : NormanJobs).Prepend(NoviceJob)
+		(World.OwnLook?.Race == RaceEllr ? EllrJobs : NormanJobs).Prepend(NoviceJob)
 			.Where(j => Loc.T(j.name) != World.OwnStats?.Job).ToArray();
 
 	/// <summary>The R2 job changer: pick a job (Novices of job level 5+ only), then
@@ -354,14 +354,14 @@ public partial class PlayMode {
 		// and none without ground to take off from: the body must not bob forever.
 		if (_airborne || _dead || _swimming || _jumpReady > 0 || GroundRay(MapRoot.GlobalTransform * _me.FeetPos).Count == 0) return;
 		// Mid-action: the hop is held and fires when the action cuts itself short.
-		if (!_act.ActionCuts) { _jumpBuffer = 0.35f; return; }
+		if (!_act.ActionCuts) { _jumpBuffer = JumpBufferTime; return; }
 		_jumpBuffer = 0;
 		SendPosition();   // the server must be standing where we take off from
 		_server.Send(new JumpIntent());
 		_airborne = true;
 		_vz = JumpSpeed;
 		_airVel = _moveVel;   // keep the heading run at takeoff: momentum jump
-		_jumpReady = 0.8f;
+		_jumpReady = JumpCooldown;
 		PlayAir(AnimJump, 1.032258f, AnimAct.Air);   // AniClip.Jump's 31-frame ramp
 	}
 
@@ -380,7 +380,7 @@ public partial class PlayMode {
 		_jumpReady -= dt;
 		if (!_airborne && !_swimming) {
 			float? gap = GapBelow();
-			if (gap != null && gap > 45f) {   // a ledge or a box edge: step off it
+			if (gap != null && gap > StepDown) {   // a ledge or a box edge: step off it
 				_airborne = true;
 				_vz = 0;
 				_airVel = _moveVel;   // stepping off a ledge keeps the heading

@@ -140,7 +140,7 @@ public partial class PlayMode : Node
 		// esperar a barra de progresso começar
 		var lastMsec = 0;
 		while (lastMsec < 50 && _castEnd <= 0) { await ToSignal(GetTree().CreateTimer(0.1, ignoreTimeScale: true), SceneTreeTimer.SignalName.Timeout); lastMsec++; }
-		_orbitYaw += SwingFinisherArc; // um quarto de volta na câmera
+		_orbitYaw += Mathf.Pi / 2f; // um quarto de volta na câmera
 		await ToSignal(GetTree().CreateTimer(0.3, ignoreTimeScale: true), SceneTreeTimer.SignalName.Timeout);
 		Step("usar_inicio");
 		await ToSignal(GetTree().CreateTimer(0.9, ignoreTimeScale: true), SceneTreeTimer.SignalName.Timeout);

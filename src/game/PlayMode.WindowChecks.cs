@@ -23,7 +23,7 @@ public partial class PlayMode : Node
             win.Position = (_uiLayer.Root.Size - win.Size) / 2;
             await FrameWait(2);
             var before = win.GlobalPosition;
-            var grab = win.GetGlobalRect().Position + new Vector2(win.GetGlobalRect().Size.X * 0.35f, MwKeyRowShift);
+            var grab = win.GetGlobalRect().Position + new Vector2(win.GetGlobalRect().Size.X * 0.35f, 12f);
             var t = GetViewport().GetFinalTransform();
             var p = t * grab;
             GetViewport().PushInput(new InputEventMouseMotion { Position = p, GlobalPosition = p });
@@ -62,14 +62,14 @@ public partial class PlayMode : Node
             .Substring("--windows=".Length).Split(',');
         var names = list ?? new[] { "w_status", "w_equipment", "w_skill_tile",
             "w_option_game", "w_post", "w_inven_list" };
-        var x = new Vector2(20f, ChairReach);
+        var x = new Vector2(20f, 60f);
         foreach (var f in _uiLayer.Root.GetChildren(false).OfType<UiFrame>().Where((UiFrame f) => names.Contains(f.FrameName)))
         {
             f.Visible = true;
             if (x.X + f.Size.X > _uiLayer.Root.Size.X)
                 x = new Vector2(20f, x.Y + 500f);
             f.Position = x;
-            x.X += f.Size.X + MwKeyRowShift;
+            x.X += f.Size.X + 12f;
         }
         await ToSignal(GetTree().CreateTimer(1), SceneTreeTimer.SignalName.Timeout);   // drawn, and the per-frame layout settled
         var windows = System.Array.Find(OS.GetCmdlineUserArgs(), (string a) => a.StartsWith("--snap="));
@@ -90,7 +90,7 @@ public partial class PlayMode : Node
         }
         _chatInput.ReleaseFocus();     // idle: no focus on the input
         GetViewport().WarpMouse(GetViewport().GetVisibleRect().Size / 2);   // away from the window, or it brightens
-        await WaitSeconds(ActionComboReset);
+        await WaitSeconds(1.5f);
         var snap = System.Array.Find(OS.GetCmdlineUserArgs(), (string a) => a.StartsWith("--snap="))?.Substring("--snap=".Length) ?? "user://feed.png";
         GetViewport().GetTexture().GetImage().SavePng(snap.Replace(".png", "_parado.png"));
         GD.Print($"[teste] chat parado: fundo {_mc.SelfModulate.A:0.00}, foco {_chatInput.HasFocus()}, mouse em cima {_mc.GetGlobalRect().HasPoint(_mc.GetGlobalMousePosition())}, CLV {World.OwnStats?.Clv} CXP {World.OwnStats?.Cxp}");
@@ -116,7 +116,7 @@ public partial class PlayMode : Node
         {
             GetWindow().Mode = Window.ModeEnum.Windowed;
             GetWindow().Size = new Vector2I(int.Parse(resize[0]), int.Parse(resize[1]));
-            await WaitSeconds(ActionComboReset);
+            await WaitSeconds(1.5f);
             GD.Print($"[teste] hud tela: {_uiLayer.Root.Size}");
             shot("redimensionado");
             GetViewport().GetTexture().GetImage().SavePng(snap);
@@ -163,15 +163,15 @@ public partial class PlayMode : Node
     public async void TestTalkQuests()
     {
         AutoTarget(false);
-        for (var i = 0; i < 150 && System.Array.IndexOf(_npcMenu, 3) < 0; i++)    // wait for the NPC's buttons
+        for (var i = 0; i < 150 && System.Array.IndexOf(_npcMenu, MenuQuests) < 0; i++)    // wait for the NPC's buttons
             await ToSignal(GetTree().CreateTimer(0.1), SceneTreeTimer.SignalName.Timeout);
         GD.Print("[teste] conversa: botoes " + string.Join(",", _npcMenu));
-        if (System.Array.IndexOf(_npcMenu, 3) < 0)
+        if (System.Array.IndexOf(_npcMenu, MenuQuests) < 0)
         {
             GD.Print("[teste] conversa: o NPC nao tem missoes para este personagem agora");
             return;
         }
-        PickNpcButton(System.Array.IndexOf(_npcMenu, 3));
+        PickNpcButton(System.Array.IndexOf(_npcMenu, MenuQuests));
         if (System.Array.Exists(OS.GetCmdlineUserArgs(), (string a) => a == "--offer"))    // also print the third screen
         {
             for (var i = 0; i < 50 && (!_npcSelect.Visible || _npcOptions.Length == 0); i++)
@@ -207,12 +207,12 @@ public partial class PlayMode : Node
         }
         SetTarget(best);                                                   // left click's own target
         _talkTo = best != null;                                            // and walk over to it
-        for (var i = 0; i < 150 && System.Array.IndexOf(_npcMenu, 3) < 0; i++)       // it has to arrive before its panel shows
+        for (var i = 0; i < 150 && System.Array.IndexOf(_npcMenu, MenuQuests) < 0; i++)       // it has to arrive before its panel shows
             await Sleep(0.1);
         GD.Print("[teste] conversa com " + (_target != null && World.ViewOf(_target) is EntityView av ? av.Model : "?") + ": botoes " + string.Join(",", _npcMenu));
         await Sleep(12);                                                   // leave the panel up for a look
-        if (System.Array.IndexOf(_npcMenu, 3) >= 0)
-            PickNpcButton(System.Array.IndexOf(_npcMenu, 3));     // leave a dialogue open, so that can be seen as well
+        if (System.Array.IndexOf(_npcMenu, MenuQuests) >= 0)
+            PickNpcButton(System.Array.IndexOf(_npcMenu, MenuQuests));     // leave a dialogue open, so that can be seen as well
     }
 
     /// <summary>Queue the named scene, wait for it to start, advance it a few lines

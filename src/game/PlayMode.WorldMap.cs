@@ -56,7 +56,7 @@ public partial class PlayMode : Node
             var bar = new Panel { MouseFilter = Control.MouseFilterEnum.Ignore };
             bar.AddThemeStyleboxOverride("panel", stat);
             f.AddChild(bar);
-            Place(bar, 364, y + 1, 222, 18);
+            Place(bar, 364, y + 1, CharBarW, 18);
             var fill = new Panel { MouseFilter = Control.MouseFilterEnum.Ignore };
             fill.AddThemeStyleboxOverride("panel", new StyleBoxFlat
             { BgColor = color, CornerRadiusTopLeft = 3, CornerRadiusTopRight = 3, CornerRadiusBottomLeft = 3, CornerRadiusBottomRight = 3 });
@@ -93,7 +93,7 @@ public partial class PlayMode : Node
 
         var frame = new ColorRect { Color = new Color(1, 1, 1, 0.25f), MouseFilter = Control.MouseFilterEnum.Ignore };
         f.AddChild(frame);
-        Place(frame, 320, PetContentLeft, 264, 1);
+        Place(frame, 320, 242f, 264, 1);
 
         if (_equip.Get<Control>("avo_def") is { } avo)
         {
@@ -107,7 +107,7 @@ public partial class PlayMode : Node
         {
             resist.Reparent(f, false);
             resist.Visible = true;
-            Place(resist, 322, CommunityPageWidth, 290, 40);
+            Place(resist, 322, 360f, 290, 40);
             resist.Scale = new Vector2(0.92f, 1.2f);
         }
 
@@ -127,12 +127,12 @@ public partial class PlayMode : Node
     private void ComputeMapBounds(List<Vector3> faces)
     {
         if (faces.Count == 0) return;
-        int step = Math.Max(1, faces.Count / PromiseStoneIcon);
+        int step = Math.Max(1, faces.Count / 200000);
         List<float> xs = [], zs = [];
         float top = float.MinValue, low = float.MaxValue;
         for (int i = 0; i < faces.Count; i += step) { xs.Add(faces[i].X); zs.Add(faces[i].Z); top = Math.Max(top, faces[i].Y); low = Math.Min(low, faces[i].Y); }
         xs.Sort(); zs.Sort();
-        int a = (int)(xs.Count * 0.02f), b = (int)(xs.Count * 0.98f) - 1;
+        int a = (int)(xs.Count * WorldMapTrim), b = (int)(xs.Count * 0.98f) - 1;
         _mapBounds = new Aabb(new Vector3(xs[a], low, zs[a]), new Vector3(xs[b] - xs[a], top - low, zs[b] - zs[a]));
     }
 

@@ -57,7 +57,7 @@ public partial class PlayMode : Node
     void UpdateOriginalWorldMap()
     {
         _worldMapMe.Position = ToOriginalWorldMap(_me.FeetPos) - _worldMapMe.Size / 2;
-        _worldMapMe.Rotation = _yaw + SwingFinisherArc;
+        _worldMapMe.Rotation = _yaw + Mathf.Pi / 2f;
 
         var map = ((NetConnection)Server).CurrentMap;
         var giverDots = World.Quests.Values
@@ -161,7 +161,7 @@ public partial class PlayMode : Node
                 MouseFilter = Control.MouseFilterEnum.Ignore,
                 AutowrapMode = TextServer.AutowrapMode.WordSmart
             };
-            _announce.AddThemeFontSizeOverride("normal_font_size", MpNameMax);
+            _announce.AddThemeFontSizeOverride("normal_font_size", 24);
             _announce.AddThemeFontSizeOverride("bold_font_size", 18);
             _announce.AddThemeColorOverride("default_color", Godot.Colors.White);
             _announce.AddThemeColorOverride("font_outline_color", new Color(0, 0, 0, 0.9f));

@@ -174,10 +174,10 @@ public partial class PlayMode : Node
         if (_swimming) { _pursueZ = view.Character.FeetPos.Z; vGap = view.Character.FeetPos.Z - _me.FeetPos.Z; }
         if (delta3.Length() > reach || Mathf.Sqrt(delta3.LengthSquared() + vGap * vGap) > reach)
         {
-            if (delta3.Length() <= reach * TalkCamSide) { Play(AnimSwim); return; }
+            if (delta3.Length() <= reach * 0.9f) { Play(AnimSwim); return; }
             if (_act.MoveCuts)
             {
-                Step(delta3.Normalized(), Mathf.Min(RunSpeed * dt, delta3.Length() - reach * TalkCamSide));
+                Step(delta3.Normalized(), Mathf.Min(RunSpeed * dt, delta3.Length() - reach * 0.9f));
                 Play(hostile || _combat > 0 ? AnimCombatRun : AnimRun);
             }
             return;
@@ -280,7 +280,7 @@ public partial class PlayMode : Node
         ModernHp(hp, maxHp);
         // Low-HP vignette: grows as the health fraction falls below the threshold.
         ((ShaderMaterial)_vignette.Material).SetShaderParameter("strength",
-            Mathf.Sqrt(Mathf.Clamp((McIdleControls - frac) / McIdleControls, 0f, 1f)));
+            Mathf.Sqrt(Mathf.Clamp((0.4f - frac) / 0.4f, 0f, 1f)));
     }
 
     private void Toast(string text)
@@ -306,7 +306,7 @@ public partial class PlayMode : Node
         toast.SetMeta("toast", text);
         toast.SetMeta("count", 1);
         _toasts.AddChild(toast);
-        while (_toasts.GetChildCount() > 3 && _toasts.GetChild(0) is Label oldest) DropToast(oldest);
+        while (_toasts.GetChildCount() > ToastMax && _toasts.GetChild(0) is Label oldest) DropToast(oldest);
         ToastTimer(toast);
     }
 
@@ -316,7 +316,7 @@ public partial class PlayMode : Node
         if (_toastTweens.TryGetValue(l, out var prev)) prev.Kill();
         l.Modulate = Colors.White;
         var t = l.CreateTween();
-        t.TweenInterval(3.0);
+        t.TweenInterval(ToastHold);
         t.TweenProperty(l, "modulate:a", 0.0, ToastFade);
         t.TweenCallback(Callable.From(() => DropToast(l)));
         _toastTweens[l] = t;
@@ -457,7 +457,7 @@ public partial class PlayMode : Node
             float sep = dir.Length() - v.Radius; // surface-to-surface
             if (sep > reach) continue;
             float off = dir.Length() < 1f ? 0f : Mathf.Acos(Mathf.Clamp(fwd.Dot(dir.Normalized()), -1f, 1f));
-            if (off > cone && sep > HeadBigTarget) continue; // point blank always counts
+            if (off > cone && sep > 80f) continue; // point blank always counts
             float score = Mathf.Max(sep, 50f) * (1f + off * 2f);
             if (score < bestScore) { bestScore = score; best = v.Character.Node; }
         }
@@ -468,9 +468,9 @@ public partial class PlayMode : Node
     private Node3D ActionMobInSight()
     {
         var current = World.ViewOf(_target);
-        if (Hostile(current) && ActionPick(ActionAttackReach, 0.75f, v => v.Character.Node == _target) != null)
+        if (Hostile(current) && ActionPick(ActionAttackReach, ActionAttackCone, v => v.Character.Node == _target) != null)
             return _target;
-        return ActionPick(ActionAttackReach, 0.75f, Hostile);
+        return ActionPick(ActionAttackReach, ActionAttackCone, Hostile);
     }
 
     private void ActionAttack()
@@ -501,7 +501,7 @@ public partial class PlayMode : Node
         double now = Time.GetTicksMsec() / 1000.0;
         var fwd = ActionForward();
         // A mob in sight snaps the swing toward it on the ground plane.
-        if (ActionPick(PetPortraitHeight, 0.6f, Hostile) is { } target)
+        if (ActionPick(250f, ActionAimAssist, Hostile) is { } target)
         {
             var toM = new CharacterRef(target).FeetPos - _me.FeetPos;
             toM.Z = 0f;
@@ -513,7 +513,7 @@ public partial class PlayMode : Node
         SendPosition();
         _server.Send(new SwingIntent(Mathf.Atan2(fwd.Y, fwd.X)));
         // Swing time from the attack speed, with a floor.
-        float swing = Mathf.Max((World.OwnStats?.Combat.Full?.AttackMs ?? 900) / ZPickRadius * 0.75f, 0.15f);
+        float swing = Mathf.Max((World.OwnStats?.Combat.Full?.AttackMs ?? 900) / 1000f * 0.75f, 0.15f);
         _swingReadyAt = now + swing + 0.03;
         if (now - _lastSwingAt > ActionComboReset) _attackCombo = 0;
         _lastSwingAt = now;
@@ -557,7 +557,7 @@ public partial class PlayMode : Node
                 float along = flat.X * fwd.X + flat.Y * fwd.Y;
                 float across = Mathf.Abs(flat.X * fwd.Y - flat.Y * fwd.X);
                 // A band in front of the attacker, widened by the mob's girth.
-                if (along >= 0f && across <= v.Radius + 40f)
+                if (along >= 0f && across <= v.Radius + SwingLineWidth)
                     return true;
             }
             else if (flat.Length() <= 30f + v.Radius + 20f || Mathf.Abs(Mathf.AngleDifference(facing, flat.Angle())) <= halfArc)
@@ -569,7 +569,7 @@ public partial class PlayMode : Node
     /// A living NPC or player the cone touches, else the nearest drop in reach.
     private void ActionInteract()
     {
-        if (ActionPick(ActionTalkReach, 1f, v => v is { Kind: EntityKind.Npc or EntityKind.Player, Alive: true }
+        if (ActionPick(ActionTalkReach, ActionTalkCone, v => v is { Kind: EntityKind.Npc or EntityKind.Player, Alive: true }
                 && v.Character.Node != Character) is { } entity)
         {
             SetTarget(entity);
@@ -590,7 +590,7 @@ public partial class PlayMode : Node
         {
             await WaitSec(2.0);
             _server.Send(new SelectWeaponIntent(slot));
-            await WaitSec(ActionComboReset);
+            await WaitSec(1.5f);
             GD.Print($"[teste] acao: arma na mao {World.ActiveWeapon?.Type} ({World.ActiveWeapon?.Name})");
         }
         await WaitSec(3.0);
@@ -628,7 +628,7 @@ public partial class PlayMode : Node
             combo.Add(_me.Player.CurrentAnimation);
             await WaitSec(0.45);
         }
-        await WaitSec(ActionComboReset);
+        await WaitSec(1.5f);
         GD.Print($"[teste] acao: 3 cliques -> {_actionSwingCount} golpes, animacoes {string.Join(" > ", combo)}, no monstro com som={!_lastSwingWhiff}, vida {hp0} -> {mob.Hp}");
         GD.Print($"[teste] acao: pausas no impacto {_hitStops - stops0}, distancia do monstro {near0:0} -> {FlatDistance(mob.Character.Node):0} (o 3o golpe empurra)");
         // A targeted skill used with no target picks one.
