@@ -150,7 +150,7 @@ public sealed class CharacterRef
 	public float AnimLength(string anim)
 	{
 		if (!HasAnim(anim)) return 0.5f;
-		return (float)Player.GetAnimation(anim).Length;
+		return Player.GetAnimation(anim).Length;
 	}
 	/// <summary>World feet position (the placement input).</summary>
 	public Vector3 FeetPos => Node.Position + new Vector3(0, 0, FootHeight);
@@ -217,7 +217,7 @@ public sealed class CharacterRef
 		{
 			Text = text, Modulate = color,
 			OutlineModulate = new Color(0.08f, 0.08f, 0.1f, 1f), OutlineSize = 12,
-			FontSize = fontSize, Offset = new Vector2(0, SwimSink),
+			FontSize = fontSize, Offset = new Vector2(0, 40f),
 			FixedSize = true, PixelSize = 0.0015f,
 			Billboard = BaseMaterial3D.BillboardModeEnum.Enabled,
 			NoDepthTest = true, TopLevel = true,   // always in front

@@ -22,7 +22,7 @@ public partial class DropView : Node3D
 			Name = $"Drop_{d.DropId}",
 			// Top level: the drifting arc (FlyFrom) lives in world space, not in
 			// the map node's frame.
-			TopLevel = true, _phase = (float)GD.Randf() * Mathf.Tau,
+			TopLevel = true, _phase = GD.Randf() * Mathf.Tau,
 		};
 		view.AddToGroup("drops");
 		view._icon = new Sprite3D

@@ -32,7 +32,7 @@ public partial class EntityView : Node
 
     internal const float CorpseTime = 4f;
     const float TurnSpeed = 10f;
-    public const uint OverlayLayer = 524288u;
+    public const uint OverlayLayer = 1u << 19;
     const float JumpShowTime = 1.03f;
     const float JumpFollowSpeed = 900f;
     const float BarWidth = 1.2f;
@@ -63,7 +63,7 @@ public partial class EntityView : Node
     string _combatStand = "", _combatRun = "";
     Color _nameColor = Colors.White;
 
-    // The model's origin sits at the chest, and ours sit approximately (plan section 21),
+    // The model's origin sits at the chest, and ours sit approximately,
     // so feet move = snapshot + RO's per-model scale offset. RO's sizes (CModelInfo.lua).
     static readonly Dictionary<string, float> ModelScale = new()
     {
@@ -146,7 +146,7 @@ public partial class EntityView : Node
             OutlineSize = (Kind == EntityKind.Mob || Kind == EntityKind.Pet) ? 4 : 8,
             TopLevel = true,
             Layers = OverlayLayer,
-            // Mobs read by threat (plan section 10): yellow passive, orange aggressive.
+            // Mobs read by threat: yellow passive, orange aggressive.
             Modulate = Kind == EntityKind.Mob
                 ? (msg.Aggressive ? MobAggressiveColor : MobNameColor)
                 : (Kind == EntityKind.Pet ? new Color(0.6f, 1f, 0.6f, 1f) : Kind == EntityKind.Npc ? NpcNameColor : new Color(0.7f, 0.9f, 1f, 1f))
@@ -291,7 +291,7 @@ public partial class EntityView : Node
             PlayOnce(_attack, AnimAct.Attack, whiff);
         }
         // Aiming posture shows as soon as you attack, not only while cursor-aim mode is toggled
-        _combatTime = 5f;
+        _combatTime = CombatShowTime;
     }
 
     bool CombatPose => Kind == EntityKind.Player && _combatMode && _combatStand != "";
@@ -536,7 +536,7 @@ public partial class EntityView : Node
         float dt = (float)delta;
         if (_act.Tick(dt))
         {
-            _loopBlend = Mathf.Max(_loopBlend, 0.25f);
+            _loopBlend = Mathf.Max(_loopBlend, AnimLock.RecoverBlend);
         }
         TickHitStop(dt);
         TickInvestigating();
@@ -552,7 +552,7 @@ public partial class EntityView : Node
             {
                 // Moving while landing skips the land clip (RO2): play it if the
                 // model has one, else just blend back into the run.
-                _loopBlend = 0.12f;
+                _loopBlend = AnimLock.LandRunBlend;
             }
             else
             {
@@ -575,7 +575,7 @@ public partial class EntityView : Node
         if (_deadTime >= 0f)
         {
             _deadTime += dt;
-            // Corpse lingers 4s, then despawns to await respawn (monster death delay, plan section 17)
+            // Corpse lingers 4s, then despawns to await respawn (monster death delay)
             Character!.Node.Visible = _deadTime < CorpseTime;
         }
 
@@ -596,7 +596,7 @@ public partial class EntityView : Node
         float yaw = Mathf.LerpAngle(Character.Yaw, _targetYaw, Mathf.Clamp(TurnSpeed * dt, 0f, 1f));
         Character.Place(pos, yaw);
 
-        // Locomotion wins: moving interrupts one-shot animations (plan section 24).
+        // Locomotion wins: moving interrupts one-shot animations.
         bool moving = _speed > 1f || to.Length() > 5f;
         if (_standingUp && (!_act.Active || moving))
         {
@@ -958,7 +958,7 @@ public partial class EntityView : Node
         }
         const int s = 28;
         var img = Godot.Image.CreateEmpty(s, PinH, false, Godot.Image.Format.Rgba8);
-        float cx = NameNear;
+        float cx = 14f;
         // RO2's cast_swordA0835: round head with a dark-red core over a tapering wick
         var head = new Vector2(cx, 13f);
         for (int y = 0; y < PinH; y++)
@@ -997,7 +997,7 @@ public partial class EntityView : Node
             : _baseName + "\n" + string.Join(" · ", _status.Keys.Select(k => Loc.T(StatusLook.TryGetValue(k, out var l) ? l.Item1 : k)));
     }
 
-    /// <summary>Status tint + overlay text (plan section 27): kind to a secs flash, 0 clears.</summary>
+    /// <summary>Status tint + overlay text: kind to a secs flash, 0 clears.</summary>
     readonly Dictionary<string, double> _status = new();
     string _baseName = "";
     static readonly Dictionary<string, (string, Color)> StatusLook = new()

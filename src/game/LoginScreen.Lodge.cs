@@ -435,8 +435,7 @@ public partial class LoginScreen : Node
     {
         var (host, _) = Tls.Split(LoginAddr, 7778);
         string path = "/register";
-        string url = Tls.IsLocal(host) ? "http://127.0.0.1:7790" + path : "https://" + host + path;
-        return url;
+        return Tls.IsLocal(host) ? "http://127.0.0.1:7790" + path : "https://" + host + path;
     }
 
     // O painel de login no meio da tela: conta, senha, entrar, criar conta e sair.
@@ -564,7 +563,7 @@ public partial class LoginScreen : Node
             return;
         var c = _chars[i];
         _infoName.Text = c.Name;
-        _infoJob.Text = (c.Look?.Race == 1 ? "Ellr" : "Norman") + " - " + JobOf(c);
+        _infoJob.Text = (c.Look?.Race == Look.Ellr ? "Ellr" : "Norman") + " - " + JobOf(c);
         _infoLevel.Text = $"CLv {c.Clv}   JLv {c.Jlv}";
         _infoPlace.Text = c.Map == "" ? "" : Loc.T(PlayMode.MapTitle(c.Map));
         ShowLook(c.Look, c.Weapon);

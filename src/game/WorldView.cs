@@ -202,8 +202,8 @@ namespace RO2
 						if (OwnCharacterNode != null && GameSettings.Current.ShowDamage)
 						{
 							var o = new CharacterRef(OwnCharacterNode);
-							if (d.Miss) o.FloatingSign("EffectC1.crash.missfnt", Loc.T("Miss"), EntityView.MissBlue, 1f);
-							else if (d.Block) o.FloatingSign("EffectC1.Icon.Block", $"{Loc.T("Block")} -{d.Amount}", EntityView.BlockBlue, 1f);
+							if (d.Miss) o.FloatingSign(EntityView.MissSign, Loc.T("Miss"), EntityView.MissBlue, 1f);
+							else if (d.Block) o.FloatingSign(EntityView.BlockSign, $"{Loc.T("Block")} -{d.Amount}", EntityView.BlockBlue, 1f);
 							else o.FloatingText(d.Crit ? $"-{d.Amount}!" : $"-{d.Amount}",
 								new Color(1f, 0.3f, 0.25f), d.Crit ? 64 : 52);
 						}
@@ -554,7 +554,7 @@ namespace RO2
 			ShowMark(s.Id);
 			if (ModelFx.TryGetValue(s.Model, out var fxClass) && LoadFx() && Fx.FxLibrary.HasClass(fxClass))
 			{
-				var fx = Fx.FxEffect.Create(fxClass, MapRoot, s.Pos, s.Yaw / 0.0000958738f);
+				var fx = Fx.FxEffect.Create(fxClass, MapRoot, s.Pos, s.Yaw / Fx.Fx.RotUnit);
 				fx.PlacedOnMap = true;
 				_hearts[-s.Id] = fx;
 			}

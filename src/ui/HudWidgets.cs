@@ -195,7 +195,7 @@ public partial class HudGlyph : Control
 				DrawRect(new Rect2(w * .08f, h * .78f, w * .84f, h * .14f), HudGold.Light);
 				break;
 			case Mark.Alert: // the world map's '!' on a gold disc — was a literal
-				// text glyph in the WoW font-family (demo review item 24)
+				// text glyph in the WoW font-family
 				DrawCircle(c, r, new Color(.98f, .62f, .10f));
 				DrawLine(c + new Vector2(0, -r * .55f), c + new Vector2(0, r * .15f), HudGold.Dark, Mathf.Max(2, r * .28f), true);
 				DrawCircle(c + new Vector2(0, r * .52f), Mathf.Max(1.2f, r * .15f), HudGold.Dark);

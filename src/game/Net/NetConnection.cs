@@ -30,13 +30,13 @@ public partial class NetConnection : Node, IServerConnection
     //the gap between ticket attempts. The old 5 s retry only ever met a back that had to be restarted\;
     //a transient refusal is a few seconds wide, so this listens at half the rate and still hears it
     private const int RetryDelayMs = 3000;
-    //how long a lost link tries to get back before saying it is gone (QA audit)
+    //how long a lost link tries to get back before saying it is gone
     private static readonly TimeSpan ReconnectWindow = TimeSpan.FromSeconds(90);
 
     public event System.Action<ServerEvent> EventReceived;
     public bool InWorld { get; private set; }
 
-    //ip:port the last login handed us (QA: connecting only by IP); Relog is the ticket that gets the
+    //ip:port the last login handed us (the connection is by IP only); Relog is the ticket that gets the
     //character back after a reset. They come straight off the Welcome.
     public string LoginAddr = "";
     public byte[] Relog = System.Array.Empty<byte>();
@@ -68,7 +68,7 @@ public partial class NetConnection : Node, IServerConnection
             {
                 //the first attempt never found the world. Saying so once is the whole point: the old
                 //loop ended without a word, and a player on a dead link got a window that did nothing
-                //and no way to know why (the audit's #17, trend every build since the launch slice)
+                //and no way to know why
                 if (!_refused) _inbox.Enqueue(new Notice(Loc.T("Cannot reach the server.")));
                 return;
             }
@@ -154,8 +154,8 @@ public partial class NetConnection : Node, IServerConnection
     }
 
     //The link's state, visible instead of silent. A dead world used to read as a window that did
-    //nothing — no transition, no text — and a QA read it as broken login rather than an offline
-    //server (the audit's #17, trend every build since the launch slice). This sits above everything
+    //nothing — no transition, no text — and it read as a broken login rather than an offline
+    //server. This sits above everything
     //else and says what the connection knows: that it reconnects if it will be heard.
     private void ShowStatus()
     {
@@ -178,7 +178,7 @@ public partial class NetConnection : Node, IServerConnection
     {
         ShowStatus();
         //Held back over any scene change, not only a map change: until every node of the old scene is gone, a
-        //welcome built on top of it aliases the two scenes (the audit's #20 — a world bounce could do exactly
+        //welcome built on top of it aliases the two scenes (a world bounce could do exactly
         //that). Hammering the connect button no longer restarts a scene mid-transition either.
         if (_held != null) return;
         while (_inbox.TryDequeue(out var ev))
