@@ -201,9 +201,9 @@ public partial class PlayMode : Node
             ActionAttack();
             await Wait(0.05);
             Frame(true, sprint);
-            double man = await Until(PlayerRunning, 1) + 0.05;
+            double runAt = await Until(PlayerRunning, 1) + 0.05;
             Report(sprint ? "4 atacar parado>correr" : "3 atacar parado>andar",
-                man > 0.05 && man <= 0.35f + 0.08, $"saiu do golpe para a corrida {man:0.00}s depois do clique (plantado ate ~{0.35f:0.00}s)");
+                runAt > 0.05 && runAt <= 0.35f + 0.08, $"saiu do golpe para a corrida {runAt:0.00}s depois do clique (plantado ate ~{0.35f:0.00}s)");
             await TTidy();
         }
         // atacar andando>seguir andando e atacar correndo>seguir correndo: o golpe

@@ -15,18 +15,18 @@ public partial class PlayMode : Node
     {
         internal async Task Wait(double s)
         {
-            await cno.ToSignal(cno.GetTree().CreateTimer(s), SceneTreeTimer.SignalName.Timeout);
+            await mode.ToSignal(mode.GetTree().CreateTimer(s), SceneTreeTimer.SignalName.Timeout);
         }
 
         internal void LogQuick(string when)
         {
-            GD.Print($"[teste] atalhos {when}: pagina {cno._quickPage + 1}, azul {cno._quick.Get<Control>("slot_ctrl_bg")?.Visible}, "
-                + $"vermelha {cno._quick.Get<Control>("slot_alt_bg")?.Visible}");
+            GD.Print($"[teste] atalhos {when}: pagina {mode._quickPage + 1}, azul {mode._quick.Get<Control>("slot_ctrl_bg")?.Visible}, "
+                + $"vermelha {mode._quick.Get<Control>("slot_alt_bg")?.Visible}");
         }
 
         internal void Snap(string tag)
         {
-            cno.GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", "_" + tag + ".png"));
+            mode.GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", "_" + tag + ".png"));
         }
     }
 

@@ -284,10 +284,10 @@ public partial class PlayMode : Node
         }
     }
 
-    // O teste da barra de atalhos: o PlayMode que ele dirige (cno) e o caminho da foto.
+    // O teste da barra de atalhos: o PlayMode que ele dirige (mode) e o caminho da foto.
     private sealed partial class QuickBarCheck
     {
-        public PlayMode cno;
+        public PlayMode mode;
         public string shot;
     }
 }

@@ -18,7 +18,7 @@ public partial class PlayMode : Node
     }
 
     /// A heading of the quest log's text (objectives, story, reward), in the quest gold.
-    private static string Wv(string text) => $"[color=#{QuestGold.ToHtml(false)}]{Esc(text)}[/color]";
+    private static string QuestHeading(string text) => $"[color=#{QuestGold.ToHtml(false)}]{Esc(text)}[/color]";
 
     /////////////////// mais ajudantes dos testes no jogo ///////////////////
 

@@ -490,15 +490,15 @@ public partial class PlayMode
             int level = 0;
             foreach (EquipSlot slot in slots)
             {
-                if (World.Equipment.TryGetValue(slot, out (int Manageable, string Name, int Item) worn1)
-                    && World.ItemInfo.TryGetValue(worn1.Manageable, out (string Name, int Identified, ItemDetails D) it))
+                if (World.Equipment.TryGetValue(slot, out (int Id, string Name, int ViewId) piece)
+                    && World.ItemInfo.TryGetValue(piece.Id, out (string Name, int Icon, ItemDetails Details) info))
                 {
-                    int max = it.D.MaxDur;
-                    int dur = World.Wear.GetValueOrDefault(worn1.Manageable, max);
+                    int max = info.Details.MaxDur;
+                    int dur = World.Wear.GetValueOrDefault(piece.Id, max);
                     int l = WarnLevel(dur, max);
                     if (l > 0)
                     {
-                        worn.Add($"{worn1.Name}  {dur}/{max}{(l == 2 ? " (broken)" : "")}");
+                        worn.Add($"{piece.Name}  {dur}/{max}{(l == 2 ? " (broken)" : "")}");
                     }
                     level = Mathf.Max(level, l);
                 }
@@ -664,12 +664,12 @@ public partial class PlayMode
         {
             if (_equip.Get<UiSlot>(cell) is { } c)
             {
-                if (World.Equipment.TryGetValue(slot, out (int Manageable, string Name, int Item) eq))
+                if (World.Equipment.TryGetValue(slot, out (int Id, string Name, int ViewId) eq))
                 {
-                    c.Set(ItemIcons.Load(eq.Item), 1);
-                    c.Id = eq.Manageable;
+                    c.Set(ItemIcons.Load(eq.ViewId), 1);
+                    c.Id = eq.Id;
                     c.TooltipText = eq.Name + "\nRight-click: unequip";
-                    int tipId = eq.Manageable;                              // full item tip for the worn piece
+                    int tipId = eq.Id;                              // full item tip for the worn piece
                     c.Tip = () => ItemTip(tipId, "Right-click: unequip");
                 }
                 else

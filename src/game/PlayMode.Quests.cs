@@ -317,7 +317,7 @@ public partial class PlayMode
         }
 
         var lines = new StringBuilder();
-        lines.Append(Wv(Loc.T("Objectives"))).Append('\n');
+        lines.Append(QuestHeading(Loc.T("Objectives"))).Append('\n');
         for (int i = 0; i <= Math.Min(q.Step, q.Steps.Length - 1); i++)
         {
             lines.Append("- ").Append(StepLine(q.Steps[i], q.State)).Append('\n');
@@ -331,8 +331,8 @@ public partial class PlayMode
             lines.Append("- Completed\n");
         }
 
-        lines.Append('\n').Append(Wv("Story")).Append('\n').Append(EscGold(q.Story != "" ? q.Story : q.Description)).Append("\n\n");
-        lines.Append(Wv(Loc.T("Reward"))).Append('\n').Append(Loc.F("{0} Base EXP, {1} Job EXP, {2} Zeny", q.Cxp, q.Jxp, q.Zeny));
+        lines.Append('\n').Append(QuestHeading("Story")).Append('\n').Append(EscGold(q.Story != "" ? q.Story : q.Description)).Append("\n\n");
+        lines.Append(QuestHeading(Loc.T("Reward"))).Append('\n').Append(Loc.F("{0} Base EXP, {1} Job EXP, {2} Zeny", q.Cxp, q.Jxp, q.Zeny));
         foreach (var it in q.Items)
         {
             lines.Append($"\n{Esc(it.Name)}{(it.Count > 1 ? $" x{it.Count}" : "")}");
@@ -340,7 +340,7 @@ public partial class PlayMode
         if (q.Choices.Length > 0)
         {
             // Teaches that Choices exist at all, and that picking one leaves the others behind.
-            lines.Append("\n\n").Append(Wv(Loc.T("Reward Choice"))).Append(" ").Append(Loc.T("(choose one)"));
+            lines.Append("\n\n").Append(QuestHeading(Loc.T("Reward Choice"))).Append(" ").Append(Loc.T("(choose one)"));
             foreach (var it in q.Choices)
             {
                 lines.Append($"\n- {Esc(it.Name)}{(it.Count > 1 ? $" x{it.Count}" : "")}");

@@ -21,8 +21,8 @@ public partial class PlayMode
 			_chatOpt.Hold[0] = "shout";
 			_chatOpt.Hold[3] = "attack";                              // filtro em ingles, como o TRO entrega
 			OpenChatOptions();
-			int bim = opt.Contains('=') ? int.Parse(opt.Substring(opt.IndexOf('=') + 1)) : 0;
-			_chatOptWin!.Get<UiTab>("cbox_option_tab")?.Select(bim);   // 0 principal, 1 destaque/bipe, 2 runas
+			int tab = opt.Contains('=') ? int.Parse(opt.Substring(opt.IndexOf('=') + 1)) : 0;
+			_chatOptWin!.Get<UiTab>("cbox_option_tab")?.Select(tab);   // 0 principal, 1 destaque/bipe, 2 runas
 		}
 		for (int i = 1; i <= count; i++)
 		{
@@ -69,9 +69,9 @@ public partial class PlayMode
 		}
 		GD.Print($"[teste] reparo: Zarko no mapa: {perto}");
 		for (int i = 0; i < 600 && _npcMenu.Length == 0; i++) await Wait(0.1);
-		int bim = System.Array.IndexOf(_npcMenu, MenuSmith);
-		if (bim < 0) { GD.Print("[teste] reparo: sem o botao Smith (" + string.Join(",", _npcMenu) + ")"); return; }
-		PickNpcButton(bim);
+		int button = System.Array.IndexOf(_npcMenu, MenuSmith);
+		if (button < 0) { GD.Print("[teste] reparo: sem o botao Smith (" + string.Join(",", _npcMenu) + ")"); return; }
+		PickNpcButton(button);
 		for (int i = 0; i < 50 && !_npcSelect.Visible; i++) await Wait(0.1);
 		GetViewport().GetTexture().GetImage().SavePng(shot.Replace(".png", "_menu.png"));
 		if (option == 4)                              // o alerta do icone: a dica da arma
@@ -134,13 +134,13 @@ public partial class PlayMode
 		for (int i = 0; i < 150 && _npcPages.Length == 0; i++) await ToSignal(GetTree().CreateTimer(0.1), SceneTreeTimer.SignalName.Timeout);
 		Server!.Call("DebugGiveZeny", 1000L);
 		await ToSignal(GetTree().CreateTimer(0.5), SceneTreeTimer.SignalName.Timeout);
-		int bim = System.Array.IndexOf(_npcMenu, 10);            // o botao 10 = loja aberta no mapserver
-		if (bim < 0)
+		int button = System.Array.IndexOf(_npcMenu, 10);            // o botao 10 = loja aberta no mapserver
+		if (button < 0)
 		{
 			GD.Print($"[teste] loja: {TestNpcName} nao tem o botao 10 ({string.Join(",", _npcMenu)}); NPCs a vista: {string.Join(", ", GetTree().GetNodesInGroup("pickable").OfType<Node3D>().Select(n => World.ViewOf(n)).Where(x => x != null && x.Kind == Net.EntityKind.Npc).Select(x => x.Character.Node.GetMeta("display_name", "").AsString()))}");
 			return;
 		}
-		PickNpcButton(bim);
+		PickNpcButton(button);
 		for (int i = 0; i < 50 && _shopOpen == null; i++) await ToSignal(GetTree().CreateTimer(0.1), SceneTreeTimer.SignalName.Timeout);
 		if (_shopOpen == null || _shopOpen.Items.Length == 0) { GD.Print("[teste] loja: nao abriu"); return; }
 		var item = _shopOpen.Items[0];
@@ -235,11 +235,11 @@ public partial class PlayMode
 			TalkTo(ev.Character.Node);
 		}
 		for (int i = 0; i < 150 && _npcMenu.Length == 0; i++) await ToSignal(GetTree().CreateTimer(0.1), SceneTreeTimer.SignalName.Timeout);
-		int bim = System.Array.IndexOf(_npcMenu, 11);
+		int button = System.Array.IndexOf(_npcMenu, 11);
 		GD.Print("[teste] kafra: fala \"" + _npcText.Text + "\", botoes " + string.Join(",", _npcMenu));
-		if (bim < 0) return;
+		if (button < 0) return;
 		await ToSignal(GetTree().CreateTimer(0.5), SceneTreeTimer.SignalName.Timeout);
-		PickNpcButton(bim);
+		PickNpcButton(button);
 		for (int i = 0; i < 50 && _kafra == null; i++) await ToSignal(GetTree().CreateTimer(0.1), SceneTreeTimer.SignalName.Timeout);
 		if (_kafra == null) { GD.Print("[teste] kafra: nao abriu"); return; }
 		if (mode == "look") return;                                  // so a janela aberta, para o varredor

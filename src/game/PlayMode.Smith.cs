@@ -371,15 +371,15 @@ public partial class PlayMode : Node
 	{
 		if (ready && _wpnAlarm == null && _homePoint != null)
 		{
-			var requestor = new Control { MouseFilter = Control.MouseFilterEnum.Ignore, Size = new Vector2(34f, 34f) };
+			var holder = new Control { MouseFilter = Control.MouseFilterEnum.Ignore, Size = new Vector2(34f, 34f) };
 			Control sign = _homePoint?.Get<Control>("other_user_switch_effect");
 			if (sign != null)
 			{
-				var rooms = (Control)sign.Duplicate(15);
-				rooms.Visible = true;
-				rooms.MouseFilter = Control.MouseFilterEnum.Ignore;
-				Place(rooms, -8, sign.Size);
-				requestor.AddChild(rooms);
+				var glow = (Control)sign.Duplicate(15);
+				glow.Visible = true;
+				glow.MouseFilter = Control.MouseFilterEnum.Ignore;
+				Place(glow, -8, sign.Size);
+				holder.AddChild(glow);
 			}
 
 			var marker = new TextureButton
@@ -391,9 +391,9 @@ public partial class PlayMode : Node
 				TooltipText = Loc.T("Your weapon is ready to grow.\nVisit a Blacksmith to upgrade it."),
 			};
 			marker.Pressed += () => _equip.Visible = true;
-			requestor.AddChild(marker);
-			_uiLayer.Root.AddChild(requestor);
-			_wpnAlarm = requestor;
+			holder.AddChild(marker);
+			_uiLayer.Root.AddChild(holder);
+			_wpnAlarm = holder;
 		}
 
 		if (_wpnAlarm == null) return;

@@ -333,9 +333,9 @@ public partial class UiPortrait : Control
             else if (ok && extent.Size.Z * 1.05f > faceSpan * 1.3f)
             {
                 span = faceSpan * 1.3f;
-                Vector3 top = toHost * (_skeleton.GlobalTransform * _skeleton.GetBoneGlobalPose(_headBone).Origin), hornet = _headNub >= 0 ? toHost * (_skeleton.GlobalTransform * _skeleton.GetBoneGlobalPose(_headNub).Origin) : top
-, mid = (top + hornet) / 2;
-                lead = new Vector3(mid.X, mid.Y, Mathf.Max(top.Z, Mathf.Max(hornet.Z, top.Z) - span * 0.4f));
+                Vector3 top = toHost * (_skeleton.GlobalTransform * _skeleton.GetBoneGlobalPose(_headBone).Origin), nub = _headNub >= 0 ? toHost * (_skeleton.GlobalTransform * _skeleton.GetBoneGlobalPose(_headNub).Origin) : top
+, mid = (top + nub) / 2;
+                lead = new Vector3(mid.X, mid.Y, Mathf.Max(top.Z, Mathf.Max(nub.Z, top.Z) - span * 0.4f));
                 view = new Vector3(1, 0.15f, 0.1f);
             }
             else
