@@ -141,7 +141,8 @@ public partial class PlayMode : Node
     // avisa quando o pulo foi curto demais para dois passos inteiros no ar.
     public async void TestAnimFlow()
     {
-        int fails = 0, corrections = 0;
+        int corrections = 0;
+        _tFails = 0;
         void OnCorr(Vector3 _, float __) => corrections++;
         World.Corrected += OnCorr;
         await Wait(3);
@@ -289,7 +290,7 @@ public partial class PlayMode : Node
 
         Frame(false, false);
         World.Corrected -= OnCorr;
-        GD.Print($"[teste] animflow fim: {fails} falha(s), correcoes do servidor {corrections}");
+        GD.Print($"[teste] animflow fim: {_tFails} falha(s), correcoes do servidor {corrections}");
     }
 
     /////////////////// auge no cliente ///////////////////

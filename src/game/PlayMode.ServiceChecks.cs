@@ -330,6 +330,10 @@ public partial class PlayMode
 		{
 			if (ev is Net.Damaged h && (fight || h.Amount < 200))
 				GD.Print($"[luta n] {(h.Attacker == World.OwnId ? "EU ->" : "MOB ->")} {h.Amount} hp={h.Hp}/{h.MaxHp}{(h.Miss ? " miss" : "")}{(h.Crit ? " critico" : "")}{(h.Block ? " block" : "")}");
+			if (ev is Net.Died d && World.Views.Any(v => v.Id == d.Id && v.Kind == Net.EntityKind.Mob)) kills++;
+			if (ev is Net.ExpGained x) cxp += x.Cxp;
+			if (ev is Net.ItemDropped it) dropped[it.DropId] = it.Name;
+			if (ev is Net.DropRemoved dr && dr.PickedBy == World.OwnId) picked.Add(dr.DropId);
 			if (ev is not Net.Damaged r) return;
 			int i = r.Attacker == World.OwnId ? 0 : 1;
 			tally[i, 0]++;

@@ -288,7 +288,8 @@ public sealed class GameCharacterTests : IDisposable
     }
 
     /// <summary>The scripted checks that --play= starts (with their own arguments, and the launch flag
-    /// --hud= with no settings saved yet) run to their last report line without an exception.</summary>
+    /// --hud= with no settings saved yet) run to their last report line without an exception; the hunt's and
+    /// the animation flow's summaries count what happened.</summary>
     [Fact]
     public void TheScriptedChecksStartedWithPlayRunToTheirLastReport()
     {
@@ -301,14 +302,18 @@ public sealed class GameCharacterTests : IDisposable
             foreach (var (play, last) in new (string[], string)[] {
                 (["--play=chat", "--text=hello"], "[teste] --play=chat: TestChat(hello)"),
                 (["--play=hudeditor", "--hud=modern"], "[teste] hud arquivo: {\"chat\":[0,0.5,320,144,1]}"),
-                (["--play=scene", "--name=00010101"], "[teste] cena 00010101: fala \": \"") })
+                (["--play=scene", "--name=00010101"], "[teste] cena 00010101: fala \": \""),
+                (["--play=hunt", "--secs=2", "--levelup"], "[teste] caca: 0 abates, 30000 CXP"),        // the experience it gained
+                (["--play=animflow"], "[teste] animflow fim: ") })
             {
                 OS.Arguments = ["--", .. play];
                 GameSettings.Current = GameSettings.Load();                              // as a start reads them
                 using var game = new Game(_server, "Ana", play);
-                Assert.True(game.Frames.Until(() => log.ToString().Contains(last), 30), $"{play[0]}: {log}");
+                Assert.True(game.Frames.Until(() => log.ToString().Contains(last), 60), $"{play[0]}: {log}");
                 game.NoErrors();
             }
+            int failed = System.Text.RegularExpressions.Regex.Count(log.ToString(), @"\[teste\] animflow [^\n]*: FALHOU");
+            Assert.Contains($"[teste] animflow fim: {failed} falha(s)", log.ToString());   // its summary counts its failures
         }
         finally
         {
