@@ -144,7 +144,7 @@ public sealed class FxEmitter
             Vector3 dir;
             if (!D.Relative)
             {
-                dir = (owner.UeLocation - p.Location).Normalized();
+                dir = (p.Location - owner.UeLocation).Normalized();
             }
             else
             {
