@@ -138,9 +138,9 @@ public partial class NetConnection : Node, IServerConnection
             if (msg.MsgCase == ServerMsg.MsgOneofCase.Welcome) { _entered = true; _name = msg.Welcome.Name; _status = ""; }
             else if (msg.MsgCase == ServerMsg.MsgOneofCase.Rejected)
             {
-                _refused = true;
                 if (reconnecting && !_entered) continue;   //stale goodbye for the old link,
                                                            //the one just opened is the one talking now
+                _refused = true;
             }
             var ev = Convert(msg);
             if (ev != null) _inbox.Enqueue(ev);
