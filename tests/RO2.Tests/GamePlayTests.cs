@@ -201,6 +201,7 @@ public sealed class GamePlayTests : IDisposable
             SlotClick(q1);
             Assert.True(game.Frames.Until(() => SlotText(q1) == "4s"));
             Assert.True(game.Frames.Until(() => poro.Hp < 60));
+            if (!poro.Alive) game.Play.SetTarget(NearPoro(game).Character.Node);          // a critical Bash can fell it: the next Poro
             SlotClick(q1);
             var notices = game.Frame("w_chat_log").Get<Control>("log_list_notice");
             Assert.True(game.Frames.Until(() => Lines(notices).Contains("Bash is not ready yet.")));
