@@ -191,8 +191,9 @@ public sealed class GameTradeTests : IDisposable
         DoubleClick(Bag(game, CottonShirt));
         Wait(game, () => !play.World.Inventory.ContainsKey(CottonShirt));
         while (!play.World.ActiveWeapon.Ready) Hunt(game);
+        int hunted = play.World.Wear.GetValueOrDefault(CottonShirt, 100);       // the Poros' blows wore it too
         for (int i = 0; i < 3; i++) game.Main.server.DebugHitPlayer(1);       // each blow wears the shirt a point
-        Wait(game, () => play.World.Wear.GetValueOrDefault(CottonShirt, 100) <= 97);
+        Wait(game, () => play.World.Wear.GetValueOrDefault(CottonShirt, 100) <= hunted - 3);
         int dur = play.World.Wear[CottonShirt];
         game.Type("!zeny -1000");
         game.Type("!zeny 1000");                                               // 1000 Zeny to spend
